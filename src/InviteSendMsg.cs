@@ -1,0 +1,105 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+using KakaoUnity;
+
+/// <summary>
+/// Invite button on one friend row; the row parent's name is the friend Idx and the key into
+/// Constants.DicKakaoFriends.
+/// </summary>
+public class InviteSendMsg : MonoBehaviour 
+{
+
+    public UILabel CountLabel1;
+    public UILabel CountLabel2;
+    public UILabel CountLabel3;
+
+    /// <summary>
+    /// Shared by every row and never assigned here, so it must be set elsewhere before SendMessge
+    /// runs.
+    /// </summary>
+    static InviteUI inviteObj = null;
+    void OnClick()
+    {
+        // Count labels stay hidden while the confirm popup is up and come back on cancel or error.
+        LabelEnabled(false);
+        string NoticeMsg = string.Format(WildShotConstController.getText(14089), Constants.DicKakaoFriends[gameObject.transform.parent.name]);
+
+        // Type 0 popup: SendMessge runs on agree and SendCancel on cancel.
+        UIManager.MessgePopUp(0, NoticeMsg, SendMessge, SendCancel);
+    }
+
+    void SendCancel()
+    {
+        LabelEnabled(true);
+    }
+    
+    void InviteOK()
+    {
+    }
+
+    void SendMessge()
+    {
+        // Moves the matching stranger into the friend list, then refreshes ranking and the invite
+        // pages; the break is needed because the list is changed inside the foreach.
+        foreach (var list in Constants.StrangerRankList)
+        {
+            if (list.Idx.ToString() == gameObject.transform.parent.gameObject.name)
+            {
+                Constants.StrangerRankList.Remove(list);
+                Constants.friendRankList.Add(list);
+                UIManager.rank.UpdateRankingList();
+                inviteObj.SetInviteInfo();
+                break;
+            }
+        }
+
+    }
+	
+    private void InviteSendMessage(string _reId)
+    {
+
+
+        
+    }
+
+    private void InviteSendMessageComplete()
+    {
+        string NoticeMsg = string.Format(WildShotConstController.getText(14090), Constants.DicKakaoFriends[gameObject.transform.parent.name]);    
+        UIManager.MessgePopUp(1, NoticeMsg, InviteOK, null);
+
+    }
+
+    private void InviteSendMessageError(string code, string message)
+    {
+        string NoticeMsg = string.Empty;
+
+        // Codes not listed here show no popup, but the labels are still turned back on below.
+        switch (code)
+        {
+            case "-31":
+                NoticeMsg = string.Format(WildShotConstController.getText(14091), Constants.DicKakaoFriends[gameObject.transform.parent.name]);
+                UIManager.MessgePopUp(1, NoticeMsg, SendCancel, SendCancel);
+                break;
+
+            case "-32":
+                NoticeMsg = string.Format(WildShotConstController.getText(14082));
+                UIManager.MessgePopUp(1, NoticeMsg, SendCancel, SendCancel);
+                break;
+
+            case "-17":
+                NoticeMsg = "수신거부한 친구입니다.";
+                UIManager.MessgePopUp(1, NoticeMsg, SendCancel, SendCancel);
+                break;
+        }
+
+        LabelEnabled(true);
+    }
+
+    private void LabelEnabled(bool b)
+    {
+        CountLabel1.enabled = b;
+        CountLabel2.enabled = b;
+        CountLabel3.enabled = b;
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class ShopItemStrengthen : MonoBehaviour 
+{
+	public UISprite name;
+	public ShopItemBtnMansger ShopItemMannager;
+	public string type;
+    public UISprite sprite1;
+    public UISprite sprite2;
+    void OnClick()
+	{
+        SoundController.playSound(SoundController._SoundType.System_Click_1);
+		// type is set in the inspector to "Str" or "Remodel"; any other value does nothing besides
+		// the click sound.
+		switch (type)
+		{
+			case "Str":
+                if (PlayerPrefs.GetInt("Tutorial7") == 0)
+                {
+                    PlayerPrefs.SetInt("Tutorial7", 1);
+                    UIManager.TutorialMgr.Tutorial7.gameObject.SetActive(true);
+                } 
+
+				long idx = (long)Constants.WeponIdx;
+				ShopItemMannager.ItemStrong(idx);
+                // Resets the group 3 popup clear state after a strengthen request.
+                ShopPopBtnCtrlGroup3.clearType = 0;
+				break;
+			
+			case "Remodel":
+				long idx1 = (long)Constants.WeponIdx;
+
+				ShopItemMannager.ItemRemodel(idx1);	
+				break;
+		}
+    }
+
+	void Start () {
+	}
+}

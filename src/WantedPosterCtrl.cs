@@ -1,0 +1,382 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Loading screen poster; sets loadCtrl.posterMoveFinished once its animation or delay completes.
+/// </summary>
+public class WantedPosterCtrl : MonoBehaviour
+{		
+	public GameObject poster1, poster2;
+	public tk2dSprite main_img1, main_img2;
+	public UISprite[] DropStar;
+	public GameObject clearImg;
+	public Transform[] point;
+	public LoadingCtrl loadCtrl;
+	public UISprite huizhangtype;
+	int Num = 0;
+	float moveSpeed = 1f;
+	
+	
+	void Start ()
+	{
+		string str_forbfore = Constants.LAST_STAGE_NAME;
+		string str_forcur = Constants.SELECTED_STAGE_NAME;
+		
+		// Level index clamped to 0..3, so the case 4 branches below are never reached from Start.
+		int i = Constants.gameLevel-1;
+		if(i>=4)
+			i=3;
+	
+		// DropStar must hold at least four entries.
+		for (int k = 0; k < 4; k++)
+			this.DropStar[k].gameObject.SetActive (false);
+		if(Constants.isNormalGame)
+		{
+			
+			main_img1.spriteId = main_img1.GetSpriteIdByName("wanted_boss0" + Constants.stageNumber);
+			
+			switch(i)
+			{
+			// With Random.Range(0,100) over 0..99: 10% one reward, 40% two, exactly 1% three, the
+			// remaining 49% none.
+			case 0:
+				int tr = Random.Range(0,100);
+				if(tr < 10)
+				{
+					Num = 1;
+				}
+				else if( tr >= 10 && tr <50)
+				{
+					Num = 2;
+				}
+				else if(tr == 50)
+				{
+					Num = 3;
+				}
+				else
+				{
+					Num = 0;
+				}
+				break;
+			case 1:
+				int tr1 = Random.Range(0,100);
+				if(tr1 < 10)
+				{
+					Num = 1;
+				}
+				else if( tr1 >= 10 && tr1 <30)
+				{
+					Num = 2;
+				}
+				else if(tr1 == 30)
+				{
+					Num = 3;
+				}
+				else
+				{
+					Num = 0;
+				}
+				break;
+			case 2:
+				int tr2 = Random.Range(0,100);
+				if(tr2 < 10)
+				{
+					Num = 1;
+				}
+				else if( tr2 >= 10 && tr2 <30)
+				{
+					Num = 2;
+				}
+				else if(tr2 == 30)
+				{
+					Num = 3;
+				}
+				else
+				{
+					Num = 0;
+				}
+				break;
+			case 3:
+				int tr3 = Random.Range(0,100);
+				if(tr3 < 10)
+				{
+					Num = 1;
+				}
+				else if( tr3 >= 10 && tr3 <60)
+				{
+					Num = 2;
+				}
+				else if(tr3 == 60)
+				{
+					Num = 3;
+				}
+				else
+				{
+					Num = 0;
+				}
+				break;
+			case 4:
+				int tr4 = Random.Range(0,100);
+				if(tr4 < 20)
+				{
+					Num = 1;
+				}
+				else if( tr4 >= 20 && tr4 <50)
+				{
+					Num = 2;
+				}
+				else if(tr4 >=50 && tr4 < 52)
+				{
+					Num = 3;
+				}
+				else
+				{
+					Num = 0;
+				}
+				break;
+			}
+		
+			// Each extra reward enables one more star; star 2 also gets a random weapon image.
+			switch(Num)
+			{
+			case 0:
+				DropStar[0].gameObject.SetActive (true);
+				break;
+			case 1:
+				DropStar[0].gameObject.SetActive (true);
+				DropStar[1].gameObject.SetActive (true);
+				RandomHuizhang();
+				break;
+			case 2:
+				DropStar[0].gameObject.SetActive (true);
+				DropStar[1].gameObject.SetActive (true);
+				DropStar[2].gameObject.SetActive (true);
+				RandomHuizhang();
+				DropStar[2].transform.GetComponent<UISprite>().spriteName = RandomWuqi(i);
+				
+				break;
+			case 3:
+				DropStar[0].gameObject.SetActive (true);
+				DropStar[1].gameObject.SetActive (true);
+				DropStar[2].gameObject.SetActive (true);
+				DropStar[3].gameObject.SetActive (true);
+				RandomHuizhang();
+				DropStar[2].transform.GetComponent<UISprite>().spriteName = RandomWuqi(i);
+				break;
+			}
+			StartCoroutine(moveComplete());
+		}
+		else
+		{
+			
+			switch (Constants.stageNumber)
+			{
+			case 1:
+				Debug.LogError("Constants.gameLevel=" + Constants.gameLevel + "/" + i);
+				if(Constants.gameLevel > 1)
+				{
+					// Only bSkipCheck1 is set in this branch, so the check depends on the other
+					// two flags being set elsewhere.
+					if(!Constants.bSkipCheck1 || !Constants.bSkipCheck2 || !Constants.bSkipCheck3)
+					{
+						
+						main_img2.spriteId = main_img2.GetSpriteIdByName("wanted_boss01");
+						Constants.bSkipCheck1 = true;
+						Constants.bSkipCheck1 = true;
+						Constants.bSkipCheck1 = true;
+						
+					}
+					else
+					{
+						main_img1.spriteId = main_img1.GetSpriteIdByName("wanted_boss04");
+						main_img2.spriteId = main_img2.GetSpriteIdByName("wanted_boss01");
+						i=Constants.gameLevel < 4 ? i-1 : i;
+						
+					}
+					
+					Debug.LogError("preGameLevel=" + i);
+				}
+				else
+				{
+					main_img1.spriteId = main_img1.GetSpriteIdByName("wanted_boss0" + Constants.stageNumber);
+					
+					StartCoroutine(moveComplete());
+				}
+				break;
+			case 2:
+				
+				main_img1.spriteId = main_img1.GetSpriteIdByName("wanted_boss01");
+				main_img2.spriteId = main_img2.GetSpriteIdByName("wanted_boss02");
+				break;
+			case 3:
+				main_img1.spriteId = main_img1.GetSpriteIdByName("wanted_boss02");
+				main_img2.spriteId = main_img2.GetSpriteIdByName("wanted_boss03");
+				break;
+			case 4:
+				main_img1.spriteId = main_img1.GetSpriteIdByName("wanted_boss03");
+				main_img2.spriteId = main_img2.GetSpriteIdByName("wanted_boss04");
+				break;
+			case 5:
+				break;
+			}
+			// Substring(0,9) throws if either stage name is shorter than nine characters; a change
+			// in this prefix plays the clear animation.
+			string str_back = str_forbfore.Substring(0,9);                    
+			string str_cur =  str_forcur.Substring(0,9);                        
+			Debug.Log(str_back + " // " + str_cur);
+			if(str_back != str_cur)
+			{
+				StartCoroutine(setClear());
+			}
+			else
+			{
+				StartCoroutine(moveComplete());
+			}
+		}	
+	}
+
+	IEnumerator setClear()
+	{
+		
+
+		yield return new WaitForSeconds(2f);
+	
+		clearImg.SetActive(true);
+
+		StartCoroutine(moveLeft());
+
+	}
+	
+	
+	
+	IEnumerator moveLeft()
+	{
+
+		yield return new WaitForSeconds(2f);
+		// Started before the tweens, so completion is timed from here: moveSpeed + 2 seconds
+		// later, 3 seconds at the default speed.
+		StartCoroutine(moveComplete());
+	
+		Hashtable hash = new Hashtable();
+		hash.Add("easetype", iTween.EaseType.linear);
+		hash.Add("position", point[0]);					
+		hash.Add("speed", moveSpeed);						
+		iTween.MoveTo(poster1, hash);
+		
+	
+		Hashtable hash2 = new Hashtable();
+		hash2.Add("easetype", iTween.EaseType.linear);
+		hash2.Add("position", point[1]);					
+		hash2.Add("speed", moveSpeed);						
+		iTween.MoveTo(poster2, hash2);
+		
+		
+	}
+	
+	
+	IEnumerator moveComplete()
+	{
+		yield return new WaitForSeconds(moveSpeed + 2f);
+
+		loadCtrl.posterMoveFinished = true;
+	}
+	
+	
+	void RandomHuizhang()
+	{
+		// Random.Range(0,4) returns 0..3, giving each badge a 25% chance.
+		int tr = Random.Range(0,4);
+		
+		if(tr == 0)
+		{
+			huizhangtype.GetComponent<UISprite>().spriteName = "bg_xz1";
+		}
+		else if(tr == 1)
+		{
+			huizhangtype.GetComponent<UISprite>().spriteName = "bg_xz2";
+		}
+		else if(tr == 2)
+		{
+			huizhangtype.GetComponent<UISprite>().spriteName = "bg_xz3";
+		}
+		else
+		{
+			huizhangtype.GetComponent<UISprite>().spriteName = "bg_xz4";
+		}
+	}
+	
+	/// <summary>
+	/// Picks an item id range by level and returns that item's image; the upper bound of int
+	/// Random.Range is exclusive, so 1..5, 6..45, 46..85 or 86..125.
+	/// </summary>
+	string RandomWuqi(int Pregamelevel) 
+	{
+		int Random00 = Random.Range(0,100);
+		int Random11 = 0;
+		switch(Pregamelevel)
+		{
+			case 0:
+			Random11 = Random.Range(1,6);
+				break;
+				
+			case 1:
+			if(Random00 < 20)
+			{
+				Random11 = Random.Range(6,46);
+			}
+			else
+			{
+				Random11 = Random.Range(1,6);
+			}
+			
+				break;
+			case 2:
+			if(Random00 < 20)
+			{
+				Random11 = Random.Range(6,46);
+			}
+			else
+			{
+				Random11 = Random.Range(1,6);
+			}
+			
+				break;
+			case 3:
+			if(Random00 < 10)
+			{
+				Random11 = Random.Range(46,86);
+			}
+			else if(Random00 >= 10 && Random00 < 50)
+			{
+				Random11 = Random.Range(6,46);
+			}
+			else
+			{
+				Random11 = Random.Range(1,6);
+			}
+			
+				break;
+			case 4:
+			if(Random00 < 80)
+			{
+				Random11 = Random.Range(6,46);
+			}
+			else if(Random00 == 80)
+			{
+				Random11 = Random.Range(86,126);
+			}
+			else
+			{
+				Random11 = Random.Range(46,86);
+			}
+			
+				break;
+		}
+		
+		ConstItem constItem = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Random11);
+
+		return constItem.ImageString;
+	}
+	
+}
