@@ -34,6 +34,8 @@ public class Constants : MonoBehaviour {
 		_SKILL_TOP,
 		_SKILL_RIGHT_60,
 		_SKILL_RIGHT_45,
+		_SKILL_LEFT_90,
+		_SKILL_RIGHT_90,
 	}
 	
 	public enum _DIRECTION_TYPE {
@@ -85,7 +87,8 @@ public class Constants : MonoBehaviour {
 		_SELL_PET,
 		_SELL_ITEM,
 		_SELL_SKILL,
-		_SELL_NONE
+		_SELL_NONE,
+		_SELL_RECORD
 	}
 
 	public enum _WEB_SERVICCE_STATE {

@@ -77,7 +77,7 @@ public class GameManagerCtrl2 : MonoBehaviour {
   private float totalStageLife = Constants.STAGE_LIFE;
 
   void Start() {
-    Constants.STAGE_LIFE = 2000.0f;
+    Constants.STAGE_LIFE = 2000;
     Constants.LAST_STAGE_NAME = Application.loadedLevelName;
     spwanList = new ArrayList();
     startTime = Time.time;

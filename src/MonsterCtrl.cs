@@ -484,21 +484,21 @@ public class MonsterCtrl : MonoBehaviour
 		this.myName = WildShotConstController.getText(cm.NameStringIdx);
 		this.totalhp = cm.HP;
 		this.hp = this.totalhp;
-		this.fireDelay = cm.AttackSpeed;
+		this.fireDelay = (float)cm.AttackSpeed;
 		this.myBulletDmg = cm.AttackPower;
-		this.myBulletSpeed = cm.BulletSpeed;
+		this.myBulletSpeed = (float)cm.BulletSpeed;
 		this.myScore = cm.Score;
 		this.myDropMinMoneyValue = cm.DropMinGold;
 		this.myDropMaxMoneyValue = cm.DropMaxGold;
-		this.dropGoldRate = cm.GoldDropRate;
-		this.dropHugeRate = cm.DropHugeRate;
-		this.dropItemRate = cm.ItemDropRate;
-		this.dropHpRate = cm.HPDropRate;
-		this.dropBulletRate = cm.BulletDropRate;
-		this.dropSkillRate = cm.SkillDropRate;
-		this.dropBurrningRate = cm.BurrningDropRate;
-		this.dropFriendRate = cm.FriendDropRate;
-		this.myMoveSpeed = cm.MoveSpeed;
+		this.dropGoldRate = (float)cm.GoldDropRate;
+		this.dropHugeRate = (float)cm.DropHugeRate;
+		this.dropItemRate = (float)cm.ItemDropRate;
+		this.dropHpRate = (float)cm.HPDropRate;
+		this.dropBulletRate = (float)cm.BulletDropRate;
+		this.dropSkillRate = (float)cm.SkillDropRate;
+		this.dropBurrningRate = (float)cm.BurrningDropRate;
+		this.dropFriendRate = (float)cm.FriendDropRate;
+		this.myMoveSpeed = (float)cm.MoveSpeed;
 	}
 	void Update()
 	{

@@ -306,7 +306,7 @@ public class UIManager : MonoBehaviour
 	/// server communication popup; any other value also just hides them. Nothing is shown while
 	/// Constants.bOut is set.
 	/// </summary>
-	public static void MessgePopUp(int num,string text,System.Action agree,System.Action cancel)
+	public static void MessgePopUp(int num,string text,System.Action agree = null,System.Action cancel = null)
 	{
 		if (Constants.bOut)
 			return;

@@ -228,6 +228,31 @@ public class WildShotConstController : RootController {
         ConstAttendance = 10
     }
 
+    // ** ItemStates: item kinds and the shop rows of the draws ** //
+    public enum _ITEM_STATES
+    {
+        _WEAPON                 = 3,
+        _PET                    = 9,
+        _ITEM_HIGH_WEAPON       = 13,
+        _ITEM_NOMAL_WEAPON      = 14,
+        _ITEM_HIGH_PET          = 15,
+        _ITEM_NOMAL_PET         = 16
+    }
+
+    // ** ConstString: text ids of the shop messages ** //
+    public enum _CONST_STRING
+    {
+        _CS_LESS_RUBY           = 14019,
+        _CS_ITEM_MAX_ERROR      = 14049,
+        _CS_GOLD_ERROR          = 14103
+    }
+
+    // ** ListConstType: rows of constValueArray ** //
+    public enum _ListConstType
+    {
+        FRIENDSHIP_GAGE_LARGE   = 37
+    }
+
     public static bool isCompletedFileRead = false;
 
     /// <summary>
@@ -493,7 +518,9 @@ public class WildShotConstController : RootController {
     }
 
     // * idx값에 해당하는 정보를 가져옵니다.
-    public static object info <T> (WildShotConstController._ListType listType, int idx)  {        
+    public static T info <T> (WildShotConstController._ListType listType, int idx) { return (T)info (listType, idx); }
+
+    private static object info (WildShotConstController._ListType listType, int idx)  {        
         try {
 
             switch (listType) {

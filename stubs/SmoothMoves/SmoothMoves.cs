@@ -1,0 +1,56 @@
+// Stand-in for the SmoothMoves bone-animation plug-in: animations keep the clip that plays, its speed and the mesh colour; nothing is drawn.
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace SmoothMoves
+{
+	public class BoneAnimation : MonoBehaviour
+	{
+		public Transform[] mBoneTransforms = new Transform[0];
+		public string clipName;
+		public bool isPlaying;
+		public Color meshColor = Color.white;
+		public Dictionary<string, string> swappedTextures = new Dictionary<string, string>();
+		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		float clipTime;
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState state;
+				if (!states.TryGetValue(name, out state)) { state = new AnimationState(name); states[name] = state; }
+				return state;
+			}
+		}
+
+		public void Play(string animation)
+		{
+			clipName = animation;
+			isPlaying = true;
+			clipTime = 0;
+		}
+
+		public void CrossFade(string animation) { Play(animation); }
+
+		public void Stop() { isPlaying = false; }
+
+		public void SetMeshColor(Color color) { meshColor = color; }
+
+		public void SwapTexture(string originalAtlasName, string originalTextureName, string newAtlasName, string newTextureName)
+		{
+			swappedTextures[originalAtlasName + "/" + originalTextureName] = newAtlasName + "/" + newTextureName;
+		}
+
+		public void RestoreTextures() { swappedTextures.Clear(); }
+
+		void Update()
+		{
+			if (!isPlaying) return;
+			clipTime += Time.deltaTime * this[clipName].speed;
+			if (clipTime >= this[clipName].length) isPlaying = false;
+		}
+	}
+
+	public class BoneAnimationData : Object { }
+}

@@ -1,0 +1,117 @@
+// Stand-in for UnityEngine's animation, audio, renderers, materials, textures, particles, Resources, GUI and attributes: they keep the state the scripts read back.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class HideInInspector : Attribute { }
+	public class SerializeField : Attribute { }
+	public class ExecuteInEditMode : Attribute { }
+	public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
+	public class AddComponentMenu : Attribute { public AddComponentMenu(string s) { } }
+
+	public class AnimationState
+	{
+		// A clip that no art gives a length plays for this long.
+		internal const float CLIP_TIME = 0.5f;
+		internal AnimationState(string name) { this.name = name; }
+		internal string name;
+		public float length { get { return CLIP_TIME; } }
+		public float speed = 1f;
+		public float normalizedSpeed { get { return speed / length; } set { speed = value * length; } }
+	}
+
+	public class AnimationEvent { }
+
+	public class Animation : Behaviour
+	{
+		public bool playAutomatically = true;
+		public string clipName;
+		public bool isPlaying;
+		float clipTime;
+		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState state;
+				if (!states.TryGetValue(name, out state)) { state = new AnimationState(name); states[name] = state; }
+				return state;
+			}
+		}
+
+		public bool Play(string animation)
+		{
+			clipName = animation;
+			isPlaying = true;
+			clipTime = 0;
+			return true;
+		}
+		public bool CrossFade(string animation) { return Play(animation); }
+		public void Stop() { isPlaying = false; }
+		public void Stop(string name) { if (clipName == name) isPlaying = false; }
+		public bool IsPlaying(string name) { return isPlaying && clipName == name; }
+
+		void Update()
+		{
+			if (!isPlaying) return;
+			clipTime += Time.deltaTime * this[clipName].speed;
+			if (clipTime >= this[clipName].length) isPlaying = false;
+		}
+	}
+
+	public class AudioClip : Object { }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public bool loop;
+		public float volume = 1f;
+		public bool isPlaying;
+		internal static int oneShots;
+
+		public void Play() { isPlaying = true; }
+		public void Stop() { isPlaying = false; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots++; }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { oneShots++; }
+	}
+
+	public class Material : Object
+	{
+		public Color color = Color.white;
+		internal Dictionary<string, Color> colors = new Dictionary<string, Color>();
+		public void SetColor(string propertyName, Color color) { colors[propertyName] = color; }
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material material = new Material();
+	}
+	public class MeshRenderer : Renderer { }
+	public class TrailRenderer : Renderer
+	{
+		public float startWidth = 1f;
+		public float endWidth = 1f;
+	}
+
+	public class Texture : Object { }
+	public class Texture2D : Texture { }
+	public class AssetBundle : Object { public void Unload(bool unloadAllLoadedObjects) { } }
+
+	public class ParticleEmitter : Component { public bool emit = true; }
+	public class ParticleSystem : Component { public float startSize = 1f; }
+
+	public static class Resources
+	{
+		// No art here: every load answers a blank texture.
+		public static Object Load(string path) { return new Texture2D { name = path }; }
+	}
+
+	public class GUI
+	{
+		public static bool Button(Rect position, string text) { return false; }
+		public static void Label(Rect position, string text) { }
+	}
+}
