@@ -11,6 +11,15 @@ public static class Game
 	{
 		Engine.RegisterScene("scSplash", ScSplash.Build);
 		Engine.RegisterScene("scRanking_N", ScRanking_N.Build);
+		Engine.RegisterScene("scLoading", ScLoading.Build);
+		Engine.RegisterScene("scStage01", ScStage01.Build);
+		Engine.RegisterScene("scStage02", ScStage02.Build);
+		Engine.RegisterScene("scStage03", ScStage03.Build);
+		Engine.RegisterScene("scStage04", ScStage04.Build);
+		Engine.RegisterScene("scPlayerRosy", ScPlayerRosy.Build);
+		Engine.RegisterScene("scPlayerRyn", ScPlayerRyn.Build);
+		Engine.RegisterScene("scPlayerRina", ScPlayerRina.Build);
+		Engine.RegisterScene("scPlayerMax", ScPlayerMax.Build);
 	}
 
 	// A new start: a fresh engine, PlayerPrefs read again from their file, the first scene loaded.

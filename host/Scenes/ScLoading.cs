@@ -1,0 +1,10 @@
+// Scene builder of scLoading.
+using UnityEngine;
+using static SceneKit;
+
+static class ScLoading
+{
+	public static void Build()
+	{
+	}
+}

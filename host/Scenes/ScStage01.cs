@@ -1,0 +1,10 @@
+// Scene builder of scStage01.
+using UnityEngine;
+using static SceneKit;
+
+static class ScStage01
+{
+	public static void Build()
+	{
+	}
+}
