@@ -31,6 +31,7 @@ namespace UnityEngine
 		// Clears every object, scene builder, timer and pending call (the host starts with it; tests between cases).
 		internal static void Reset()
 		{
+			foreach (GameObject go in objects) MarkDestroyed(go);
 			objects.Clear(); built.Clear(); builders.Clear(); routines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
 			time = deltaTime = realtime = 0; timeScale = 1f; frameCount = 0; quit = false; errorCount = 0; building = 0; loadedLevel = "";
 			Input.Reset();
