@@ -5,7 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class ClientController : MonoBehaviour {
-	private static string serverBaseUrl = "http://203.0.113.10:3595/Func.asmx/";
+	private static string serverBaseUrl = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://127.0.0.1:3595/Func.asmx/";
 
 	public static string getServerBaseUrl() {
 		return serverBaseUrl;
@@ -875,6 +875,13 @@ public class ClientController : MonoBehaviour {
         if (result.Equals("FAIL") == true)
         {
             return RootController._ResultCode.RESULT_CODE_FAIL;
+        }
+        Constants.StrangerRankList.Clear();
+        foreach (string temp in result.Split('}'))
+        {
+            if (temp == string.Empty) break;
+            string[] elements = temp.Split(',');
+            Constants.StrangerRankList.Add(new FriendCtrls { Idx = long.Parse(elements[0]), name = elements[1], score = int.Parse(elements[2]) });
         }
         return RootController._ResultCode.RESULT_CODE_SUCCESS;
     }
