@@ -47,8 +47,13 @@ public class InviteSendMsg : MonoBehaviour
             if (list.Idx.ToString() == gameObject.transform.parent.gameObject.name)
             {
                 Constants.StrangerRankList.Remove(list);
+                list.GiveLife = true;	//mended: a new friend can be sent a heart, as callWebServiceFriendCtrls makes friends
                 Constants.friendRankList.Add(list);
+                ClientController.callWebServiceSendInviteScore(Constants.user.Idx, list.Idx);	//mended: tells the server, so its stranger list leaves the invited one out
+                Constants.user.InviteCount++;	//mended: the invite count rises (was the server's, read only at a login that no longer calls it)
+                UserLocalStorage.setUserInfo();
                 UIManager.rank.UpdateRankingList();
+                inviteObj = UIManager.inviteUI;	//mended: never assigned, so SetInviteInfo threw
                 inviteObj.SetInviteInfo();
                 break;
             }

@@ -302,8 +302,8 @@ public class UIManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// num 0 only hides every popup, 1 shows the text popup with a dark backdrop, 2 shows the
-	/// server communication popup; any other value also just hides them. Nothing is shown while
+	/// num 0 and 1 show the text popup with a dark backdrop (0 is what the confirm popups pass), 2 shows
+	/// the server communication popup; any other value just hides them. Nothing is shown while
 	/// Constants.bOut is set.
 	/// </summary>
 	public static void MessgePopUp(int num,string text,System.Action agree = null,System.Action cancel = null)
@@ -318,7 +318,7 @@ public class UIManager : MonoBehaviour
 		PopUpMgr.BlackOut2.gameObject.SetActive(false);
 		switch(num)
 		{
-		case 0: break;
+		case 0:
 		case 1:	PopUpMgr.MessagePopupObj.SetActive(true);
 				PopUpMgr.BlackOut2.gameObject.SetActive(true);
 				PopUpMgr.MessageLabel.text = text;

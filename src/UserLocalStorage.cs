@@ -52,9 +52,9 @@ public static class UserLocalStorage {
 			BuyCharacter(0);
 		}
 
-		// 누적 로그인 회수 : one more for each new day of login.
+		// 누적 로그인 회수 : one more for each new day of login, in rounds of the 30 attendance days.
 		if (Constants.user.ContinuityLogin == 0 || Constants.user.LoginDateTime.Date < DateTime.Now.Date) {
-			Constants.user.ContinuityLogin++;
+			Constants.user.ContinuityLogin = (byte)(Constants.user.ContinuityLogin % 30 + 1);
 		}
 		Constants.user.LoginDateTime = DateTime.Now;
 		setUserInfo();
@@ -71,13 +71,13 @@ public static class UserLocalStorage {
 		Constants.itemList.AddRange(load<Item>("items"));
 	}
 
-	// * 캐릭터 리스트 : the selected character is always in it.
+	// * 캐릭터 리스트 : the owned characters; the selected one is always among them (else the first owned is selected).
 	public static void GetCharacter() {
-		if (!load<Character>("characters").Any(t => t.Type == (byte)Constants.selectedCharacterType)) {
-			BuyCharacter((int)Constants.selectedCharacterType - 1);
-		}
 		Constants.characterList.Clear();
 		Constants.characterList.AddRange(load<Character>("characters"));
+		if (!Constants.characterList.Any(t => t.Type == (byte)Constants.selectedCharacterType)) {
+			Constants.selectedCharacterType = (WildShotConstController._CharacterType)Constants.characterList[0].Type;
+		}
 	}
 
 	// * 캐릭터 정보 저장 : level and equipment of one character.
@@ -133,14 +133,84 @@ public static class UserLocalStorage {
 		return item;
 	}
 
-	// * 상점 아이템 구매 : type 1 grants that ConstItem.
+	// * 상점 아이템 구매 : type 1 grants that ConstItem; a draw (shop row 13–26) picks one of the ConstItem rows of its
+	// kind (the row's pets or else weapons) and grade (high draws 13/15/17/19 grade 3–4, normal ones 1–2, boxes 21–26
+	// grade type-21 within 1–4); the treasure (1001) gives medals, no item.
 	public static void ShopBuyItem(int type, int constItemIdx) {
-		if (type != 1) throw new NotImplementedException();
+		if (type == ShopItemPluckBtnManager.TYPE_TREASURE) return;
+		if (type != 1) {
+			byte kind = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type).ItemType == (byte)WildShotConstController._ITEM_STATES._PET
+				? (byte)WildShotConstController._ITEM_STATES._PET : (byte)WildShotConstController._ITEM_STATES._WEAPON;
+			bool high = type == 13 || type == 15 || type == 17 || type == 19;
+			int grade = Math.Min(Math.Max(type - 21, 1), 4);
+			ConstItem[] rows = WildShotConstController.constItemList.Where(t => t.Type == kind && (type >= 21 ? t.Grade == grade : (t.Grade >= 3) == high)).ToArray();
+			constItemIdx = rows[UnityEngine.Random.Range(0, rows.Length)].Idx;
+		}
 		ClientController.buyItem = newItem(constItemIdx);
 		Constants.itemList.Add(ClientController.buyItem);
 	}
 
-	public static void ShopSellItemOrPet(long itemIdx) { throw new NotImplementedException(); }
-	public static void ItemLevelUp(long itemIdx, string materialIdxCsv) { throw new NotImplementedException(); }
-	public static void ItemGradeUP(long itemIdx) { throw new NotImplementedException(); }
+	// * 아이템/펫 판매 : the caller takes the item out of itemList and credits its gold.
+	public static void ShopSellItemOrPet(long itemIdx) {
+		List<Item> items = load<Item>("items");
+		items.RemoveAll(t => t.Idx == itemIdx);
+		save("items", items);
+	}
+
+	// * 아이템 강화 : the materials are used up and give their exp (base by grade, more by level) to the item, which
+	// rises a level for each ConstLevelUp step of its grade up to the grade's cap and goes to the end of itemList.
+	// The caller takes the materials out of itemList and pays the gold.
+	public static void ItemLevelUp(long itemIdx, string materialIdxCsv) {
+		List<Item> items = load<Item>("items");
+		Item item = items.First(t => t.Idx == itemIdx);
+		int grade = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).Grade;
+		int exp = item.Exp;
+		foreach (string materialIdx in materialIdxCsv.Split(',')) {
+			Item material = items.First(t => t.Idx == long.Parse(materialIdx));
+			int baseExp = (int)constValue(WildShotConstController._ConstValueType.CONST_VALUE_TYPE_ITEM_EXP_1 + 1
+				- WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, material.ItemIdx).Grade);
+			exp += baseExp * material.ItemLevel / (int)constValue(WildShotConstController._ConstValueType.CONST_VALUE_TYPE_ITEM_EXP_CONST_RATE) + baseExp;
+			items.Remove(material);
+		}
+		while (item.ItemLevel < constValue(WildShotConstController._ConstValueType.CONST_VALUE_TYPE_ITEM_MAX_LEVEL_1 + grade - 1)) {
+			ConstLevelUp levelUp = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Math.Max(1, (int)item.ItemLevel));
+			int maxExp = new int[] { levelUp.ItemExp1, levelUp.ItemExp2, levelUp.ItemExp3, levelUp.ItemExp4, levelUp.ItemExp5, levelUp.ItemExp6 }[grade - 1];
+			if (exp < maxExp) break;
+			exp -= maxExp;
+			item.ItemLevel++;
+		}
+		item.Exp = (short)exp;
+		items.Remove(item);
+		items.Add(item);
+		save("items", items);
+
+		Constants.itemList.Remove(Constants.getItem(itemIdx));
+		ClientController.GradeItem = item;
+		Constants.itemList.Add(item);
+	}
+
+	// * 아이템 개조 : the item becomes the ConstItem of the next grade with the same kind, owner and place among them
+	// (level and exp kept) and goes to the end of itemList. The caller takes the medals.
+	public static void ItemGradeUP(long itemIdx) {
+		List<Item> items = load<Item>("items");
+		Item item = items.First(t => t.Idx == itemIdx);
+		ConstItem constItem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx);
+		List<ConstItem> same = WildShotConstController.constItemList.Where(t => t.Type == constItem.Type && t.CharacterType == constItem.CharacterType && t.Grade == constItem.Grade).ToList();
+		List<ConstItem> next = WildShotConstController.constItemList.Where(t => t.Type == constItem.Type && t.CharacterType == constItem.CharacterType && t.Grade == constItem.Grade + 1).ToList();
+		if (next.Count > 0) {
+			constItem = next[same.IndexOf(constItem) % next.Count];
+			item.ItemIdx = constItem.Idx;
+			item.Value1 = constItem.Value1;
+			item.Value2 = constItem.Value2;
+			item.Value3 = constItem.Value3;
+			item.Value4 = constItem.Value4;
+		}
+		items.Remove(item);
+		items.Add(item);
+		save("items", items);
+
+		Constants.itemList.Remove(Constants.getItem(itemIdx));
+		ClientController.GradeItem = item;
+		Constants.itemList.Add(item);
+	}
 }
