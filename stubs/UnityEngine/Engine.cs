@@ -407,6 +407,7 @@ namespace UnityEngine
 		{
 			if (quit) return;
 			SendToAll("OnApplicationQuit");
+			PlayerPrefs.Save();
 			quit = true;
 		}
 	}
