@@ -22,6 +22,10 @@ public static class UserLocalStorage {
 
 	private static void save<T>(string name, List<T> list) {
 		PlayerPrefs.SetString(Key(name), JsonMapper.ToJson(list));
+		// Each item is also kept as the record "item<Idx>" that ItemStorng_RemodelPlay reads, its fields in the server's order.
+		foreach (Item t in list.OfType<Item>()) {
+			PlayerPrefs.SetString("item" + t.Idx, string.Join(",", t.Idx, t.UserIdx, t.ItemIdx, t.Type, t.Value1, t.Value2, t.Value3, t.Value4, t.Exp, t.ItemLevel));
+		}
 		PlayerPrefs.Save();
 	}
 

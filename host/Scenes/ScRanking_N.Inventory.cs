@@ -284,9 +284,8 @@ static partial class ScRanking_N
 		for (int i = 1; i <= 4; i++)
 		{
 			GameObject medal = Obj("Medal" + i, remodel.RemodelOption);
-			foreach (string field in new[] { "ItemName", "ItemCount", "ItemNeed" }) Set(remodel, field + i, Label(medal, field));
-			Set(remodel, "IconSprite" + i, Sprite(medal, "IconSprite"));
-			Set(remodel, "FrameSprite" + i, Sprite(medal, "FrameSprite"));
+			Set(remodel, "ItemCount" + i, Label(medal, "ItemCount"));
+			Set(remodel, "ItemNeed" + i, Label(medal, "ItemNeed"));
 		}
 		remodel.MainOption = Label(remodel.RemodelOption, "MainOption");
 		Add<ItemStorng_RemodelPlay>(Button(remodel.gameObject, "Btn_RemodelPlay")).type = 2;

@@ -105,9 +105,7 @@ static partial class ScRanking_N
 			Set(medals, "Medal" + i + "Title", Label(btn, "Title", "Medal " + i));
 			Set(medals, "Medal" + i + "Price", Label(btn, "Price", "3"));
 		}
-		ShopBuy_Dekaron dekaron = Add<ShopBuy_Dekaron>(Button(mgr.panel_Medal, "Btn_Dekaron"));
-		dekaron.DekaronCount = 1;
-		mgr.DekaronSprite1 = dekaron.GetComponent<UISprite>();
+		Add<ShopBuy_Dekaron>(Button(mgr.panel_Medal, "Btn_Dekaron")).DekaronCount = 1;
 
 		// The box tab's panel; its content belongs to the draws.
 		mgr.panel_Box = Obj("Panel_Box", shop, false);

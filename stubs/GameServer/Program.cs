@@ -14,6 +14,7 @@ namespace GameServer
 		const string END = "</string>";
 		const string SUCCESS = "31";	// RootController._ResultCode.RESULT_CODE_SUCCESS
 		const string FAIL = "9";		// RootController._ResultCode.RESULT_CODE_FAIL
+		const string ALREADY = "1";		// RootController._ResultCode.RESULT_CODE_ALREADY_ACTION
 
 		static HttpListener listener;
 		static readonly object gate = new object();
@@ -22,6 +23,7 @@ namespace GameServer
 		static string lastListed;
 		static long nextIdx;
 		static List<string> strangers;
+		static HashSet<string> reviewed;
 
 		public static void Main(string[] args)
 		{
@@ -40,6 +42,7 @@ namespace GameServer
 				lastListed = null;
 				nextIdx = 1;
 				strangers = new List<string>();
+				reviewed = new HashSet<string>();
 				for (int i = 0; i < 12; i++)
 					strangers.Add((9001 + i) + ",player" + (i + 1).ToString("00") + "," + (1200 - i * 50));
 			}
@@ -88,8 +91,10 @@ namespace GameServer
 					case "characterEquip":
 					case "shopChangeFriendlyScoreToRuby":
 					case "shopSellItem":
-					case "setReview":
 						return SUCCESS;
+					case "setReview":
+						// the review reward is given once a user: RESULT_CODE_ALREADY_ACTION after that
+						return reviewed.Add(f[0]) ? SUCCESS : ALREADY;
 					case "messageList":
 						return MessageList(f[0], long.Parse(f[1]));
 					case "messageReceive":

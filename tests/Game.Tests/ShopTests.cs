@@ -122,7 +122,21 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void TheReviewRewardAsksTheServerAndGives10000Gold()
+	public void ThePreStageBuffLabelsShowTheShopPrices()
+	{
+		Lobby();
+		// The pre-stage anchor, opened as StageModeSelect, ChangeLev and SelectStageBtnCtrl open it.
+		GameObject.Find("MainManager").GetComponent<MainManagerCtrl>().setAnchor(2);
+		Game.Frames(1);
+		int[] rows = { 38, 41, 44, 39, 37, 42, 43, 40, 48, 49, 50 };
+		for (int i = 0; i < rows.Length; i++)
+			Assert.Equal(WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, rows[i]).Price.ToString(),
+				Text("Anchor_Shop/BuffItemMgr/Buff" + (i + 1) + "Price"));
+		Assert.Equal("5000", Text("Anchor_Shop/BuffItemMgr/Buff10Price"));
+	}
+
+	[Fact]
+	public void TheReviewRewardAsksTheServerAndGives10000GoldOnce()
 	{
 		int port = new Uri(ClientController.getServerBaseUrl()).Port;
 		GameServer.Program.Start(port);
@@ -134,6 +148,10 @@ public class ShopTests : GameTest
 			Assert.Equal(1, Constants.user.IsReview);
 			Assert.Equal(10100, Constants.user.Gold);
 			Assert.Equal("10100", Text("RankingManager/Gold"));
+
+			// Once only: the server answers the second review as already done.
+			Game.Click("Panel_Coin/Btn_Review");
+			Assert.Equal(10100, Constants.user.Gold);
 		}
 		finally { GameServer.Program.Stop(); }
 	}
