@@ -6,19 +6,6 @@ using Xunit;
 
 public class CharacterTests : GameTest
 {
-	// Start, the splash's wait and tap, then the lobby; afterLogin runs on the logged-in user before the lobby loads.
-	static void EnterLobby(Action afterLogin = null)
-	{
-		// A fresh process starts with Rosy selected.
-		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY;
-		Game.Start();
-		Game.Wait(11);
-		if (afterLogin != null) afterLogin();
-		Game.Tap(640, 360);
-		Game.Wait(1);
-		Assert.Equal("scRanking_N", Application.loadedLevelName);
-	}
-
 	// The lobby's character button opens the character panel, which shows the last played character after 0.1 s.
 	static void OpenCharacters()
 	{
@@ -27,7 +14,6 @@ public class CharacterTests : GameTest
 	}
 
 	static bool Owned(int type) { return Constants.characterList.Any(t => t.Type == type); }
-	static bool Shown(string name) { return GameObject.Find(name) != null; }
 	static string Saved() { return PlayerPrefs.GetString(Constants.user.KakaoUserId + "_characters"); }
 
 	[Fact]

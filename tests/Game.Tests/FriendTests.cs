@@ -1,45 +1,14 @@
 // Friends, invites and hearts, the inbox and the attendance popup in the lobby (scRanking_N), against the server stand-in.
 using System;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
 
 public class FriendTests : GameTest
 {
-	static GameObject Find(string name) { return GameObject.Find(name); }
-	static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
-
-	// The server stand-in on a free loopback port, and the game pointed at it (what GAME_SERVER_URL does).
-	static void UseServer()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		GameServer.Program.Start(port);
-		typeof(ClientController).GetField("serverBaseUrl", BindingFlags.NonPublic | BindingFlags.Static)
-			.SetValue(null, "http://127.0.0.1:" + port + "/Func.asmx/");
-	}
-
-	static void EnterLobby(Action afterLogin = null)
-	{
-		// As in a fresh process: GameUpdate.Start of an earlier test left Ryn selected, whom a new user lacks.
-		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY;
-		Game.Start();
-		Game.Wait(11);
-		if (afterLogin != null) afterLogin();
-		Game.Tap(640, 360);
-		Game.Wait(1);
-		Assert.Equal("scRanking_N", Application.loadedLevelName);
-	}
-
 	public override void Dispose()
 	{
-		GameServer.Program.Stop();
 		Constants.friendRankList.Clear();
 		Constants.StrangerRankList.Clear();
 		Constants.messageList.Clear();
@@ -49,7 +18,7 @@ public class FriendTests : GameTest
 	[Fact]
 	public void InviteListPagesTheStrangersAndAnInvitedOneJoinsTheRankingForAHeart()
 	{
-		UseServer();
+		StartServer();
 		EnterLobby();
 		Game.Click("Btn_Invite");
 		Assert.Equal(12, Constants.StrangerRankList.Count);
@@ -87,7 +56,7 @@ public class FriendTests : GameTest
 	[Fact]
 	public void InboxCreditsOneMessageThenTheRestAndKeepsThem()
 	{
-		UseServer();
+		StartServer();
 		EnterLobby();
 		User before = JsonMapper.ToObject<User>(JsonMapper.ToJson(Constants.user));
 		Game.Click("Btn_Message");
@@ -121,7 +90,7 @@ public class FriendTests : GameTest
 	[Fact]
 	public void InboxRowStaysWhenTheServerIsStopped()
 	{
-		UseServer();
+		StartServer();
 		EnterLobby();
 		int gold = Constants.user.Gold;
 		Game.Click("Btn_Message");

@@ -36,8 +36,37 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.Reload();
 	}
 
+	bool serverStarted;
+
+	// The game server stand-in on the port GAME_SERVER_URL names, until the test ends.
+	protected void StartServer()
+	{
+		GameServer.Program.Start(serverPort);
+		serverStarted = true;
+	}
+
+	// Start, the splash's opening, then the tap into the lobby; afterLogin runs on the logged-in user before the lobby loads.
+	protected static void EnterLobby(Action afterLogin = null)
+	{
+		// What a new process starts with: these statics outlive Game.Start in one test process.
+		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY;
+		Constants.SellIdx = 0;
+		OptionAtive.bOpen = false;
+		Game.Start();
+		Game.Wait(11);
+		if (afterLogin != null) afterLogin();
+		Game.Tap(640, 360);
+		Game.Wait(1);
+		Assert.Equal("scRanking_N", Application.loadedLevelName);
+	}
+
+	protected static GameObject Find(string path) { return GameObject.Find(path); }
+	protected static string Text(string path) { return Find(path).GetComponent<UILabel>().text; }
+	protected static bool Shown(string path) { return Find(path) != null; }
+
 	public virtual void Dispose()
 	{
+		if (serverStarted) GameServer.Program.Stop();
 		Engine.Reset();
 		if (File.Exists(prefsPath)) File.Delete(prefsPath);
 	}

@@ -1,37 +1,20 @@
 // Draws and inventory in the lobby (scRanking_N): weapon and pet draws and boxes, equip and sell weapons and pets, skills on the
 // server stand-in, strengthen with material weapons and remodel with stage medals.
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using LitJson;
 using UnityEngine;
 using Xunit;
 
 public class InventoryTests : GameTest
 {
-	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 	static string SpriteName(string path) { return GameObject.Find(path).GetComponent<UISprite>().spriteName; }
-	static bool Shown(string path) { return GameObject.Find(path) != null; }
 	static ConstItem Const(Item item) { return WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx); }
 	static long[] Idxs() { return Constants.itemList.Select(t => t.Idx).ToArray(); }
-
-	// Starts the game (with the statics a new process has) and taps into the lobby, as the stored user finds it.
-	static void Restart()
-	{
-		Constants.SellIdx = 0;
-		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY;
-		Game.Start();
-		Game.Wait(11);
-		Game.Tap(640, 360);
-		Game.Wait(1);
-		Assert.Equal("scRanking_N", Application.loadedLevelName);
-	}
 
 	// The lobby of a new user with the money a case needs and the ConstItems it is granted (item Idx 2, 3, ...).
 	static void Lobby(int gold = 0, int ruby = 0, params int[] grants)
 	{
-		Restart();
+		EnterLobby();
 		Constants.user.Gold = gold;
 		Constants.user.Ruby = ruby;
 		foreach (int idx in grants) UserLocalStorage.ShopBuyItem(1, idx);
@@ -43,12 +26,6 @@ public class InventoryTests : GameTest
 		Game.Click(button);
 		Game.Click("MessagePopup/Btn_OK");
 		Game.Wait(0.2f);
-	}
-
-	public override void Dispose()
-	{
-		GameServer.Program.Stop();
-		base.Dispose();
 	}
 
 	[Fact]
@@ -107,7 +84,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(WildShotConstController.getText((ushort)Const(boxed).NameStringIdx), Text("PluckPopupObj/PluckLabel"));
 
 		long[] idxs = Idxs();
-		Restart();
+		EnterLobby();
 		Assert.Equal(idxs, Idxs());
 		Assert.Equal(2, Constants.user.Ruby);
 		Assert.Equal(0, Constants.user.Gold);
@@ -181,7 +158,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(3, Constants.selectedCharacter.PetIdx);
 		Assert.True(Shown("PetGrid/3/IconCheck"));
 
-		Restart();
+		EnterLobby();
 		Assert.Equal(2, Constants.selectedCharacter.WeaponIdx);
 		Assert.Equal(3, Constants.selectedCharacter.PetIdx);
 		Assert.Equal(100, Constants.user.Gold);
@@ -191,14 +168,7 @@ public class InventoryTests : GameTest
 	[Fact]
 	public void SkillsAreEquippedAndSoldThroughTheServer()
 	{
-		// The server stand-in on a free loopback port, and the game pointed at it (what GAME_SERVER_URL does).
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		GameServer.Program.Start(port);
-		typeof(ClientController).GetField("serverBaseUrl", BindingFlags.NonPublic | BindingFlags.Static)
-			.SetValue(null, "http://127.0.0.1:" + port + "/Func.asmx/");
+		StartServer();
 
 		// Items 2 and 3 are skills; no script grants skills, nor opens the skill tab (its tab button returns before).
 		Lobby(grants: new[] { 376, 377 });
@@ -255,7 +225,7 @@ public class InventoryTests : GameTest
 		Assert.Equal("Normal Twin Pistols+2", Text("StrongOption/MainItemName"));
 		Assert.False(Shown("Panel_Strong/2"));
 
-		Restart();
+		EnterLobby();
 		Assert.Equal(new long[] { 1 }, Idxs());
 		Assert.Equal(2, Constants.getItem(1).ItemLevel);
 	}
@@ -291,7 +261,7 @@ public class InventoryTests : GameTest
 		Assert.Equal(1, Constants.user.StageMedal1);
 		Assert.Equal("Elite Twin Pistols+5", Text("SucessPopupObj/ItemName"));
 
-		Restart();
+		EnterLobby();
 		Assert.Equal(raised.ItemIdx, Constants.getItem(2).ItemIdx);
 	}
 }

@@ -1,59 +1,11 @@
 // The lobby (scRanking_N): the lobby screen, lives, options, more games / back key, the lobby tutorial.
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class LobbyTests : GameTest
 {
-	bool serverStarted;
-
-	// Start, the splash's wait and tap, then the lobby's first frames; afterLogin runs once the user is loaded, before the lobby.
-	static void EnterLobby(Action afterLogin = null)
-	{
-		// What a new process starts with (these statics outlive Game.Start in one test process).
-		OptionAtive.bOpen = false;
-		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY;
-		Game.Start();
-		Game.Wait(10);
-		if (afterLogin != null) afterLogin();
-		Game.Wait(10);
-		Game.Tap(640, 360);
-		Game.Wait(1);
-		Assert.Equal("scRanking_N", Application.loadedLevelName);
-	}
-
-	static GameObject Find(string name) { return GameObject.Find(name); }
-	static string Text(string name) { return Find(name).GetComponent<UILabel>().text; }
-	static bool Shown(string name) { return Find(name) != null; }
-
-	static int FreePort()
-	{
-		TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-		l.Start();
-		int port = ((IPEndPoint)l.LocalEndpoint).Port;
-		l.Stop();
-		return port;
-	}
-
-	// Points the game at 127.0.0.1:port (what GAME_SERVER_URL does; ClientController reads it once per process).
-	void UseServer(bool running)
-	{
-		int port = FreePort();
-		if (running) { GameServer.Program.Start(port); serverStarted = true; }
-		typeof(ClientController).GetField("serverBaseUrl", BindingFlags.NonPublic | BindingFlags.Static)
-			.SetValue(null, "http://127.0.0.1:" + port + "/Func.asmx/");
-	}
-
-	public override void Dispose()
-	{
-		if (serverStarted) GameServer.Program.Stop();
-		base.Dispose();
-	}
-
 	[Fact]
 	public void LobbyScreenShowsTheUserAndTheTabsSwitchAnchors()
 	{
@@ -78,7 +30,7 @@ public class LobbyTests : GameTest
 	[Fact]
 	public void FullFriendshipGaugeTurnsIntoARuby()
 	{
-		UseServer(true);
+		StartServer();
 		int ruby = 0;
 		EnterLobby(() => { Constants.user.FriendScore = 100; ruby = Constants.user.Ruby; });
 		Assert.Equal(ruby + 1, Constants.user.Ruby);
@@ -143,7 +95,7 @@ public class LobbyTests : GameTest
 	[Fact]
 	public void DropOutSendsUserDeleteThenClearsItsKeysAndQuits()
 	{
-		UseServer(true);
+		StartServer();
 		EnterLobby();
 		Game.Click("Btn_Option");
 		Game.Click("Btn_DropOut");
@@ -155,7 +107,6 @@ public class LobbyTests : GameTest
 	[Fact]
 	public void DropOutWithTheServerStoppedFailsAndStays()
 	{
-		UseServer(false);
 		EnterLobby();
 		Game.Click("Btn_Option");
 		Game.Click("Btn_DropOut");
@@ -167,7 +118,7 @@ public class LobbyTests : GameTest
 	[Fact]
 	public void PendingDropOutIsSentAgainAtTheNextStart()
 	{
-		UseServer(true);
+		StartServer();
 		PlayerPrefs.SetInt("DELETE_USER_STATE", 3);
 		PlayerPrefs.SetString("DELETE_USER_KAKAO_ID", "myID0000000001");
 		PlayerPrefs.Save();

@@ -18,19 +18,12 @@ public class ShopTests : GameTest
 	// Starts the game, taps into the lobby and gives the user the money a case needs.
 	void Lobby(int gold = 0, int ruby = 0)
 	{
-		// As in a new process: GameUpdate.Start of an earlier test left Ryn selected, whom this user does not own.
-		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY;
-		Game.Start();
-		Game.Wait(11);
-		Game.Tap(640, 360);
-		Game.Wait(1);
+		EnterLobby();
 		Constants.user.Gold = gold;
 		Constants.user.Ruby = ruby;
 		Console.SetError(log);
 	}
 
-	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
-	static bool Shown(string path) { return GameObject.Find(path) != null; }
 
 	[Theory]
 	[InlineData(false)]
@@ -138,21 +131,16 @@ public class ShopTests : GameTest
 	[Fact]
 	public void TheReviewRewardAsksTheServerAndGives10000GoldOnce()
 	{
-		int port = new Uri(ClientController.getServerBaseUrl()).Port;
-		GameServer.Program.Start(port);
-		try
-		{
-			Lobby(gold: 100);
-			Game.Click("Btn_Coin");
-			Game.Click("Panel_Coin/Btn_Review");
-			Assert.Equal(1, Constants.user.IsReview);
-			Assert.Equal(10100, Constants.user.Gold);
-			Assert.Equal("10100", Text("RankingManager/Gold"));
+		StartServer();
+		Lobby(gold: 100);
+		Game.Click("Btn_Coin");
+		Game.Click("Panel_Coin/Btn_Review");
+		Assert.Equal(1, Constants.user.IsReview);
+		Assert.Equal(10100, Constants.user.Gold);
+		Assert.Equal("10100", Text("RankingManager/Gold"));
 
-			// Once only: the server answers the second review as already done.
-			Game.Click("Panel_Coin/Btn_Review");
-			Assert.Equal(10100, Constants.user.Gold);
-		}
-		finally { GameServer.Program.Stop(); }
+		// Once only: the server answers the second review as already done.
+		Game.Click("Panel_Coin/Btn_Review");
+		Assert.Equal(10100, Constants.user.Gold);
 	}
 }
