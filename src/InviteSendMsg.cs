@@ -15,8 +15,7 @@ public class InviteSendMsg : MonoBehaviour
     public UILabel CountLabel3;
 
     /// <summary>
-    /// Shared by every row and never assigned here, so it must be set elsewhere before SendMessge
-    /// runs.
+    /// Shared by every row; SendMessge takes it from UIManager.inviteUI.
     /// </summary>
     static InviteUI inviteObj = null;
     void OnClick()
@@ -47,13 +46,13 @@ public class InviteSendMsg : MonoBehaviour
             if (list.Idx.ToString() == gameObject.transform.parent.gameObject.name)
             {
                 Constants.StrangerRankList.Remove(list);
-                list.GiveLife = true;	//mended: a new friend can be sent a heart, as callWebServiceFriendCtrls makes friends
+                list.GiveLife = true;	// a new friend can be sent a heart, as callWebServiceFriendCtrls makes friends
                 Constants.friendRankList.Add(list);
-                ClientController.callWebServiceSendInviteScore(Constants.user.Idx, list.Idx);	//mended: tells the server, so its stranger list leaves the invited one out
-                Constants.user.InviteCount++;	//mended: the invite count rises (was the server's, read only at a login that no longer calls it)
+                ClientController.callWebServiceSendInviteScore(Constants.user.Idx, list.Idx);	// the server's stranger list leaves the invited one out
+                Constants.user.InviteCount++;	// the invite count is kept locally now
                 UserLocalStorage.setUserInfo();
                 UIManager.rank.UpdateRankingList();
-                inviteObj = UIManager.inviteUI;	//mended: never assigned, so SetInviteInfo threw
+                inviteObj = UIManager.inviteUI;
                 inviteObj.SetInviteInfo();
                 break;
             }

@@ -468,7 +468,7 @@ public class RankingCtrl : MonoBehaviour
 			{
 				UnityEngine.Debug.Log(lifeLogCount + "$$$$$$$$$$$$$$$$$$$$$$$$$$$$");
 				lifeLogCount++;
-				Counttimelab.GetComponent<UILabel>().text = string.Format("{0}:{1:00}", (int)GameUpdate.Instance.timelength / 60, (int)GameUpdate.Instance.timelength % 60);	//mended: the label counts down to the next life
+				Counttimelab.GetComponent<UILabel>().text = string.Format("{0}:{1:00}", (int)GameUpdate.Instance.timelength / 60, (int)GameUpdate.Instance.timelength % 60);	// time left to the next life
 			}
 			yield return new WaitForSeconds(1f);
 			StartCoroutine(UpdateTime());

@@ -122,7 +122,7 @@ public class ReceiveMessage : MonoBehaviour
 	{
 		UIManager.rank.gold.text = Constants.user.Gold.ToString();
 		UIManager.rank.ruby.text = Constants.user.Ruby.ToString();
-		UserLocalStorage.setUserInfo();	//mended: the credits are kept (the server kept them before)
+		UserLocalStorage.setUserInfo();
 	}
 
 	//일반 메세지 확인
@@ -160,7 +160,7 @@ public class ReceiveMessage : MonoBehaviour
 		case WildShotConstController._ItemType.ITEM_TYPE_PET_EXPERT_COUPON : Constants.user.PetExpertCoupon += typeIdx; break;
 		case WildShotConstController._ItemType.ITEM_TYPE_PET_BASIC_COUPON : Constants.user.PetBasicCoupon += typeIdx; break;
 		}
-		UserLocalStorage.setUserInfo();	//mended: the credit is kept (the server kept it before)
+		UserLocalStorage.setUserInfo();
 
 		UIManager.messagUI.MessageInit();
 	}
