@@ -631,6 +631,8 @@ public class Constants : MonoBehaviour {
 		inGameTotalHP = inGameCurrentHP = getHP();
 		inGameTotalStamina = inGameCurrentStamina = getMagazine();
 		inGameCurrentBurning = 0;
+		// The shots' damage too, with the power buff of the run (nothing else works it out before a run).
+		getAttackPower();
 	}
 	
 	//in-game life bar UI

@@ -38,7 +38,8 @@ public class GameUpdate : MonoBehaviour {
 	void Start () {
 		DontDestroyOnLoad (gameObject);
 
-		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_RYN;
+		// A leftover switch to Ryn: it made every run load Ryn, owned or not, and the lobby after it fail to find him.
+		//Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_RYN;
 	}
 	
 

@@ -11,23 +11,21 @@ static class ScStage01
 	{
 		Drops();
 		GameObject ui = Obj("UI Root");
-		ui.transform.position = new Vector3(100, 0, 0);
 
 		// The map: layers that GameManager01 scrolls; the low layer is two pieces that MapDelete and MapSwap recycle.
 		GameObject map = Obj("Map");
-		map.transform.position = new Vector3(0, 0, 9);
 		GameObject low = Obj("LandLow", map);
 		MapLoop(low);
 		GameObject[] layers = new GameObject[5];
 		string[] names = { "LandMiddle", "LandTop", "LandMount", "LandCloud", "LandWave" };
 		for (int i = 0; i < 5; i++) Add<tk2dSprite>(layers[i] = Obj(names[i], map));
 		MapDelete delete = Child<MapDelete>(map, "MapDelete");
-		delete.transform.position = new Vector3(-4.5f, 0, 9);
+		delete.transform.localPosition = new Vector3(-4.5f, 0, 0);
 		Trigger(delete.gameObject, new Vector3(0.5f, 10, 10));
 
 		// The train's rail: GroundShake takes the player on board and shakes it; the boss section stops it.
 		GroundShake rail = Child<GroundShake>(map, "Rail");
-		rail.transform.position = new Vector3(0, -1, 9);
+		rail.transform.localPosition = new Vector3(0, -1, 0);
 		rail.time = 0.5f;
 		rail.y = -0.98f;
 		rail.reset = -1f;
@@ -48,6 +46,9 @@ static class ScStage01
 		hpBar.redBar = Child<UIFilledSprite>(hpBar.gameObject, "RedBar");
 		hpBar.backBar = Child<UISprite>(hpBar.gameObject, "BackBar");
 		hpBar.mopName = Label(hpBar.gameObject, "MobName");
+		// The in-stage tutorial's overlays: the stage's bullet pool opens the first one as the stage starts.
+		MyTutorial tutorial = Child<MyTutorial>(hud, "MyTutorial");
+		for (int i = 41; i <= 46; i++) Set(tutorial, "tutorial" + i, Child<UISprite>(tutorial.gameObject, "tutorial" + i, false));
 
 		GameObject gm = Obj("GameManager");
 		GameManager01 game = Add<GameManager01>(gm);
@@ -95,7 +96,7 @@ static class ScStage01
 		Add<CloudCtrl>(cloud);
 		game.pref_Cloud = cloud;
 		game.SpawnPoint_Cloud = Obj("SpawnPoint_Cloud", map).transform;
-		game.SpawnPoint_Cloud.position = new Vector3(3, 0.8f, 8);
+		game.SpawnPoint_Cloud.localPosition = new Vector3(3, 0.8f, -1);
 
 		// Spawn points: the spawn files name them 1-based; Point01 is where the boss lands.
 		Vector3[] points = { new Vector3(0, 0.35f, 1), new Vector3(-0.3f, 0.3f, 0), new Vector3(0.3f, 0.3f, 0),
@@ -114,6 +115,8 @@ static class ScStage01
 		MonsterSpwanExport export = Add<MonsterSpwanExport>(gm);
 		SpawnTables(export);
 		MonsterSpwanCtrl spawn = Add<MonsterSpwanCtrl>(gm);
+		// The second move group comes 6 s after the first: on levels without a boss the 5 s result has ended the stage by then.
+		spawn.changetime = 6;
 		GameObject debug = Obj("SpawnDebug", ui, false);
 		spawn.monsterText = Label(debug, "MonsterText");
 		spawn.phaseText = Label(debug, "PhaseText");
@@ -136,6 +139,10 @@ static class ScStage01
 		changeCtrl.deleteCollider = new GameObject[0];
 		changeCtrl.activeCollinder = new MapObjectCtrl[0];
 		changeCtrl.mapObjects = new System.Collections.Generic.List<GameObject>();
+
+		// Children were made at the origin: the containers take their places now (the map behind, the UI aside).
+		map.transform.position = new Vector3(0, 0, 9);
+		ui.transform.position = new Vector3(100, 0, 0);
 
 		// The pool of monster bullets (its Start opens the first in-stage tutorial).
 		MonsterBulletController pool = Child<MonsterBulletController>(gm, "MonsterBulletController");
