@@ -40,10 +40,12 @@ public static class Game
 
 	public static void Wait(float seconds) { Frames(Math.Max(1, (int)Math.Ceiling(seconds / Engine.STEP - 0.001))); }
 
+	// NGUI hits only objects whose collider is enabled (an object without one is taken as the scene's button).
 	static GameObject Target(string name)
 	{
 		GameObject go = GameObject.Find(name);
 		if (go == null) Console.WriteLine("no active object " + name);
+		else if (go.GetComponent<Collider>() != null && !go.GetComponent<Collider>().enabled) { Console.WriteLine(name + " is not clickable"); return null; }
 		return go;
 	}
 

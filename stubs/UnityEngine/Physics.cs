@@ -133,6 +133,7 @@ namespace UnityEngine
 			foreach (Collider c in Colliders())
 			{
 				Bounds b = c.WorldBounds();
+				if (b.Contains(origin)) continue;	// a ray that starts inside a collider does not hit it
 				float near = 0, far = best;
 				if (!Slab(origin.x, d.x, b.min.x, b.max.x, ref near, ref far)) continue;
 				if (!Slab(origin.y, d.y, b.min.y, b.max.y, ref near, ref far)) continue;
