@@ -5,11 +5,11 @@ using UnityEngine;
 
 static class SceneKit
 {
-	// A new object under a parent (or at the root).
+	// A new object at its parent's place (or at the root).
 	public static GameObject Obj(string name, GameObject parent = null, bool active = true)
 	{
 		GameObject go = new GameObject(name);
-		if (parent != null) go.transform.parent = parent.transform;
+		if (parent != null) { go.transform.parent = parent.transform; go.transform.localPosition = Vector3.zero; }
 		if (!active) go.SetActive(false);
 		return go;
 	}
