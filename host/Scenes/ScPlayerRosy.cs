@@ -140,7 +140,7 @@ static class ScPlayerRosy
 	}
 
 	// The HUD: fire and move buttons, skills, the potion, the life and fever bars, pause and game over.
-	static PlayerLifeController Hud(GameObject hud, PlayerCtrl_Button ctrl, AimCtrlAutoTarget aim)
+	internal static PlayerLifeController Hud(GameObject hud, PlayerCtrl_Button ctrl, AimCtrlAutoTarget aim)
 	{
 		GameObject fire = Button(hud, "FireBtn");
 		Add<FireBtnCtrl>(fire);
@@ -224,7 +224,7 @@ static class ScPlayerRosy
 		return lifeCtrl;
 	}
 
-	static Transform Point(GameObject parent, string name, Vector3 local)
+	internal static Transform Point(GameObject parent, string name, Vector3 local)
 	{
 		Transform t = Obj(name, parent).transform;
 		t.localPosition = local;
@@ -232,14 +232,14 @@ static class ScPlayerRosy
 	}
 
 	// A button: its sprite, and the box NGUI's touches and the scripts that switch it off need.
-	static GameObject Button(GameObject parent, string name)
+	internal static GameObject Button(GameObject parent, string name)
 	{
 		GameObject go = Child<UISprite>(parent, name).gameObject;
 		Add<BoxCollider>(go);
 		return go;
 	}
 
-	static GameObject Control(GameObject parent, string name, ButtonController._ButtonType type, PauseController pause)
+	internal static GameObject Control(GameObject parent, string name, ButtonController._ButtonType type, PauseController pause)
 	{
 		GameObject go = Button(parent, name);
 		ButtonController b = Add<ButtonController>(go);
@@ -249,7 +249,7 @@ static class ScPlayerRosy
 	}
 
 	// A shot pushed toward AimPos; small, so it meets the aim's box only on its last stretch.
-	static GameObject Bullet(string name, string tag)
+	internal static GameObject Bullet(string name, string tag)
 	{
 		GameObject go = Prefab(name);
 		go.tag = tag;
@@ -260,7 +260,7 @@ static class ScPlayerRosy
 		return go;
 	}
 
-	static GameObject Effect(string name)
+	internal static GameObject Effect(string name)
 	{
 		GameObject go = Prefab(name);
 		Add<tk2dSprite>(go);
@@ -268,7 +268,7 @@ static class ScPlayerRosy
 	}
 
 	// The pooled bone-animated effects PlayerCtrl_Button.playEffect plays.
-	static GameObject BoneEffect(string name)
+	internal static GameObject BoneEffect(string name)
 	{
 		GameObject go = Prefab(name);
 		Add<Animation>(go);
@@ -277,7 +277,7 @@ static class ScPlayerRosy
 		return go;
 	}
 
-	static GameObject Number(string name)
+	internal static GameObject Number(string name)
 	{
 		GameObject go = Prefab(name);
 		Add<Rigidbody>(go);

@@ -150,14 +150,14 @@ static class ScStage01
 		Add<Rigidbody>(pool.gameObject).isKinematic = true;
 	}
 
-	static void Trigger(GameObject go, Vector3 size)
+	internal static void Trigger(GameObject go, Vector3 size)
 	{
 		BoxCollider box = Add<BoxCollider>(go);
 		box.size = size;
 		box.isTrigger = true;
 	}
 
-	static UILabel GoldLabel(GameObject parent, string name)
+	internal static UILabel GoldLabel(GameObject parent, string name)
 	{
 		UILabel label = Label(parent, name, "0");
 		Add<Animation>(label.gameObject);
@@ -166,7 +166,7 @@ static class ScStage01
 	}
 
 	// Two 4-unit pieces of the low layer; each one that reaches the delete point is put behind the other.
-	static void MapLoop(GameObject low)
+	internal static void MapLoop(GameObject low)
 	{
 		MapSwap[] pieces = new MapSwap[2];
 		for (int i = 0; i < 2; i++)
@@ -191,7 +191,7 @@ static class ScStage01
 
 	// The tables MonsterSpwanExport fills from the logs: 4 levels x 2 move groups x 5 phases x 5 patterns, as the
 	// inspector sized them.
-	static void SpawnTables(MonsterSpwanExport export)
+	internal static void SpawnTables(MonsterSpwanExport export)
 	{
 		export.level = new Level[4];
 		export.plevel = new PLevel[4];
@@ -218,9 +218,9 @@ static class ScStage01
 	}
 
 	// The drops and effects every monster of the stage shares.
-	static GameObject coin, pocket, heart, ammo, dmgNum, spark, bullet;
+	internal static GameObject coin, pocket, heart, ammo, dmgNum, spark, bullet;
 
-	static void Drops()
+	internal static void Drops()
 	{
 		coin = Pickup("Coin", "COIN");
 		Add<CoinCtrl>(coin).coinSound = Sound("CoinSound");
@@ -255,7 +255,7 @@ static class ScStage01
 		Trigger(shot, new Vector3(0.1f, 0.1f, 0.1f));
 	}
 
-	static GameObject Pickup(string name, string tag)
+	internal static GameObject Pickup(string name, string tag)
 	{
 		GameObject go = Prefab(name);
 		go.tag = tag;
@@ -265,7 +265,7 @@ static class ScStage01
 		return go;
 	}
 
-	static GameObject Sound(string name)
+	internal static GameObject Sound(string name)
 	{
 		GameObject go = Prefab(name);
 		Add<CoinSoundCtrl>(go);
@@ -275,7 +275,7 @@ static class ScStage01
 	// A monster: the root carries the tag the aim looks for, its box for the shots' rays, the path animation and
 	// MonsterAiCtrl; the body carries MonsterCtrl (which builds the Monster* wrapper of its type) and the sprites.
 	// Without the path animations' events nothing would make it targetable, so it is targetable as it stands.
-	static GameObject Monster(string name, string type)
+	internal static GameObject Monster(string name, string type)
 	{
 		GameObject root = Prefab(name);
 		root.tag = "MONSTER";
@@ -293,7 +293,7 @@ static class ScStage01
 		return root;
 	}
 
-	static MonsterCtrl Body(GameObject body, string type)
+	internal static MonsterCtrl Body(GameObject body, string type)
 	{
 		Add<tk2dAnimatedSprite>(body);
 		Add<tk2dSpriteAnimator>(body);
@@ -317,7 +317,7 @@ static class ScStage01
 
 	// The stage-1 boss: BossCtrl on the root (its animation, ten small cannons behind hatches, the big cannon, the
 	// damage fires), the body's MonsterCtrl of type BOSS, and the BossCollider the aim's rays hit.
-	static GameObject Boss()
+	internal static GameObject Boss()
 	{
 		GameObject root = Prefab("Boss");
 		Add<Animation>(root);
@@ -383,7 +383,7 @@ static class ScStage01
 		return root;
 	}
 
-	static GameObject Effect(string name)
+	internal static GameObject Effect(string name)
 	{
 		GameObject go = Prefab(name);
 		Add<tk2dAnimatedSprite>(go);

@@ -9,7 +9,7 @@ public class StageOneTests : GameTest
 {
 	// The lobby, for a user who has been through the in-stage tutorial; the seed fixes the drops, the reward rolls and
 	// the poster from the lobby on.
-	static void ToLobby(int seed, Action afterLogin = null)
+	internal static void ToLobby(int seed, Action afterLogin = null)
 	{
 		// No run in progress, as in a new process.
 		Constants.score = Constants.gold = Constants.exp = 0;
@@ -25,7 +25,7 @@ public class StageOneTests : GameTest
 	}
 
 	// Normal mode, a level button of the stage map, START; then the loading until the player scene is there.
-	static void Play(string level)
+	internal static void Play(string level)
 	{
 		Game.Click("Btn_NormalMode");
 		Game.Wait(0.5f);
@@ -36,17 +36,17 @@ public class StageOneTests : GameTest
 		Game.Wait(0.5f);
 	}
 
-	static bool WaitFor(Func<bool> done, float seconds)
+	internal static bool WaitFor(Func<bool> done, float seconds)
 	{
 		for (int i = 0; i < seconds * 30 && !done(); i++) Game.Frames(1);
 		return done();
 	}
 
-	static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+	internal static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
-	static GameObject[] Named(string name) { return Engine.LiveObjects().Where(o => o.name == name && o.activeInHierarchy).ToArray(); }
+	internal static GameObject[] Named(string name) { return Engine.LiveObjects().Where(o => o.name == name && o.activeInHierarchy).ToArray(); }
 
-	static User SavedUser() { return LitJson.JsonMapper.ToObject<User>(PlayerPrefs.GetString(Constants.user.KakaoUserId + "_user")); }
+	internal static User SavedUser() { return LitJson.JsonMapper.ToObject<User>(PlayerPrefs.GetString(Constants.user.KakaoUserId + "_user")); }
 
 	[Fact]
 	public void StageSelectPicksModeLevelAndBuffAndStartSpendsALife()
