@@ -161,6 +161,17 @@ public static class UserLocalStorage {
 		save("items", items);
 	}
 
+	// The raised item goes to the end of the stored items and of itemList (LevelupEffect reads the last one).
+	private static void raiseItem(List<Item> items, Item item) {
+		items.Remove(item);
+		items.Add(item);
+		save("items", items);
+
+		Constants.itemList.Remove(Constants.getItem(item.Idx));
+		ClientController.GradeItem = item;
+		Constants.itemList.Add(item);
+	}
+
 	// * 아이템 강화 : the materials are used up and give their exp (base by grade, more by level) to the item, which
 	// rises a level for each ConstLevelUp step of its grade up to the grade's cap and goes to the end of itemList.
 	// The caller takes the materials out of itemList and pays the gold.
@@ -184,13 +195,7 @@ public static class UserLocalStorage {
 			item.ItemLevel++;
 		}
 		item.Exp = (short)exp;
-		items.Remove(item);
-		items.Add(item);
-		save("items", items);
-
-		Constants.itemList.Remove(Constants.getItem(itemIdx));
-		ClientController.GradeItem = item;
-		Constants.itemList.Add(item);
+		raiseItem(items, item);
 	}
 
 	// * 아이템 개조 : the item becomes the ConstItem of the next grade with the same kind, owner and place among them
@@ -209,12 +214,6 @@ public static class UserLocalStorage {
 			item.Value3 = constItem.Value3;
 			item.Value4 = constItem.Value4;
 		}
-		items.Remove(item);
-		items.Add(item);
-		save("items", items);
-
-		Constants.itemList.Remove(Constants.getItem(itemIdx));
-		ClientController.GradeItem = item;
-		Constants.itemList.Add(item);
+		raiseItem(items, item);
 	}
 }
