@@ -9,6 +9,28 @@ static class ScStage01
 {
 	public static void Build()
 	{
+		GameManager01 game = Stage();
+
+		// The buildings the boss knocks down when it comes.
+		BuildingsCtrl buildings = Child<BuildingsCtrl>(game.landLow.transform.parent.gameObject, "Buildings");
+		buildings.otherBG = game.landMount;
+		buildings.dustsPoint = Obj("DustsPoint", buildings.gameObject);
+		buildings.dustsPrefab = Prefab("Dusts");
+		buildings.castile = new GameObject[0];
+
+		// Spawn points: the spawn files name them 1-based; Point01 is where the boss lands.
+		game.SpawnPoint_Enemy = SpawnPoints(new Vector3(0, 0.35f, 1), new Vector3(-0.3f, 0.3f, 0), new Vector3(0.3f, 0.3f, 0),
+			new Vector3(-0.8f, 0.5f, 0), new Vector3(0.8f, 0.5f, 0), new Vector3(0, 0.6f, 0));
+		game.pref_Enemy = new GameObject[] { Monster("MonsterGunner", "GUNNER"), Monster("MonsterIndian", "INDIAN"), Boss() };
+		// The boss's row of ConstMonster (row 13; a BossMop would set this from its own row).
+		game.myStageBossIdx = 12;
+	}
+
+	// The scene the horizontal stages share: the GameManager with the spawn system, the scrolling map layers and the rail,
+	// the stage's labels and result sprites; the stage adds its monsters and spawn points. stage: the HP bar's MonsterCtrl
+	// (1) or MonsterCtrlSt2 (2).
+	internal static GameManager01 Stage(int stage = 1)
+	{
 		Drops();
 		GameObject ui = Obj("UI Root");
 
@@ -29,20 +51,16 @@ static class ScStage01
 		rail.time = 0.5f;
 		rail.y = -0.98f;
 		rail.reset = -1f;
+		// Its RailShake clip, which stage 2 plays.
+		Add<Animation>(rail.gameObject);
 		Obj("GroundOBJ_1", map);
-
-		// The buildings the boss knocks down when it comes.
-		BuildingsCtrl buildings = Child<BuildingsCtrl>(map, "Buildings");
-		buildings.otherBG = layers[2];
-		buildings.dustsPoint = Obj("DustsPoint", buildings.gameObject);
-		buildings.dustsPrefab = Prefab("Dusts");
-		buildings.castile = new GameObject[0];
 
 		Obj("Point_GoldLine").transform.position = new Vector3(0, 0.8f, -4);
 
 		// The HUD of the stage: score and gold, the monster's HP bar, the result banner.
 		GameObject hud = Obj("StageHUD", ui);
 		HpBarCtrl hpBar = Child<HpBarCtrl>(hud, "MobHpBar");
+		hpBar.stage = stage;
 		hpBar.redBar = Child<UIFilledSprite>(hpBar.gameObject, "RedBar");
 		hpBar.backBar = Child<UISprite>(hpBar.gameObject, "BackBar");
 		hpBar.mopName = Label(hpBar.gameObject, "MobName");
@@ -68,8 +86,6 @@ static class ScStage01
 		game.goldLabel = GoldLabel(hud, "GoldLabel");
 		game.stageLifeSlider = Child<UISlider>(hud, "StageLifeSlider");
 		game.stageClearSplite = Child<UISprite>(hud, "StageClear").gameObject;
-		// The boss's row of ConstMonster (row 13; a BossMop would set this from its own row).
-		game.myStageBossIdx = 12;
 
 		GameObject result = Obj("StageResult", hud);
 		game.stageResultSprite = Child<UISprite>(result, "ResultGrade");
@@ -97,18 +113,6 @@ static class ScStage01
 		game.pref_Cloud = cloud;
 		game.SpawnPoint_Cloud = Obj("SpawnPoint_Cloud", map).transform;
 		game.SpawnPoint_Cloud.localPosition = new Vector3(3, 0.8f, -1);
-
-		// Spawn points: the spawn files name them 1-based; Point01 is where the boss lands.
-		Vector3[] points = { new Vector3(0, 0.35f, 1), new Vector3(-0.3f, 0.3f, 0), new Vector3(0.3f, 0.3f, 0),
-			new Vector3(-0.8f, 0.5f, 0), new Vector3(0.8f, 0.5f, 0), new Vector3(0, 0.6f, 0) };
-		GameObject spawns = Obj("SpawnPoints");
-		game.SpawnPoint_Enemy = new Transform[points.Length];
-		for (int i = 0; i < points.Length; i++)
-		{
-			game.SpawnPoint_Enemy[i] = Obj("Point" + (i + 1).ToString("00"), spawns).transform;
-			game.SpawnPoint_Enemy[i].position = points[i];
-		}
-		game.pref_Enemy = new GameObject[] { Monster("MonsterGunner", "GUNNER"), Monster("MonsterIndian", "INDIAN"), Boss() };
 
 		// The spawn system: the logs read from StreamingAssets, the tables, the pattern runner with its debug labels.
 		Add<stageLogImport>(gm);
@@ -148,6 +152,20 @@ static class ScStage01
 		MonsterBulletController pool = Child<MonsterBulletController>(gm, "MonsterBulletController");
 		pool.bullets = new GameObject[] { bullet, bullet };
 		Add<Rigidbody>(pool.gameObject).isKinematic = true;
+		return game;
+	}
+
+	// The spawn points Point01, Point02, ... at these places.
+	internal static Transform[] SpawnPoints(params Vector3[] places)
+	{
+		GameObject spawns = Obj("SpawnPoints");
+		Transform[] points = new Transform[places.Length];
+		for (int i = 0; i < places.Length; i++)
+		{
+			points[i] = Obj("Point" + (i + 1).ToString("00"), spawns).transform;
+			points[i].position = places[i];
+		}
+		return points;
 	}
 
 	internal static void Trigger(GameObject go, Vector3 size)
@@ -245,14 +263,21 @@ static class ScStage01
 		Add<MobMuzzlFlashCtrl>(spark);
 
 		// The shot flies to the player's body (PlayerBody_0) and hits the player's damage trigger.
-		bullet = Prefab("MobBullet");
-		bullet.tag = "MOB_BULLET_PARENT";
-		Add<MobBulletCtrl>(bullet).mode = "BULLET";
-		GameObject shot = Obj("Bullet", bullet);
+		bullet = Shot("MobBullet", "BULLET");
+	}
+
+	// A monster's shot that flies as MobBulletCtrl's mode says; its child is the trigger that hurts the player.
+	internal static GameObject Shot(string name, string mode)
+	{
+		GameObject go = Prefab(name);
+		go.tag = "MOB_BULLET_PARENT";
+		Add<MobBulletCtrl>(go).mode = mode;
+		GameObject shot = Obj("Bullet", go);
 		shot.tag = "MOB_BULLET";
 		Add<tk2dSprite>(shot);
 		Add<BulletDmgCtrl>(shot);
 		Trigger(shot, new Vector3(0.1f, 0.1f, 0.1f));
+		return go;
 	}
 
 	internal static GameObject Pickup(string name, string tag)
@@ -275,7 +300,7 @@ static class ScStage01
 	// A monster: the root carries the tag the aim looks for, its box for the shots' rays, the path animation and
 	// MonsterAiCtrl; the body carries MonsterCtrl (which builds the Monster* wrapper of its type) and the sprites.
 	// Without the path animations' events nothing would make it targetable, so it is targetable as it stands.
-	internal static GameObject Monster(string name, string type)
+	internal static GameObject Monster(string name, string type, bool bone = false)
 	{
 		GameObject root = Prefab(name);
 		root.tag = "MONSTER";
@@ -287,17 +312,22 @@ static class ScStage01
 		GameObject body = Obj("Monster", root);
 		body.tag = "MONSTER_BODY";
 		ai.myMonster = body;
-		MonsterCtrl monster = Body(body, type);
+		MonsterCtrl monster = Body(body, type, bone);
 		monster.aiCtrl = ai;
 		monster.targetPossible = true;
 		return root;
 	}
 
-	internal static MonsterCtrl Body(GameObject body, string type)
+	// bone: drawn by SmoothMoves bones on a child (whose mesh takes the hit colour) instead of tk2d sprites.
+	internal static MonsterCtrl Body(GameObject body, string type, bool bone = false)
 	{
-		Add<tk2dAnimatedSprite>(body);
-		Add<tk2dSpriteAnimator>(body);
+		if (!bone)
+		{
+			Add<tk2dAnimatedSprite>(body);
+			Add<tk2dSpriteAnimator>(body);
+		}
 		MonsterCtrl monster = Add<MonsterCtrl>(body);
+		if (bone) Add<MeshRenderer>((monster.boneAnime = Child<SmoothMoves.BoneAnimation>(body, "Bones")).gameObject);
 		monster.MONSTER_TYPE = type;
 		monster.bulletPrefab = bullet;
 		monster.sparkPrefab = spark;

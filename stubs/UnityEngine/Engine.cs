@@ -381,10 +381,10 @@ namespace UnityEngine
 			deltaTime = STEP * timeScale;
 			time += deltaTime;
 
-			Physics.Simulate();
 			List<Behaviour> all = Behaviours();
 			foreach (Behaviour b in all)
 				if (!b.started && b.isEnabled && !b.destroyed && b.go.activeInHierarchy) { b.started = true; Send(b, "Start"); }
+			Physics.Simulate();
 			foreach (Behaviour b in all)
 				if (b.started && b.isEnabled && !b.destroyed && b.go.activeInHierarchy) Send(b, "Update");
 			foreach (Pending p in invokes.ToArray())
