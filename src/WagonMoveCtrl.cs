@@ -47,7 +47,9 @@ public class WagonMoveCtrl : MonoBehaviour {
 		// The original limit positions are stored here so that resetWagon can put them back.
 		resetPositionL = playerMovePositionL.position;
 		resetPositionR = playerMovePositionR.position;
-		pet = GameObject.Find ("PetSystem").transform;
+		// PetSystem switches itself off when no pet is equipped, and is then not found.
+		GameObject petSystem = GameObject.Find ("PetSystem");
+		if(petSystem != null) pet = petSystem.transform;
 		playerRide();
 	}
 	/// <summary>

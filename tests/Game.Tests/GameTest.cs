@@ -52,6 +52,10 @@ public abstract class GameTest : IDisposable
 		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY;
 		Constants.SellIdx = 0;
 		OptionAtive.bOpen = false;
+		Constants.score = Constants.gold = Constants.exp = 0;
+		Constants.isGameResult = Constants.isPause = Constants.feverFlag = PauseController.isPause = false;
+		Constants.stageNumber = Constants.PrestageNumber = Constants.gameLevel = Constants.PregameLevel = 1;
+		Constants.NowLev = ChangeLev.open = 0;
 		Game.Start();
 		Game.Wait(11);
 		if (afterLogin != null) afterLogin();

@@ -11,11 +11,6 @@ public class StageOneTests : GameTest
 	// the poster from the lobby on.
 	internal static void ToLobby(int seed, Action afterLogin = null)
 	{
-		// No run in progress, as in a new process.
-		Constants.score = Constants.gold = Constants.exp = 0;
-		Constants.isGameResult = Constants.isPause = Constants.feverFlag = PauseController.isPause = false;
-		Constants.stageNumber = Constants.PrestageNumber = Constants.gameLevel = Constants.PregameLevel = 1;
-		Constants.NowLev = ChangeLev.open = 0;
 		EnterLobby(() =>
 		{
 			UnityEngine.Random.InitState(seed);
