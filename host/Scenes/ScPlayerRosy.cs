@@ -2,13 +2,17 @@
 // under "Player"), the aim and its rays, the camera, the pet, the HUD's buttons and bars, and the prefabs they fire.
 // World: the player stands at z -5; bullets fly to AimPos, 3 in front of the aim, and meet the aim's box on the way,
 // so its rays start clear of both; the rays reach the monsters at z 0 (see ScStage01).
-// The other player scenes have the same shape: they differ in the character's prefabs.
+// The other player scenes have the same shape: they differ in the character's prefabs (Build with the name and parts).
+using System;
 using UnityEngine;
 using static SceneKit;
 
 static class ScPlayerRosy
 {
-	public static void Build()
+	public static void Build() { Build("Rosy", null); }
+
+	// A player scene: Rosy's shape with the character's name; parts then sets the prefabs that are the character's own.
+	internal static void Build(string name, Action<PlayerCtrl_Button, AimCtrlAutoTarget> parts)
 	{
 		GameObject loading = Obj("PlayerLoadingCtrl");
 		LoadnigPlayer loader = Add<LoadnigPlayer>(loading);
@@ -31,7 +35,7 @@ static class ScPlayerRosy
 		Add<Animation>(anim);
 		Add<AudioSource>(anim);
 		PlayerCtrl_Button ctrl = Add<PlayerCtrl_Button>(anim);
-		ctrl.playerName = "Rosy";
+		ctrl.playerName = name;
 		ctrl.tr = anim.transform;
 		ctrl.PlayerObj = anim;
 		Transform[] muzzles = new Transform[6], flashes = new Transform[6];
@@ -64,8 +68,8 @@ static class ScPlayerRosy
 		hit.playerBody = anim;
 		hit.damageText = Number("PlayerDmgNum");
 
-		ctrl.LeftLimit = Point(null, "LeftLimit", new Vector3(-1.5f, -0.6f, -5));
-		ctrl.RightLimit = Point(null, "RightLimit", new Vector3(1.5f, -0.6f, -5));
+		ctrl.LeftLimit = Point(null, "LimitPosition_Left", new Vector3(-1.5f, -0.6f, -5));
+		ctrl.RightLimit = Point(null, "LimitPosition_Right", new Vector3(1.5f, -0.6f, -5));
 
 		// The aim: it follows the nearest monster; a bullet that meets its box makes it cast the rays into the monsters.
 		GameObject aimObj = Obj("Aim");
@@ -91,12 +95,12 @@ static class ScPlayerRosy
 		ctrl.aimTr = aimObj.transform;
 
 		// What the player fires: a bullet per weapon grade, muzzle flash and smoke, the fever shots and the active skill.
-		GameObject bullet = Bullet("RosyBullet", "BULLET");
+		GameObject bullet = Bullet(name + "Bullet", "BULLET");
 		ctrl.bulletPrefab = new GameObject[] { bullet, bullet, bullet, bullet };
 		ctrl.burningHitPrefab = bullet;
 		ctrl.burningBulletPrefab = bullet;
-		ctrl.activeSkillBulletPrefeb = Bullet("RosySkillBullet", "ACTIVE_SKILL_BULLET");
-		ctrl.activeSkillHitPrefeb = Effect("RosySkillHit");
+		ctrl.activeSkillBulletPrefeb = Bullet(name + "SkillBullet", "ACTIVE_SKILL_BULLET");
+		ctrl.activeSkillHitPrefeb = Effect(name + "SkillHit");
 		GameObject flash = Prefab("MuzzleFlash");
 		Add<tk2dSprite>(flash);
 		Add<MuzzleFlashCtrl>(flash);
@@ -110,6 +114,18 @@ static class ScPlayerRosy
 		ctrl.effectBasic = BoneEffect("EffectBasic");
 		ctrl.effectAdditive = BoneEffect("EffectAdditive");
 		ctrl.loadingCtrl = loading;
+
+		// The mass skills: six meteors that trail clouds and burst (MeteoCtrl1), or the ice wall, gone after 4.6 s (lazorCtrl).
+		GameObject meteor = Prefab("Meteor");
+		MeteoCtrl1 meteorCtrl = Add<MeteoCtrl1>(meteor);
+		meteorCtrl.body = Obj("MeteorBody", meteor);
+		Add<tk2dSprite>(meteorCtrl.body);
+		meteorCtrl.explosion = Effect("MeteorExplosion");
+		meteorCtrl.cloud = Effect("MeteorCloud");
+		ctrl.MassSkillPrefab1 = meteor;
+		ctrl.MassSkillPrefab2 = Effect("IceWall");
+		Add<lazorCtrl>(ctrl.MassSkillPrefab2);
+		if (parts != null) parts(ctrl, aim);
 
 		// The pet, when the character has one: one prefab per pet icon number.
 		GameObject pets = Obj("PetSystem");
@@ -186,7 +202,13 @@ static class ScPlayerRosy
 		pause.MessageBox = Obj("ExitMessageBox", hud);
 		Control(pause.MessageBox, "Btn_ExitCancel", ButtonController._ButtonType.InGameExitCancle, pause);
 		Control(pause.MessageBox, "Btn_ExitCommit", ButtonController._ButtonType.InGameExitCommit, pause);
-		pause.Shortpanel = Obj("ShortPopup", hud);
+		// The shortage popup of the game over box (ShortPopupMar type 8): its OK goes to the payment and revives, its cancel closes it.
+		ShortPopupMar shortage = Child<ShortPopupMar>(hud, "ShortPopup");
+		shortage.pausecontroller = pause;
+		shortage.CancelBtn = Button(shortage.gameObject, "CancelBtn");
+		shortage.SureBtn = Button(shortage.gameObject, "SureBtn");
+		foreach (string sprite in new[] { "SameneedTitle", "SameneedSp", "SameneedLabel" }) Set(shortage, sprite, Child<UISprite>(shortage.gameObject, sprite));
+		pause.Shortpanel = shortage.gameObject;
 		pause.GameOverMessageBox = Obj("GameOverMessageBox", hud);
 		Control(pause.GameOverMessageBox, "Btn_GameOverContinue", ButtonController._ButtonType.InGameGameOverContinue, pause).GetComponent<ButtonController>().Shortpanel = pause.Shortpanel;
 		Control(pause.GameOverMessageBox, "Btn_GameOverExit", ButtonController._ButtonType.InGameGameOverExit, pause);
