@@ -65,30 +65,19 @@ static partial class ScRanking_N
 
 		// The four pluck buttons: each asks first, then draws with its coupon while one is left, else for ruby or gold.
 		ShopItemPluckBtnManager pluck = Add<ShopItemPluckBtnManager>(shop2.panel_ItemPet);
-		GameObject btn = Button(shop2.panel_ItemPet, "Btn_HighItem");
-		ShopHighItemPluckBtn highItem = Add<ShopHighItemPluckBtn>(btn);
-		highItem.m_PluckManger = pluck;
-		highItem.BuyHigeItemText = "Draw a high-grade weapon?";
-		shop2.HighItem = Label(btn, "Price");
-		shop2.HighItemSp = Sprite(btn, "Currency");
-		btn = Button(shop2.panel_ItemPet, "Btn_NomalItem");
-		ShopNomalItemPluckBtn nomalItem = Add<ShopNomalItemPluckBtn>(btn);
-		nomalItem.m_PluckManger = pluck;
-		nomalItem.BuyNomalItemText = "Draw a weapon?";
-		shop2.NomalItem = Label(btn, "Price");
-		shop2.NomalItemSp = Sprite(btn, "Currency");
-		btn = Button(shop2.panel_ItemPet, "Btn_HighPet");
-		ShopHighPetPluckBtn highPet = Add<ShopHighPetPluckBtn>(btn);
-		highPet.m_PluckManger = pluck;
-		highPet.BuyHighPetText = "Draw a high-grade pet?";
-		shop2.HighPet = Label(btn, "Price");
-		shop2.HighPetSp = Sprite(btn, "Currency");
-		btn = Button(shop2.panel_ItemPet, "Btn_NomalPet");
-		ShopNomalPetPluckBtn nomalPet = Add<ShopNomalPetPluckBtn>(btn);
-		nomalPet.m_PluckManger = pluck;
-		nomalPet.BuyNomalPetText = "Draw a pet?";
-		shop2.NomalPet = Label(btn, "Price");
-		shop2.NomalPetSp = Sprite(btn, "Currency");
+		string[,] plucks = { { "Btn_HighItem", "ShopHighItemPluckBtn", "BuyHigeItemText", "Draw a high-grade weapon?", "HighItem" },
+			{ "Btn_NomalItem", "ShopNomalItemPluckBtn", "BuyNomalItemText", "Draw a weapon?", "NomalItem" },
+			{ "Btn_HighPet", "ShopHighPetPluckBtn", "BuyHighPetText", "Draw a high-grade pet?", "HighPet" },
+			{ "Btn_NomalPet", "ShopNomalPetPluckBtn", "BuyNomalPetText", "Draw a pet?", "NomalPet" } };
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject btn = Button(shop2.panel_ItemPet, plucks[i, 0]);
+			Component script = btn.AddComponent(System.Type.GetType(plucks[i, 1] + ", Game"));
+			Set(script, "m_PluckManger", pluck);
+			Set(script, plucks[i, 2], plucks[i, 3]);
+			Set(shop2, plucks[i, 4], Label(btn, "Price"));
+			Set(shop2, plucks[i, 4] + "Sp", Sprite(btn, "Currency"));
+		}
 
 		// The shop's box tab: Btn1 30 ruby, Btn2 5000 gold, Btn3 60 ruby; the boxes (named 1, 2, 3) open by themselves or by a tap.
 		GameObject boxPanel = group1.GetComponent<ShopPopBtnManager>().panel_Box;

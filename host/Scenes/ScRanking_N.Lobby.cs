@@ -111,24 +111,15 @@ static partial class ScRanking_N
 		OptionAtive optionBtn = Add<OptionAtive>(Button(rankObj, "Btn_Option"));
 		optionBtn.obj = window;
 		option.OptionAtc = optionBtn;
-		option.EffectOn = Button(window, "Btn_EffectOn");
-		option.EffectOnSprite = option.EffectOn.GetComponent<UISprite>();
-		option.EffectOnFont = Sprite(option.EffectOn, "EffectOnFont");
-		option.EffectOff = Button(window, "Btn_EffectOff");
-		option.EffectOffSprite = option.EffectOff.GetComponent<UISprite>();
-		option.EffectOffFont = Sprite(option.EffectOff, "EffectOffFont");
-		option.MusicOn = Button(window, "Btn_MusicOn");
-		option.MusicOnSprite = option.MusicOn.GetComponent<UISprite>();
-		option.MusicOnFont = Sprite(option.MusicOn, "MusicOnFont");
-		option.MusicOff = Button(window, "Btn_MusicOff");
-		option.MusicOffSprite = option.MusicOff.GetComponent<UISprite>();
-		option.MusicOffFont = Sprite(option.MusicOff, "MusicOffFont");
-		option.VibeOn = Button(window, "Btn_VibeOn");
-		option.VibeOnSprite = option.VibeOn.GetComponent<UISprite>();
-		option.VibeOnFont = Sprite(option.VibeOn, "VibeOnFont");
-		option.VibeOff = Button(window, "Btn_VibeOff");
-		option.VibeOffSprite = option.VibeOff.GetComponent<UISprite>();
-		option.VibeOffFont = Sprite(option.VibeOff, "VibeOffFont");
+		// Each switch: Btn_EffectOn ... Btn_VibeOff, with its sprite and font (fields EffectOn, EffectOnSprite, EffectOnFont ...).
+		foreach (string kind in new[] { "Effect", "Music", "Vibe" })
+			foreach (string state in new[] { "On", "Off" })
+			{
+				GameObject button = Button(window, "Btn_" + kind + state);
+				Set(option, kind + state, button);
+				Set(option, kind + state + "Sprite", button.GetComponent<UISprite>());
+				Set(option, kind + state + "Font", Sprite(button, kind + state + "Font"));
+			}
 		option.Open1 = Sprite(window, "EffectOpen").gameObject;
 		option.Open2 = Sprite(window, "MusicOpen").gameObject;
 		option.Open3 = Sprite(window, "VibeOpen").gameObject;
