@@ -40,15 +40,17 @@ static class ScStage02
 
 	// A monster: the root carries the tag the aim looks for, its box for the shots' rays, the path animation with its
 	// events and MonsterAiCtrl; the body carries MonsterCtrlSt2 (which builds the Monster* wrapper of its type).
+	// As its st2 path clip starts, the monster can be aimed at and stands to attack, as the clips' events told MonsterAiCtrl.
 	static GameObject Monster(string name, string type, GameObject shot)
 	{
 		GameObject root = Prefab(name);
 		root.tag = "MONSTER";
-		Add<Animation>(root);
+		Animation path = Add<Animation>(root);
+		path.AddEvent("st2_p", 0, "setTargetPossible");
+		path.AddEvent("st2_p", 0, "setIdle", 1);
 		Add<BoxCollider>(root).size = new Vector3(0.3f, 0.4f, 0.4f);
 		MonsterAiCtrl ai = Add<MonsterAiCtrl>(root);
 		ai.stage = 2;
-		Add<PathClipEvents>(root);
 		GameObject body = Obj("Monster", root);
 		body.tag = "MONSTER_BODY";
 		ai.myMonster = body;
@@ -122,19 +124,3 @@ static class ScStage02
 	}
 }
 
-// Stands in for the events of the st2 path clips (art that is not here; the engine's clips carry no events): when the
-// monster's path clip plays, the monster can be aimed at (setTargetPossible) and stands to attack (setIdle 1), as the
-// clips' events told MonsterAiCtrl.
-class PathClipEvents : MonoBehaviour
-{
-	bool fired;
-
-	void Update()
-	{
-		Animation path = GetComponent<Animation>();
-		if (fired || !path.isPlaying || !path.clipName.StartsWith("st2_p")) return;
-		fired = true;
-		Engine.SendToObject(gameObject, "setTargetPossible");
-		Engine.SendToObject(gameObject, "setIdle", 1);
-	}
-}

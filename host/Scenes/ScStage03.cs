@@ -4,7 +4,6 @@
 // 1 FLYMAN (row 24), 2 SPIDER (25), 3 TURRET (26), 6 GUNNERGIRL (29), then the boss (30) that spwanBoss takes last; slots 4
 // and 5 stay empty (row 27 is what the boss's missiles take, row 28 its drones). The player comes from the additive
 // player scene. World as in stage 1: the camera shows x -1.78..1.78, y -1..1; monsters at z 0, the player at z -5.
-using System.Globalization;
 using UnityEngine;
 using static SceneKit;
 
@@ -86,7 +85,7 @@ static class ScStage03
 			monster.otherOBJ[i] = Obj("Part" + i, body);
 			Add<Animation>(monster.otherOBJ[i]);
 		}
-		Events(root, null, "st1_p 0.1 startTurret");
+		root.GetComponent<Animation>().AddEvent("st1_p", 0.1f, "startTurret");
 		return root;
 	}
 
@@ -106,15 +105,27 @@ static class ScStage03
 	// The boss: MonsterSt3BossCtrl on the root with the body's MonsterCtrl (ST3BOSS), two missiles (ST3MISSILE) to shoot
 	// down first, the BossCollider that becomes a target after them, the head that sweeps its gun (MonsterSt3BossHead),
 	// the eyes' and the mouth's lasers. Its clips' events drive it: it comes, its missiles can be aimed at, then it
-	// idles, fires its eyes and, without its missiles, its drones and its mouth; after a hit it idles again.
+	// idles, fires its eyes and, without its missiles, its drones and its mouth; after a hit it idles again. It plays Start
+	// from the start (the clip that plays automatically).
 	static GameObject Boss()
 	{
 		GameObject root = Prefab("MonsterSt3Boss");
-		Add<Animation>(root);
+		Animation clips = Add<Animation>(root);
+		clips.SetLength("Start", 2);
+		clips.AddEvent("Start", 2, "setMissileTarget");
+		clips.AddEvent("Start", 2, "playAnimation", "Idle_Loop");
+		clips.SetLength("Idle_Loop", 16);
+		clips.AddEvent("Idle_Loop", 4, "shotPattern");
+		clips.AddEvent("Idle_Loop", 9, "shotFlyBoom");
+		clips.AddEvent("Idle_Loop", 12, "startMouseRazor", 1);
+		clips.AddEvent("Idle_Loop", 16, "playAnimation", "Idle_Loop");
+		clips.SetLength("ATT", 9);
+		clips.AddEvent("ATT", 9, "startMouseRazor", 0);
+		// "Hit" serves HitLeft and HitRight.
+		clips.SetLength("Hit", 1);
+		clips.AddEvent("Hit", 1, "playAnimation", "Idle_Loop");
+		clips.Play("Start");
 		MonsterSt3BossCtrl boss = Add<MonsterSt3BossCtrl>(root);
-		Events(root, "Start", "Start 2 setMissileTarget", "Start 2 playAnimation Idle_Loop", "Idle_Loop 4 shotPattern",
-			"Idle_Loop 9 shotFlyBoom", "Idle_Loop 12 startMouseRazor 1", "Idle_Loop 16 playAnimation Idle_Loop",
-			"ATT 9 startMouseRazor 0", "Hit 1 playAnimation Idle_Loop");
 
 		GameObject body = Obj("BossBody", root);
 		body.tag = "MONSTER_BODY";
@@ -146,10 +157,14 @@ static class ScStage03
 			boss.missil[i] = missile;
 		}
 
-		// The head sweeps its gun across four muzzles; its shots fly level with HeadBulletPosition toward the player's plane.
+		// The head sweeps its gun across four muzzles 4 s into its Head clip, which plays from the start and again every 9 s;
+		// its shots fly level with HeadBulletPosition toward the player's plane.
 		GameObject headObj = ScPlayerRosy.Point(root, "Head", new Vector3(0, 0.3f, 0)).gameObject;
-		Add<Animation>(headObj);
-		Events(headObj, "Head", "Head 4 headShot", "Head 9 Play Head");
+		Animation headClip = Add<Animation>(headObj);
+		headClip.SetLength("Head", 9);
+		headClip.AddEvent("Head", 4, "headShot");
+		headClip.AddEvent("Head", 9, "Play", "Head");
+		headClip.Play("Head");
 		MonsterSt3BossHead head = Add<MonsterSt3BossHead>(headObj);
 		head.bossCtrl = boss;
 		head.spark = ScStage01.spark;
@@ -186,53 +201,5 @@ static class ScStage03
 		Add<Animation>(boss.mouse);
 		boss.mybooster = Obj("Booster", root);
 		return root;
-	}
-
-	// The object plays `first` from the start (its clip that plays automatically) and gets its clips' events.
-	static void Events(GameObject go, string first, params string[] events)
-	{
-		ClipEvents clips = Add<ClipEvents>(go);
-		clips.first = first;
-		clips.events = events;
-	}
-}
-
-// Stands in for the events of the stage-3 clips (art that is not here; the engine's clips carry no events). Each event is
-// "clip time method [argument]": while the object's Animation plays a clip whose name starts with `clip` (a clip that has
-// run out counts as held until another plays or it plays again), `time` seconds after the clip started the method goes
-// to the object's scripts, with its whole-number or word argument; a looping clip plays itself again (Play).
-class ClipEvents : MonoBehaviour
-{
-	public string first;
-	public string[] events;
-	string clip;
-	bool playing;
-	float time;
-
-	void Start()
-	{
-		if (first != null) animation.Play(first);
-	}
-
-	void Update()
-	{
-		if (animation.clipName != clip || animation.isPlaying && !playing)
-		{
-			clip = animation.clipName;
-			time = 0;
-		}
-		playing = animation.isPlaying;
-		float from = time;
-		time += Time.deltaTime;
-		if (clip == null) return;
-		foreach (string e in events)
-		{
-			string[] w = e.Split(' ');
-			float at = float.Parse(w[1], CultureInfo.InvariantCulture);
-			if (!clip.StartsWith(w[0]) || at <= from || at > time) continue;
-			int n;
-			if (w.Length < 4) Engine.SendToObject(gameObject, w[2]);
-			else Engine.SendToObject(gameObject, w[2], int.TryParse(w[3], out n) ? (object)n : w[3]);
-		}
 	}
 }

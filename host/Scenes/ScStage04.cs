@@ -73,13 +73,18 @@ static class ScStage04
 
 	// The stage-4 boss: st4BossCtrl on the root with its bones, the body's MonsterCtrl of type DRAGON, the BossCollider the
 	// aim's rays hit; the claws, wind, mouth points; the places it moves to, the bone volley's points and the breath's
-	// start (outOBJ, left in the world at the origin when it comes); its shots and the blasts of its death.
+	// start (outOBJ, left in the world at the origin when it comes); its shots and the blasts of its death. Its entrance clip
+	// plays from the start: as it comes it roars (opening), and when the clip has played it can be aimed at and starts its
+	// patterns, as the clip's events told st4BossCtrl.
 	static GameObject Boss()
 	{
 		GameObject root = Prefab("Boss4");
-		Add<Animation>(root);
+		Animation clips = Add<Animation>(root);
+		clips.AddEvent("Opening", 0, "opening");
+		clips.AddEvent("Opening", AnimationState.CLIP_TIME, "targerPosible");
+		clips.AddEvent("Opening", AnimationState.CLIP_TIME, "startPlayIdle");
+		clips.Play("Opening");
 		st4BossCtrl boss = Add<st4BossCtrl>(root);
-		Add<BossClipEvents>(root);
 		GameObject body = Obj("BossBody", root);
 		body.tag = "MONSTER_BODY";
 		MonsterCtrl monster = ScStage01.Body(body, "DRAGON", true);
@@ -181,23 +186,3 @@ static class ScStage04
 	}
 }
 
-// Stands in for the events of the boss's entrance clips (art that is not here; the engine's clips carry no events): as it
-// comes it roars (opening), and when its Opening clip has played it can be aimed at and starts its patterns, as the
-// clips' events told st4BossCtrl.
-class BossClipEvents : MonoBehaviour
-{
-	int step;
-
-	void Update()
-	{
-		st4BossCtrl boss = GetComponent<st4BossCtrl>();
-		if (step == 0) boss.opening();
-		else if (step == 1 && !boss.boneAni.isPlaying)
-		{
-			boss.targerPosible();
-			Engine.SendToObject(gameObject, "startPlayIdle");
-		}
-		else return;
-		step++;
-	}
-}

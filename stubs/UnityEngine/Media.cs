@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's animation, audio, renderers, materials, textures, particles, Resources, GUI and attributes: they keep the state the scripts read back.
 using System;
 using System.Collections.Generic;
+using ClipEvent = (string clip, float time, string function, object arg);
 
 namespace UnityEngine
 {
@@ -14,9 +15,10 @@ namespace UnityEngine
 	{
 		// A clip that no art gives a length plays for this long.
 		internal const float CLIP_TIME = 0.5f;
-		internal AnimationState(string name) { this.name = name; }
+		internal AnimationState(string name, float length = CLIP_TIME) { this.name = name; clipLength = length; }
 		internal string name;
-		public float length { get { return CLIP_TIME; } }
+		float clipLength;
+		public float length { get { return clipLength; } }
 		public float speed = 1f;
 		public float normalizedSpeed { get { return speed / length; } set { speed = value * length; } }
 	}
@@ -29,14 +31,28 @@ namespace UnityEngine
 		public string clipName;
 		public bool isPlaying;
 		float clipTime;
-		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		// Each object its own states (a clone's speeds stay its own: Instantiate leaves readonly fields alone).
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		// What the clip assets would carry, registered by the scene builders: events (function set) and lengths (function
+		// null, the length in time). A clip name registered matches every clip it begins, so "st2_p" serves st2_p01..st2_p20.
+		// Instantiate copies the list (its records are immutable), so a clone's registrations stay its own.
+		List<ClipEvent> clips = new List<ClipEvent>();
+
+		internal void AddEvent(string clip, float time, string function, object arg = null) { clips.Add((clip, time, function, arg)); }
+		internal void SetLength(string clip, float length) { clips.Add((clip, length, null, null)); }
 
 		public AnimationState this[string name]
 		{
 			get
 			{
 				AnimationState state;
-				if (!states.TryGetValue(name, out state)) { state = new AnimationState(name); states[name] = state; }
+				if (!states.TryGetValue(name, out state))
+				{
+					state = new AnimationState(name);
+					foreach (ClipEvent c in clips)
+						if (c.function == null && name.StartsWith(c.clip)) state = new AnimationState(name, c.time);
+					states[name] = state;
+				}
 				return state;
 			}
 		}
@@ -53,11 +69,22 @@ namespace UnityEngine
 		public void Stop(string name) { if (clipName == name) isPlaying = false; }
 		public bool IsPlaying(string name) { return isPlaying && clipName == name; }
 
+		// An event fires once a play, when the clip's time passes it (or reaches it at the clip's end), to the object's
+		// components, as SendMessage; one that plays a clip ends the events of this play.
 		void Update()
 		{
 			if (!isPlaying) return;
-			clipTime += Time.deltaTime * this[clipName].speed;
-			if (clipTime >= this[clipName].length) isPlaying = false;
+			string clip = clipName;
+			float from = clipTime;
+			float to = clipTime += Time.deltaTime * this[clip].speed;
+			if (to >= this[clip].length) isPlaying = false;
+			foreach (ClipEvent e in clips.ToArray())
+			{
+				if (e.function == null || !clip.StartsWith(e.clip) || e.time < from || e.time > to || e.time == to && isPlaying) continue;
+				if (e.arg == null) Engine.SendToObject(gameObject, e.function);
+				else Engine.SendToObject(gameObject, e.function, e.arg);
+				if (clipName != clip || clipTime != to) return;
+			}
 		}
 	}
 
