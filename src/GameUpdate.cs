@@ -37,9 +37,6 @@ public class GameUpdate : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		DontDestroyOnLoad (gameObject);
-
-		// A leftover switch to Ryn: it made every run load Ryn, owned or not, and the lobby after it fail to find him.
-		//Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_RYN;
 	}
 	
 
