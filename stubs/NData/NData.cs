@@ -8,7 +8,7 @@ namespace EZData
 
 public class NguiRootContext : MonoBehaviour
 {
-	public EZData.Context context;
+	internal EZData.Context context;
 
 	public void SetContext(EZData.Context c) { context = c; }
 }

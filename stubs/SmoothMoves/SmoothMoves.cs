@@ -7,10 +7,10 @@ namespace SmoothMoves
 	public class BoneAnimation : MonoBehaviour
 	{
 		public Transform[] mBoneTransforms = new Transform[0];
-		public string clipName;
-		public bool isPlaying;
-		public Color meshColor = Color.white;
-		public Dictionary<string, string> swappedTextures = new Dictionary<string, string>();
+		internal string clipName;
+		internal bool isPlaying;
+		internal Color meshColor = Color.white;
+		internal Dictionary<string, string> swappedTextures = new Dictionary<string, string>();
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		float clipTime;
 

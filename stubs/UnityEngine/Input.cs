@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum KeyCode { None, Escape, A, D, E, Q, KeypadEnter }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum KeyCode { Escape, A, D, E, Q, KeypadEnter }
+	public enum TouchPhase { Began, Stationary }
 
 	public struct Touch
 	{

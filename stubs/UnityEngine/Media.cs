@@ -28,8 +28,8 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public bool playAutomatically = true;
-		public string clipName;
-		public bool isPlaying;
+		internal string clipName;
+		internal bool isPlaying;
 		float clipTime;
 		// Each object its own states (a clone's speeds stay its own: Instantiate leaves readonly fields alone).
 		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -95,7 +95,7 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public float volume = 1f;
-		public bool isPlaying;
+		internal bool isPlaying;
 		internal static int oneShots;
 
 		public void Play() { isPlaying = true; }

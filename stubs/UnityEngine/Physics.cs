@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Force }
 
 	public class Collider : Component
 	{
@@ -44,9 +44,9 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public Vector3 velocity;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		// A unit mass: a force acts over one step, an impulse at once.
-		public void AddForce(Vector3 force, ForceMode mode) { velocity = velocity + (mode == ForceMode.Impulse ? force : force * Engine.STEP); }
+		// A unit mass: a force acts over one step.
+		public void AddForce(Vector3 force) { velocity = velocity + force * Engine.STEP; }
+		public void AddForce(Vector3 force, ForceMode mode) { AddForce(force); }
 		public void AddForceAtPosition(Vector3 force, Vector3 position) { AddForce(force); }
 	}
 

@@ -1,11 +1,11 @@
-// Stand-in for the iTween plug-in: tweens of position, scale and shake over time, with delay, loops and oncomplete callbacks.
+// Stand-in for the iTween plug-in: tweens of position, scale and shake over time, with delay and oncomplete callbacks.
 using System.Collections;
 using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
 	public enum EaseType { linear, easeInOutQuad, easeInQuad, easeOutQuart, easeInQuart }
-	public enum LoopType { none, loop, pingPong }
+	public enum LoopType { none }
 
 	// One running tween: its kind ("move", "scaleto", "scaleby", "shake"), its arguments with lower-case keys,
 	// and the points it passes (the start first); the start is read when the delay has passed, as iTween does.
@@ -137,16 +137,9 @@ public class iTween : MonoBehaviour
 		float p = time > 0 ? (elapsed - delay) / time : 1;
 		if (p < 0.9999f) { Apply(p); return; }
 		Apply(1);
-		object loopArg = args["looptype"];
-		LoopType loop;
-		if (loopArg is LoopType) loop = (LoopType)loopArg;
-		else if (!System.Enum.TryParse(loopArg as string ?? "", true, out loop)) loop = LoopType.none;	// "once" is no loop type: none
-		if (loop == LoopType.none) { done = true; Destroy(this); }
-		else
-		{
-			elapsed = 0;
-			if (loop == LoopType.pingPong) System.Array.Reverse(points);
-		}
+		// looptype: the game passes none or "once", and either plays the tween once.
+		done = true;
+		Destroy(this);
 		string callback = args["oncomplete"] as string;
 		if (callback != null) Engine.SendToObject(gameObject, callback);
 	}

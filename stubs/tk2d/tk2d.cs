@@ -8,7 +8,7 @@ public class tk2dBaseSprite : MonoBehaviour
 	public Vector3 scale = Vector3.one;
 	public int spriteId;
 	// The sprite names this sprite's collection knows, in id order (no art: filled as names are asked for).
-	public List<string> spriteNames = new List<string>();
+	internal List<string> spriteNames = new List<string>();
 
 	public int GetSpriteIdByName(string name)
 	{
@@ -24,8 +24,8 @@ public class tk2dAnimatedSprite : tk2dSprite
 {
 	// A clip that no art gives a length plays for this long.
 	internal const float CLIP_TIME = 0.5f;
-	public string clipName;
-	public bool isPlaying;
+	internal string clipName;
+	internal bool isPlaying;
 	float clipTime;
 
 	public void Play() { Play(clipName); }
@@ -49,8 +49,8 @@ public class tk2dAnimatedSprite : tk2dSprite
 
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-	public string clipName;
-	public bool isPlaying;
+	internal string clipName;
+	internal bool isPlaying;
 	float clipTime;
 
 	public void Play(string name)
