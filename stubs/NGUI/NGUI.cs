@@ -43,7 +43,13 @@ public class UITexture : UIWidget
 
 public class UISlider : MonoBehaviour
 {
-	public float sliderValue = 1f;
+	float value = 1f;
+
+	public float sliderValue
+	{
+		get { return value; }
+		set { this.value = System.Math.Clamp(value, 0f, 1f); }
+	}
 }
 
 public class UIImageButton : MonoBehaviour
