@@ -134,5 +134,6 @@ public static class Game
 		string line;
 		while (Running && (line = Console.ReadLine()) != null)
 			if (!Run(line)) break;
+		Engine.Quit();
 	}
 }

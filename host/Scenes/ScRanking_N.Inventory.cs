@@ -277,6 +277,13 @@ static partial class ScRanking_N
 			Set(remodel, "ItemNeed" + i, Label(medal, "ItemNeed"));
 		}
 		remodel.MainOption = Label(remodel.RemodelOption, "MainOption");
+		// The medal shop from the remodel screen: the shop opens at its medal tab, and closing it comes back to the remodel.
+		RankCommonBtnCtrl medalShop = Add<RankCommonBtnCtrl>(Button(remodel.RemodelOption, "Btn_Medal"));
+		medalShop.type = "Medal";
+		medalShop._AnchorPopGroup1 = root.transform.Find("Anchor_Pop_Group1").gameObject;
+		medalShop._AnchorPopGroup2 = root.transform.Find("Anchor_Pop_Group2").gameObject;
+		medalShop._AnchorPopGroup3 = root.transform.Find("Anchor_Pop_Group3").gameObject;
+		medalShop.Rank = root.transform.Find("Anchor_Rank").gameObject;
 		Add<ItemStorng_RemodelPlay>(Button(remodel.gameObject, "Btn_RemodelPlay")).type = 2;
 
 		weapon.But_back_c = Button(group4, "Btn_Back_c");

@@ -76,7 +76,7 @@ static partial class ScRanking_N
 
 		// RankCommonBtnCtrl: one script for the lobby's buttons, the type picks the action.
 		string[,] commons = { { "Btn_Life", "LIFE" }, { "Btn_Coin", "COIN" }, { "Btn_Ruby", "RUBY" }, { "Btn_MoreGame", "MOREGAME" },
-			{ "Btn_Medal", "Medal" }, { "Btn_Char", "CHAR" }, { "Btn_Shop", "SHOP" }, { "Btn_ItemSkill", "ITEMSKILL" }, { "Btn_Pet", "PET" } };
+			{ "Btn_Char", "CHAR" }, { "Btn_Shop", "SHOP" }, { "Btn_ItemSkill", "ITEMSKILL" }, { "Btn_Pet", "PET" } };
 		for (int i = 0; i < commons.GetLength(0); i++)
 		{
 			RankCommonBtnCtrl b = Add<RankCommonBtnCtrl>(Button(i < 4 ? rankObj : rankAnchor, commons[i, 0]));
