@@ -50,6 +50,7 @@ public class InviteSendMsg : MonoBehaviour
                 Constants.friendRankList.Add(list);
                 ClientController.callWebServiceSendInviteScore(Constants.user.Idx, list.Idx);	// the server's stranger list leaves the invited one out
                 Constants.user.InviteCount++;	// the invite count is kept locally now
+                Constants.user.FriendScore += (byte)WildShotConstController.constValueArray[(int)WildShotConstController._ConstValueType.CONST_VALUE_TYPE_FRIENDLY_COUNT_FOR_INVITE];	// UpdateRankingList refreshes the gauge
                 UserLocalStorage.setUserInfo();
                 UIManager.rank.UpdateRankingList();
                 inviteObj = UIManager.inviteUI;

@@ -35,16 +35,20 @@ public class LifeSendMsg : MonoBehaviour {
         parentObject.GetComponentsInChildren<UISprite>()[1].spriteName = "ico_badge_off";
         // Turning off the button collider blocks a second send from this row.
         parentObject.transform.Find("InviteBtn").collider.enabled = false;
+        LifeSendMessage(parentObject.name);
 	}
 
     private void LifeSendMessage(string _reId)
     {
+        if (ClientController.callWebServiceSendLifeScore(Constants.user.Idx, UIManager.StringTolong(_reId)) == RootController._ResultCode.RESULT_CODE_SUCCESS)
+            LifeSendMsgComplete();
     }
 
     private void FriendScore()
     {
-
-    
+        Constants.user.FriendScore += (byte)WildShotConstController.constValueArray[(int)WildShotConstController._ConstValueType.CONST_VALUE_TYPE_FRIENDLY_COUNT_FOR_SEND_LIFE];
+        UserLocalStorage.setUserInfo();
+        UIManager.FriendShipScore();
     }
 
     public void LifeSendMsgComplete()

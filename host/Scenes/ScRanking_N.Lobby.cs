@@ -63,14 +63,15 @@ static partial class ScRanking_N
 		rank.MsgNewSprite = Sprite(panel, "MsgNew");
 		Set(rank, "rankingRowParentObj", Obj("RankList", panel));
 		GameObject row = Prefab("RankRow");
+		// The heart button's background and badge come first: LifeSendMsg greys the row's second sprite, with or without a medal.
+		GameObject invite = Button(row, "InviteBtn");
+		Add<BoxCollider>(invite);
+		Sprite(invite, "FontIma");
 		Label(row, "name");
 		Child<UITexture>(row, "Sprite (icon)");
 		Sprite(row, "Sprite (medal)");
 		Label(row, "score");
 		Label(row, "rank");
-		GameObject invite = Obj("InviteBtn", row);
-		Add<BoxCollider>(invite);
-		Sprite(invite, "FontIma");
 		Set(rank, "rankingRow", row);
 		Add<ConnectionServer>(Button(panel, "Btn_ConnectionServer"));
 

@@ -23,6 +23,7 @@ namespace GameServer
 		static string lastListed;
 		static long nextIdx;
 		static List<string> strangers;
+		static HashSet<string> players;
 		static HashSet<string> reviewed;
 
 		public static void Main(string[] args)
@@ -42,9 +43,13 @@ namespace GameServer
 				lastListed = null;
 				nextIdx = 1;
 				strangers = new List<string>();
+				players = new HashSet<string>();
 				reviewed = new HashSet<string>();
 				for (int i = 0; i < 12; i++)
+				{
 					strangers.Add((9001 + i) + ",player" + (i + 1).ToString("00") + "," + (1200 - i * 50));
+					players.Add((9001 + i).ToString());
+				}
 			}
 			listener = new HttpListener();
 			listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
@@ -109,6 +114,9 @@ namespace GameServer
 						// ‹UserIdx}inviteIdx› (callWebServiceSendInviteScore): the invited stranger leaves the list
 						if (f.Length > 1) strangers.RemoveAll(x => x.StartsWith(f[1] + ","));
 						return SUCCESS;
+					case "messageSendLife":
+						// ‹UserIdx}friendIdx› (callWebServiceSendLifeScore): a heart goes only to a player the server knows
+						return players.Contains(f[1]) ? SUCCESS : FAIL;
 					case "getStrangerList":
 						return string.Join("}", strangers);
 					default:

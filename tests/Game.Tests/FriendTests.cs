@@ -36,7 +36,10 @@ public class FriendTests : GameTest
 
 		Game.Click("InviteList/9006/InviteBtn");
 		Assert.Equal("Invite player06?", Text("MessageLabel"));
+		int ruby = Constants.user.Ruby;
+		Constants.user.FriendScore = 93;
 		Game.Click("Btn_OK");
+		Assert.Equal("Friendship gauge full: you got 1 ruby!", Text("MessageLabel"));
 		Assert.Equal(1, Constants.user.InviteCount);
 		Assert.Equal(string.Format(WildShotConstController.getText(14083), 1), Text("InviteCount"));
 		Assert.Equal("11", Text("InviteFriendsCount"));
@@ -50,6 +53,11 @@ public class FriendTests : GameTest
 		Game.Click("Btn_OK");
 		Assert.Equal("ico_badge_off", Find("RankList/9006/InviteBtn/FontIma").GetComponent<UISprite>().spriteName);
 		Assert.False(Find("RankList/9006/InviteBtn").collider.enabled);
+		Assert.Equal("You sent a life to player06.", Text("MessageLabel"));
+		Game.Click("Btn_OK");
+		User kept = JsonMapper.ToObject<User>(PlayerPrefs.GetString(Constants.user.KakaoUserId + "_user"));
+		Assert.Equal(8, kept.FriendScore);
+		Assert.Equal(ruby + 1, kept.Ruby);
 		Assert.Equal(0, Engine.errorCount);
 	}
 
