@@ -17,7 +17,7 @@ public class ConnectionServer : MonoBehaviour {
 	
 	void OnClick()
 	{
-		// Popup type 0 only hides popups, so ShowRank is passed on but this call shows nothing.
+		// Popup type 0 shows the message popup as type 1 does; its OK calls ShowRank.
 		UIManager.MessgePopUp(0,texPop,ShowRank, null);
 		
 		Debug.Log("啦啦啦啦啦啦啦啦啦啦 逗比沙!!!!!!!!!!!!!!!!!");

@@ -2,8 +2,4 @@
 /// Animation wrapper of one pet kind.
 /// </summary>
 public interface PetInterface {
-	void playIdle();
-	void playRun();
-	void playSp();
-	void playCustom(string name);
 }

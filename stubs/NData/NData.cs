@@ -1,4 +1,4 @@
-// Stand-in for the EZData / NData binding plug-in: the data context and the NGUI root that holds it.
+// Stand-in for the EZData / NData binding plug-in: the data context and the NGUI root it is set on.
 using UnityEngine;
 
 namespace EZData
@@ -8,7 +8,5 @@ namespace EZData
 
 public class NguiRootContext : MonoBehaviour
 {
-	internal EZData.Context context;
-
-	public void SetContext(EZData.Context c) { context = c; }
+	public void SetContext(EZData.Context c) { }
 }

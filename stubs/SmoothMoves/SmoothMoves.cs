@@ -1,4 +1,4 @@
-// Stand-in for the SmoothMoves bone-animation plug-in: animations keep the clip that plays, its speed and the mesh colour; nothing is drawn.
+// Stand-in for the SmoothMoves bone-animation plug-in: animations keep the clip that plays and its speed; nothing is drawn.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -9,8 +9,6 @@ namespace SmoothMoves
 		public Transform[] mBoneTransforms = new Transform[0];
 		internal string clipName;
 		internal bool isPlaying;
-		internal Color meshColor = Color.white;
-		internal Dictionary<string, string> swappedTextures = new Dictionary<string, string>();
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
 		float clipTime;
 
@@ -35,14 +33,11 @@ namespace SmoothMoves
 
 		public void Stop() { isPlaying = false; }
 
-		public void SetMeshColor(Color color) { meshColor = color; }
+		public void SetMeshColor(Color color) { }
 
-		public void SwapTexture(string originalAtlasName, string originalTextureName, string newAtlasName, string newTextureName)
-		{
-			swappedTextures[originalAtlasName + "/" + originalTextureName] = newAtlasName + "/" + newTextureName;
-		}
+		public void SwapTexture(string originalAtlasName, string originalTextureName, string newAtlasName, string newTextureName) { }
 
-		public void RestoreTextures() { swappedTextures.Clear(); }
+		public void RestoreTextures() { }
 
 		void Update()
 		{

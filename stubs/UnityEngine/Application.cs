@@ -78,8 +78,7 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		internal static int vibrations;
-		public static void Vibrate() { vibrations++; }
+		public static void Vibrate() { }
 	}
 
 	public static class Debug

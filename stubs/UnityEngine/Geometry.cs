@@ -47,7 +47,5 @@ namespace UnityEngine
 
 		public Vector3 origin { get { return mOrigin; } set { mOrigin = value; } }
 		public Vector3 direction { get { return mDirection; } set { mDirection = value.normalized; } }
-
-		internal Vector3 GetPoint(float distance) { return mOrigin + mDirection * distance; }
 	}
 }

@@ -96,12 +96,11 @@ namespace UnityEngine
 		public bool loop;
 		public float volume = 1f;
 		internal bool isPlaying;
-		internal static int oneShots;
 
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip clip, float volumeScale) { oneShots++; }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { oneShots++; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { }
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 	}
 
 	public class Material : Object

@@ -53,8 +53,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		internal Collider hitCollider;
-		internal Vector3 hitPoint;
-		internal float hitDistance;
 		public Collider collider { get { return hitCollider; } }
 		public Transform transform { get { return hitCollider == null ? null : hitCollider.transform; } }
 	}
@@ -140,8 +138,6 @@ namespace UnityEngine
 				if (!Slab(origin.z, d.z, b.min.z, b.max.z, ref near, ref far)) continue;
 				best = near;
 				hitInfo.hitCollider = c;
-				hitInfo.hitDistance = near;
-				hitInfo.hitPoint = origin + d * near;
 			}
 			return hitInfo.hitCollider != null;
 		}

@@ -68,6 +68,9 @@ namespace UnityEngine
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+
+		// The engine's text, one decimal each: "(1.0, 2.0, 3.0)".
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Vector2
@@ -75,6 +78,8 @@ namespace UnityEngine
 		public float x, y;
 
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
+
+		public override string ToString() { return string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector4

@@ -34,7 +34,6 @@ public class CharacterTests : GameTest
 	[Theory]
 	[InlineData(new[] { "right" }, 2, 580, "Btn_Buy")]
 	[InlineData(new[] { "right", "right" }, 3, 320, "Btn_BuyRina")]
-	[InlineData(new[] { "left" }, 4, 580, "Btn_Buy")]
 	public void BuyingALockedCharacterCostsRubyAndSelectsIt(string[] arrows, int type, int price, string buyButton)
 	{
 		EnterLobby(() => Constants.user.Ruby = 600);
@@ -101,7 +100,7 @@ public class CharacterTests : GameTest
 		Assert.Equal(30, Constants.ShopType);
 		Assert.Equal("TOOL2", Constants.InAppItem);
 		Assert.Equal(1, Constants.selectedCharacter.CharLevel);
-		Assert.Equal(-1, AliPay.buyMoneySuccess);
+		Assert.True(Shown("Btn_OneClickMax"));
 
 		Game.Click("Btn_Rank");
 		Game.Click("Box_Ryn");

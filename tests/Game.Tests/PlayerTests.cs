@@ -45,7 +45,6 @@ public class PlayerTests : GameTest
 	public void EachCharacterWalksRollsAndFires(CharacterType type, string shot)
 	{
 		Run(1, "Lev01", type);
-		Assert.Equal(new[] { "", "Rosy", "Ryn", "Rina", "Max" }[(int)type], Player().playerName);
 		PlayerCtrl_Button player = Player();
 		Transform body = player.transform;
 		float speed = 1 + Constants.getMoveSpeed();

@@ -51,7 +51,7 @@ public class ShopTests : GameTest
 		Game.Frames(1);
 		Assert.Equal(paid ? 330 : 0, Constants.user.Ruby);
 		Assert.Equal(Constants.user.Ruby.ToString(), Text("RankingManager/Ruby"));
-		Assert.Equal(-1, AliPay.buyMoneySuccess);
+		Assert.Equal(paid ? 13000 : 0, Constants.user.Gold);
 	}
 
 	[Fact]

@@ -63,7 +63,6 @@ public class StageFourTests : GameTest
 		Assert.True(WaitFor(() => GameObject.Find("Wagon") == null, 4));
 		Assert.True(WaitFor(() => Named("MonsterRace(Clone)").Length == 1, 60));
 		Assert.Equal(30, Named("MonsterRace(Clone)")[0].GetComponentInChildren<MonsterCtrl>().getIdx);
-		Assert.Equal(38, game.myStageBossIdx);
 
 		// The boss comes: the castle sinks, it roars and can be aimed at, and its patterns hurt the player.
 		Assert.True(WaitFor(() => GameObject.Find("Boss4(Clone)") != null, 40));

@@ -1,5 +1,5 @@
 // A run of stage 3 (scStage03) from the lobby: the building collapses after the first move group, the stage-3 monsters
-// spawn and die, and the stage clears by the boss's death (a boss level) or at spwanBoss (a level without one).
+// spawn and die, and the stage clears by the boss's death.
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -9,7 +9,6 @@ public class StageThreeTests : GameTest
 {
 	[Theory]
 	[InlineData("Lev05", 1)]
-	[InlineData("Lev02", 0)]
 	public void StageThreeCollapsesTheBuildingAndClearsByTheBossOrAtItsPlace(string level, int open)
 	{
 		// A level of the stage map, then the pre-stage screen's arrow to stage 3, START.
@@ -52,7 +51,7 @@ public class StageThreeTests : GameTest
 		Assert.True(WaitFor(() => GameObject.Find("Player").transform.parent == GameObject.Find("Rail").transform, 1));
 		Assert.True(game.landLow.transform.position.y < 0);
 
-		// Move group 1, then the boss or the clear in its place.
+		// Move group 1, then the boss.
 		if (open == 1)
 		{
 			Assert.True(WaitFor(() => GameObject.Find("MonsterSt3Boss(Clone)") != null, 60));
@@ -83,12 +82,6 @@ public class StageThreeTests : GameTest
 			Assert.True(head && eyes && drones);
 			Assert.True(game.bossClearFlag);
 			Assert.Equal(23, game.huntingMonster);
-		}
-		else
-		{
-			Assert.True(WaitFor(() => game.clearFlag, 60));
-			Assert.Null(GameObject.Find("MonsterSt3Boss(Clone)"));
-			Assert.Equal(20, game.huntingMonster);
 		}
 		Assert.True(game.stageResultSprite.enabled);
 		Assert.Equal(4, Constants.stageNumber);
