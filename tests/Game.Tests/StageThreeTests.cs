@@ -7,17 +7,16 @@ using static StageOneTests;
 
 public class StageThreeTests : GameTest
 {
-	[Theory]
-	[InlineData("Lev05", 1)]
-	public void StageThreeCollapsesTheBuildingAndClearsByTheBossOrAtItsPlace(string level, int open)
+	[Fact]
+	public void StageThreeCollapsesTheBuildingAndClearsByTheBoss()
 	{
 		// A level of the stage map, then the pre-stage screen's arrow to stage 3, START.
 		ToLobby(11, () => Constants.user.LevNum = 4);
 		Game.Click("Btn_NormalMode");
-		Game.Click(level);
+		Game.Click("Lev05");
 		for (int i = 0; i < 4 && Constants.stageNumber != 3; i++) Game.Click("Btn_StageNext");
 		Assert.Equal(3, Constants.stageNumber);
-		Assert.Equal(open, ChangeLev.open);
+		Assert.Equal(1, ChangeLev.open);
 		Game.Click("Btn_Start");
 		Assert.True(WaitFor(() => GameObject.Find("Player_Anim") != null, 10));
 		Assert.Equal("scStage03", Application.loadedLevelName);
@@ -52,37 +51,34 @@ public class StageThreeTests : GameTest
 		Assert.True(game.landLow.transform.position.y < 0);
 
 		// Move group 1, then the boss.
-		if (open == 1)
+		Assert.True(WaitFor(() => GameObject.Find("MonsterSt3Boss(Clone)") != null, 60));
+		Assert.Equal(20, game.huntingMonster);
+		Game.Frames(1);
+		GameObject boss = GameObject.Find("MonsterSt3Boss(Clone)");
+		Assert.NotNull(boss.GetComponentInChildren<MonsterSt3BossHead>());
+		// The boss has row 30's stats, its missiles row 27's (the boss's row - 3).
+		Assert.Equal(WildShotConstController.constMonsterArray[29].HP, boss.GetComponentInChildren<MonsterCtrl>().totalhp);
+		Assert.Equal(WildShotConstController.constMonsterArray[26].HP, GameObject.Find("Missile0").GetComponent<MonsterCtrl>().totalhp);
+		GameObject collider = boss.transform.Find("BossCollider").gameObject;
+
+		// Its two missiles are shot down first; only then does the aim find the boss itself.
+		Assert.True(WaitFor(() => GameObject.Find("Missile0") == null && GameObject.Find("Missile1") == null, 20));
+		Assert.NotEqual("MONSTER", collider.tag);
+		Assert.Equal(22, game.huntingMonster);
+		Assert.True(WaitFor(() => collider.tag == "MONSTER", 2));
+
+		// It fires its head, its eyes and its drones back; its death clears the stage.
+		bool head = false, eyes = false, drones = false;
+		Assert.True(WaitFor(() =>
 		{
-			Assert.True(WaitFor(() => GameObject.Find("MonsterSt3Boss(Clone)") != null, 60));
-			Assert.Equal(20, game.huntingMonster);
-			Game.Frames(1);
-			GameObject boss = GameObject.Find("MonsterSt3Boss(Clone)");
-			Assert.NotNull(boss.GetComponentInChildren<MonsterSt3BossHead>());
-			// The boss has row 30's stats, its missiles row 27's (the boss's row - 3).
-			Assert.Equal(WildShotConstController.constMonsterArray[29].HP, boss.GetComponentInChildren<MonsterCtrl>().totalhp);
-			Assert.Equal(WildShotConstController.constMonsterArray[26].HP, GameObject.Find("Missile0").GetComponent<MonsterCtrl>().totalhp);
-			GameObject collider = boss.transform.Find("BossCollider").gameObject;
-
-			// Its two missiles are shot down first; only then does the aim find the boss itself.
-			Assert.True(WaitFor(() => GameObject.Find("Missile0") == null && GameObject.Find("Missile1") == null, 20));
-			Assert.NotEqual("MONSTER", collider.tag);
-			Assert.Equal(22, game.huntingMonster);
-			Assert.True(WaitFor(() => collider.tag == "MONSTER", 2));
-
-			// It fires its head, its eyes and its drones back; its death clears the stage.
-			bool head = false, eyes = false, drones = false;
-			Assert.True(WaitFor(() =>
-			{
-				head = head || Named("St3HeadBullet(Clone)").Length > 0;
-				eyes = eyes || Named("St3BossBeam(Clone)").Length > 0;
-				drones = drones || Named("MonsterFlyBoom(Clone)").Length > 0;
-				return game.clearFlag;
-			}, 150));
-			Assert.True(head && eyes && drones);
-			Assert.True(game.bossClearFlag);
-			Assert.Equal(23, game.huntingMonster);
-		}
+			head = head || Named("St3HeadBullet(Clone)").Length > 0;
+			eyes = eyes || Named("St3BossBeam(Clone)").Length > 0;
+			drones = drones || Named("MonsterFlyBoom(Clone)").Length > 0;
+			return game.clearFlag;
+		}, 150));
+		Assert.True(head && eyes && drones);
+		Assert.True(game.bossClearFlag);
+		Assert.Equal(23, game.huntingMonster);
 		Assert.True(game.stageResultSprite.enabled);
 		Assert.Equal(4, Constants.stageNumber);
 
