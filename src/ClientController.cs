@@ -254,12 +254,12 @@ public class ClientController : MonoBehaviour {
         string result;
 
         result = getResult(serverBaseUrl + "userDelete?parametors=" + WATCrypt.Encrypt(KakaoUserId));
+        PlayerPrefs.SetInt("DELETE_USER_STATE", 3);
         if (result.Equals("FAIL") == true)
         {
             return RootController._ResultCode.RESULT_CODE_ACCESS_DENIED;
         }
 
-        PlayerPrefs.SetInt("DELETE_USER_STATE", 3);
         int val = 0;
         int.TryParse(result, out val);
 

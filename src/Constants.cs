@@ -611,12 +611,12 @@ public class Constants : MonoBehaviour {
 	// USER DELETE
 	//--------------------------------------
 	public static void userDelete() {
+		//로컬에 저장된 데이터 클리어
+		PlayerPrefs.DeleteAll();
 		//카카오 서버 삭제 준비 시작 = 1. 결과 확인 후 로컬에 저장된 데이터 클리어 + 디비 클리어까지.
 		PlayerPrefs.SetInt("DELETE_USER_STATE", (int)_USER_DELETE_STATES._KAKAO_DELETE_SEND);
 		//서버 디비 삭제 요청 케쉬
 		PlayerPrefs.SetString("DELETE_USER_KAKAO_ID", user.KakaoUserId);
-		//로컬에 저장된 데이터 클리어
-		PlayerPrefs.DeleteAll();
 		//서버 디비 삭제 트리거 작동.
 		ClientController.callWebServiceUserDelete(user.KakaoUserId);
 	}

@@ -83,10 +83,10 @@ public class GameUpdate : MonoBehaviour {
 		// reaches 5.
 		if ( timelength <= 0 ) {
 
+			Constants.user.Life++;
+
 			UserLocalStorage.setUserInfo();
 
-
-			Constants.user.Life++;
 
 			UIManager.rank.UpdateBadges ();
 

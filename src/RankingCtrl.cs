@@ -306,6 +306,11 @@ public class RankingCtrl : MonoBehaviour
         string sattackSpeed = Constants.getDisplayAttackSpeed().ToString();
         if (sattackSpeed.Length > 4)
             sattackSpeed = sattackSpeed.Substring(0, 4);
+		hp.text = Constants.getHP().ToString();
+		attack.text = Constants.getAttackPower().ToString();
+		attackSpeed.text = sattackSpeed;
+		magazine.text = Constants.getMagazine().ToString();
+		HaveDekaronNumber.text = Constants.user.inDekaronNumber.ToString();
 		
 		UIManager.rank.username.spriteName = UIManager.fontName[(int)Constants.selectedCharacterType-1];
 
@@ -329,6 +334,7 @@ public class RankingCtrl : MonoBehaviour
 
         UserLocalStorage.getItem();
 		Debug.Log(Constants.itemList.Count.ToString());
+		Constants.selectedCharacterType = (WildShotConstController._CharacterType)PlayerPrefs.GetInt("LastPlayedChar", (int)Constants.selectedCharacterType);
         UserLocalStorage.GetCharacter();
 
 		Utils.Log("Constants.selectedCharacterType=" + Constants.selectedCharacterType);

@@ -59,6 +59,16 @@ public static class UserLocalStorage {
 		// 누적 로그인 회수 : one more for each new day of login, in rounds of the 30 attendance days.
 		if (Constants.user.ContinuityLogin == 0 || Constants.user.LoginDateTime.Date < DateTime.Now.Date) {
 			Constants.user.ContinuityLogin = (byte)(Constants.user.ContinuityLogin % 30 + 1);
+			// 출석 보상 : that day's ConstAttendance row, as ApperUI labels it (1 gold, 2 ruby, 10–13 a coupon).
+			ConstAttendance day = WildShotConstController.constAttendanceList.First(t => t.Days == Constants.user.ContinuityLogin);
+			switch (day.Type) {
+			case 1: Constants.user.Gold += day.TypeIdx; break;
+			case 2: Constants.user.Ruby += day.TypeIdx; break;
+			case 10: Constants.user.ItemExpertCoupon++; break;
+			case 11: Constants.user.ItemBasicCoupon++; break;
+			case 12: Constants.user.PetExpertCoupon++; break;
+			case 13: Constants.user.PetBasicCoupon++; break;
+			}
 		}
 		Constants.user.LoginDateTime = DateTime.Now;
 		setUserInfo();

@@ -104,6 +104,8 @@ static partial class ScRanking_N
 			Set(stageTutorial, "Tutorial" + i, overlay);
 			if (i <= 9) OnClick(Button(overlay.gameObject, "Btn_Tutorial" + i), tutorial, "BtnEvent_Toturial" + i);
 		}
+		// The help button in the top bar opens the overlay of the screen shown (UIManager.help_type).
+		Add<TutorialActive>(Button(rankObj, "Btn_Help"));
 
 		// Options: the button opens and closes the window; the window's own buttons are hooked by Option.Start, the rest here.
 		GameObject window = Sprite(root, "Option", false).gameObject;

@@ -29,6 +29,8 @@ public class CharacterTests : GameTest
 		Assert.Equal(Constants.getHP().ToString(), UIManager.rank.hp.text);
 		Assert.True(Shown("Role1") && !Shown("Btn_Buy"));
 		Assert.Equal(0, Engine.errorCount);
+		EnterLobby();
+		Assert.Equal(WildShotConstController._CharacterType.CHARACTER_TYPE_RYN, Constants.selectedCharacterType);
 	}
 
 	[Theory]

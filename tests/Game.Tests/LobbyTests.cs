@@ -15,6 +15,7 @@ public class LobbyTests : GameTest
 		Assert.Equal("MAX", Text("Life"));
 		Assert.False(Shown("LifeTime"));
 		Assert.Equal("Lvl. " + Constants.selectedCharacter.CharLevel, Text("Level"));
+		Assert.Equal(Constants.getHP().ToString(), Text("HP"));
 		Assert.Equal("bg_laisi", Find("CharName").GetComponent<UISprite>().spriteName);	// Rosy, the new user's character
 		Assert.Contains("Gold text=\"" + Constants.user.Gold + "\"", Game.Screen());
 
@@ -52,6 +53,7 @@ public class LobbyTests : GameTest
 		Game.Wait(2);
 		Assert.Equal(4, Constants.user.Life);
 		Assert.Equal("4", Text("Life"));
+		Assert.Equal(4, StageOneTests.SavedUser().Life);
 		Game.Wait(1);
 		Assert.StartsWith("5:5", Text("LifeTime"));
 	}
@@ -112,7 +114,9 @@ public class LobbyTests : GameTest
 		Game.Click("Btn_DropOut");
 		Game.Click("MessagePopup/Btn_OK");
 		Assert.True(Game.Running);
-		Assert.False(PlayerPrefs.HasKey("DELETE_USER_STATE") || PlayerPrefs.HasKey("OK"));
+		Assert.False(PlayerPrefs.HasKey("OK"));
+		Assert.Equal((int)Constants._USER_DELETE_STATES._SERVER_DELETE_SEND, PlayerPrefs.GetInt("DELETE_USER_STATE"));
+		Assert.Equal(Constants.user.KakaoUserId, PlayerPrefs.GetString("DELETE_USER_KAKAO_ID"));
 	}
 
 	[Fact]
@@ -157,5 +161,8 @@ public class LobbyTests : GameTest
 		PlayerPrefs.Save();	// the app closes: the engine writes PlayerPrefs
 		EnterLobby();
 		Assert.False(Shown("Tutorial1"));
+		Game.Click("Btn_ItemSkill");
+		Game.Click("Btn_Help");	// the help button opens the overlay of the screen shown
+		Assert.True(Shown("Tutorial5"));
 	}
 }

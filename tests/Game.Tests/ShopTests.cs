@@ -18,9 +18,7 @@ public class ShopTests : GameTest
 	// Starts the game, taps into the lobby and gives the user the money a case needs.
 	void Lobby(int gold = 0, int ruby = 0)
 	{
-		EnterLobby();
-		Constants.user.Gold = gold;
-		Constants.user.Ruby = ruby;
+		EnterLobby(() => { Constants.user.Gold = gold; Constants.user.Ruby = ruby; });
 		Console.SetError(log);
 	}
 
