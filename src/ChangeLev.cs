@@ -6,6 +6,7 @@ public class ChangeLev : MonoBehaviour {
 		public static int open = 0;
 
 		void OnClick () {	
+                int Levtype = this.Levtype;
                 // A missing PlayerPrefs key reads 0. The key is set before the tutorial is shown,
                 // so this runs only once.
                 if (PlayerPrefs.GetInt("Tutorial3") == 0)
@@ -28,9 +29,9 @@ public class ChangeLev : MonoBehaviour {
                 }
                 UIManager.TutorialMgr.stageTutorial.Tutorial13.gameObject.SetActive(false);
 
-                // Levtype 5, 10 and 15 open level 4, 9 and 14 with open set to 1. Otherwise NowLev
-                // is Levtype - 1. Levtype itself is overwritten here, so these branches run only
-                // on this object's first click.
+                // Levtype 5, 10, 15 and 20 open level 4, 9, 14 and 19 with open set to 1. Otherwise
+                // NowLev is Levtype - 1. Only the local copy of Levtype is overwritten, so every click
+                // takes the same branch.
                 if (Levtype == 5)
                 {
                     Levtype = 4;
@@ -51,9 +52,9 @@ public class ChangeLev : MonoBehaviour {
                 }
                 else if (Levtype == 20)
                 {
-                    Levtype = 9;
+                    Levtype = 19;
                     open = 1;
-                    Constants.NowLev = Levtype - 1;
+                    Constants.NowLev = 19;
 
                 }
                 

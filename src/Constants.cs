@@ -262,13 +262,9 @@ public class Constants : MonoBehaviour {
 		weapon = getItem(selectedCharacter.WeaponIdx);
 		constWeapon = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, weapon.ItemIdx);
 		
-		// Only levels 1, 4, 7, ... and level 2 recompute the base speed. Other levels keep the
-		// previous static value. Example: level 7 gives 5 + 2 * Value2 / 1000.
-		if((selectedCharacter.CharLevel - 1) % 3 == 0) {
-			attackSpeed = (5+((selectedCharacter.CharLevel - 1) / 3) * (constWeapon.Value2/1000.0f));
-		} else if((selectedCharacter.CharLevel - 1) == 1) {
-			attackSpeed = (5 * (constWeapon.Value2/1000.0f));
-		}
+		// Worked out at every level; the integer division steps it every three levels.
+		// Example: level 7 gives 5 + 2 * Value2 / 1000.
+		attackSpeed = (5+((selectedCharacter.CharLevel - 1) / 3) * (constWeapon.Value2/1000.0f));
 
 		//pet item
 		if(pet != null)
@@ -324,13 +320,9 @@ public class Constants : MonoBehaviour {
 	public static int getMagazine() {
 		try {
 			Item weapon = (Item)getItem(selectedCharacter.WeaponIdx);
-			if((selectedCharacter.CharLevel - 1) % 3 == 0){
-				// Example: level 4, Magazine 20, weapon Value3 10 gives 5 + 20 + 10 = 35. Other
-				// levels follow the same pattern as attack speed.
-				magazine = (5 * ((selectedCharacter.CharLevel - 1) / 3)) + selectedConstCharacter.Magazine + weapon.Value3; //기본값
-			} else if((selectedCharacter.CharLevel - 1) == 1) {
-				magazine = (selectedConstCharacter.Magazine + weapon.Value3);
-			}
+			// Worked out at every level; the integer division steps it every three levels.
+			// Example: level 4, Magazine 20, weapon Value3 10 gives 5 + 20 + 10 = 35.
+			magazine = (5 * ((selectedCharacter.CharLevel - 1) / 3)) + selectedConstCharacter.Magazine + weapon.Value3; //기본값
 			
 			//pet item
 			magazine += (pet != null) ? pet.Value3 : 0;

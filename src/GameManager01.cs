@@ -624,9 +624,9 @@ public class GameManager01 : MonoBehaviour
 		//각 요구 점수이상 받을 경우....
 		float clearRateForMonster = (float)huntingMonster / (float)totalMonsterInStage;
 		
-		// The first grade uses an exact float match against the configured value, so it only hits
-		// when the ratio lands on that value exactly; the next two grades use strict greater-than.
-		if(clearRateForMonster == WildShotConstController.constValueArray[64])
+		// The first grade is reached at the configured value or above (a boss level kills one more
+		// than its count); the next two grades use strict greater-than.
+		if(clearRateForMonster >= WildShotConstController.constValueArray[64])
 		{
 			stageResultSprite.spriteName = "font_perfect";
 			resultType = 68;

@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// Pre-stage shop toggle for one buff or stage skip, with a floating price label; gold is charged
-/// on every click.
+/// on a select and given back on a deselect.
 /// </summary>
 public class ItemButton : MonoBehaviour
 {
@@ -68,14 +68,15 @@ public class ItemButton : MonoBehaviour
 			ShortPopupMar.BuyShortype=1;
 			return;
 		}
-		// Stamina (39) stacks up to 5; a sixth click resets the count to 0 and deselects it.
+		// Stamina (39) stacks up to 5; a sixth click resets the count to 0, deselects it and gives
+		// back the price of every stack.
 		if(myItemNum == 39)
 		{
 				
 			Constants.StaminaBuff ++;
 			if (Constants.StaminaBuff > 5) {
-				StaminaCount --;
 				selectItem(gameObject,false);
+				itemPrice *= StaminaCount;
 				Constants.StaminaBuff = 0;
 				itemCountLabel.text = "x" + Constants.StaminaBuff;
 				StaminaCount = 0;
@@ -297,9 +298,8 @@ public class ItemButton : MonoBehaviour
 			}
 		}
 
-		// Runs on both select and deselect clicks, including a stamina reset, so each click
-		// charges the full price once.
-		Constants.user.Gold = Constants.user.Gold - (int)itemPrice;
+		// A select charges the price once; a deselect gives back what its label shows.
+		Constants.user.Gold = Constants.user.Gold - (payCheck ? (int)itemPrice : -(int)itemPrice);
 		UIManager.PopUpMgr.Gold.text = Constants.user.Gold.ToString();
 		
 		

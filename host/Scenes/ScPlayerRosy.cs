@@ -190,7 +190,7 @@ static class ScPlayerRosy
 		GameObject pauseBtn = Button(hud, "PauseBtn");
 		PauseController pause = Add<PauseController>(pauseBtn);
 		Child<UISlicedSprite>(pauseBtn, "back1");
-		// The help button: its overlay pauses the game, a click on the overlay goes on (also past the in-stage tutorial's).
+		// The help button: its overlay pauses the game, a click on the overlay goes on.
 		InGameTutorial help = Add<InGameTutorial>(Button(hud, "Btn_Help"));
 		help.pauseCon = pause;
 		help.Toturial10 = Child<UISprite>(hud, "Toturial10", false);

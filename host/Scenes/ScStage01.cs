@@ -67,6 +67,12 @@ static class ScStage01
 		// The in-stage tutorial's overlays: the stage's bullet pool opens the first one as the stage starts.
 		MyTutorial tutorial = Child<MyTutorial>(hud, "MyTutorial");
 		for (int i = 41; i <= 46; i++) Set(tutorial, "tutorial" + i, Child<UISprite>(tutorial.gameObject, "tutorial" + i, false));
+		// The roll's (45) and the first hit's (46) pause the run: a click on either hides it and goes on, as the help overlay does.
+		foreach (UISprite overlay in new[] { tutorial.tutorial45, tutorial.tutorial46 })
+		{
+			Add<BoxCollider>(overlay.gameObject);
+			UIEventListener.Get(overlay.gameObject).onClick += go => { go.SetActive(false); GameObject.Find("PauseBtn").GetComponent<PauseController>().gameTutorialStop(); };
+		}
 
 		GameObject gm = Obj("GameManager");
 		GameManager01 game = Add<GameManager01>(gm);

@@ -11,7 +11,7 @@ using CharacterType = WildShotConstController._CharacterType;
 
 public class PlayerTests : GameTest
 {
-	// A run of a stage-1 level with a character the user owns and has selected.
+	// A run of a stage-1 level with a character the user owns and has selected, at level 8 (its magazine is worked out anew).
 	static void Run(int seed, string level, CharacterType type)
 	{
 		ToLobby(seed, () =>
@@ -19,6 +19,7 @@ public class PlayerTests : GameTest
 			UserLocalStorage.BuyCharacter((int)type - 1);
 			Constants.selectedCharacterType = type;
 		});
+		Constants.selectedCharacter.CharLevel = 8;
 		Play(level);
 	}
 
@@ -432,18 +433,18 @@ public class PlayerTests : GameTest
 		Assert.True(WaitFor(() => GameObject.Find("tutorial45") != null, 2.1f));
 		Shows(45);
 
-		// Nothing closes 45; the help's overlay, clicked away, lets the game go on.
-		Game.Click("Btn_Help");
-		Game.Click("Toturial10");
+		// A click on 45 closes it and the game goes on.
+		Game.Click("tutorial45");
+		Assert.Null(GameObject.Find("MyTutorial/tutorial45"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(Constants.isPause);
 
-		// The first hit: 46 (over 45, still up).
+		// The first hit: 46, closed the same way.
 		Assert.True(WaitFor(() => player.hp < player.totalHp, 60));
 		Game.Frames(1);
-		Shows(45, 46);
-		Game.Click("Btn_Help");
-		Game.Click("Toturial10");
+		Shows(46);
+		Game.Click("tutorial46");
+		Assert.Null(GameObject.Find("MyTutorial/tutorial46"));
 		Assert.Equal(1f, Time.timeScale);
 		Assert.All(Enumerable.Range(41, 6), i => Assert.Equal(1, PlayerPrefs.GetInt("Tutorial" + i)));
 

@@ -86,6 +86,10 @@ public class StageOneTests : GameTest
 		Assert.Equal(1, Constants.HpBuff);
 		Assert.Equal(1000 - price, Constants.user.Gold);
 		Assert.Equal("-" + price, Get<UILabel>("Item38/Item_Pay").text);
+		// Another buff ticked and unticked: its price comes back.
+		Game.Click("Item41");
+		Game.Click("Item41");
+		Assert.Equal(1000 - price, Constants.user.Gold);
 
 		// No lives left: START opens the shortage popup and stays.
 		Constants.user.Life = 0;
@@ -147,6 +151,12 @@ public class StageOneTests : GameTest
 	public void StageOneSpawnsFromTheFilesShootsThemDownAndTheBossEndsIt()
 	{
 		ToLobby(3, () => Constants.user.LevNum = 4);
+		// Lev05 opened, its difficulty raised to 2, BACK: opened again it is still the boss level, at difficulty 2.
+		Game.Click("Btn_NormalMode");
+		Game.Click("Lev05");
+		Game.Click("Btn_LevNext");
+		Game.Click("Btn_Back");
+		Game.Click("Btn_Rank");
 		Play("Lev05");
 		Assert.Equal(1, ChangeLev.open);
 		GameObject gm = GameObject.Find("GameManager");
@@ -155,7 +165,7 @@ public class StageOneTests : GameTest
 		PlayerCtrl_Button player = Get<PlayerCtrl_Button>("Player_Anim");
 		AimCtrlAutoTarget aim = GameObject.FindGameObjectWithTag("AIM").GetComponent<AimCtrlAutoTarget>();
 
-		// The spawn files: level 0, move group 0, phase 1, pattern 1 puts two gunners (row 1) on Point02 and Point03.
+		// The spawn files: level 1, move group 0, phase 1, pattern 1 puts two gunners (row 1) on Point02 and Point03.
 		Assert.True(WaitFor(() => GameObject.FindGameObjectsWithTag("MONSTER").Length == 2, 4));
 		Game.Press("FireBtn", true);
 		Assert.True(aim.isFire);

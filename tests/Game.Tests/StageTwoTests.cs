@@ -17,6 +17,8 @@ public class StageTwoTests : GameTest
 		Game.Click("Item44");
 		Assert.Equal(1, Constants.AttackBuff);
 		for (int i = 0; i < 4 && Constants.stageNumber != 2; i++) Game.Click("Btn_StageNext");
+		// At difficulty 2 the stage's own monsters come (the rows below).
+		Game.Click("Btn_LevNext");
 		Assert.Equal("scStage02", Constants.SELECTED_STAGE_NAME);
 		Assert.Equal(1, ChangeLev.open);
 		Game.Click("Btn_Start");
@@ -55,20 +57,20 @@ public class StageTwoTests : GameTest
 		Assert.True(StageOneTests.WaitFor(() => StageOneTests.Named("MidBossBreath(Clone)").Length == 4, 5));
 		Assert.True(StageOneTests.WaitFor(() => boss1 == null || points.Skip(1).Any(p => p == boss1.transform.position), 10));
 
-		// The first death leaves the stage running; the second clears it with a great (32 hunted of 30 spawned, x1.5).
+		// The first death leaves the stage running; the second clears it with a perfect (32 hunted of 30 spawned, x2).
 		Assert.True(StageOneTests.WaitFor(() => game.midbossDead, 120));
 		Assert.False(game.clearFlag);
 		Assert.True(StageOneTests.WaitFor(() => game.clearFlag, 120));
 		Assert.Equal(32, game.huntingMonster);
-		Assert.Equal("font_great", game.stageResultSprite.spriteName);
-		Assert.Equal(39000, Constants.score);
+		Assert.Equal("font_perfect", game.stageResultSprite.spriteName);
+		Assert.Equal(52000, Constants.score);
 		Assert.Equal(3, Constants.stageNumber);
 		Assert.Equal(5, Constants.user.LevNum);
 
 		// The result reaches the lobby.
 		Assert.True(StageOneTests.WaitFor(() => Application.loadedLevelName == "scRanking_N", 6));
 		Game.Wait(1);
-		Assert.Equal("39000", Text("ClearScore"));
+		Assert.Equal("52000", Text("ClearScore"));
 		Assert.Equal(0, Engine.errorCount);
 	}
 }
