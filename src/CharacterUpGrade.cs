@@ -59,17 +59,17 @@ public class CharacterUpGrade : MonoBehaviour
 			if (Constants.selectedCharacter.CharLevel >= 30) {
 				return;
 			}
-			// Cost by tier from CharLevel - 1: 0-3 costs that times 100, 4-7 times 200, 8-10 times
-			// 300, 11 costs 4400, 12-30 costs 5000. Example: level 6 gives 5 * 200 = 1000 gold.
-			if (Constants.selectedCharacter.CharLevel - 1 >= 0 && Constants.selectedCharacter.CharLevel - 1 < 4) {
-				nedGold = (Constants.selectedCharacter.CharLevel - 1) * 100;
-			} else if (Constants.selectedCharacter.CharLevel - 1 >= 4 && Constants.selectedCharacter.CharLevel - 1< 8) {
-				nedGold = (Constants.selectedCharacter.CharLevel - 1) * 200;
-			} else if (Constants.selectedCharacter.CharLevel - 1>= 8 && Constants.selectedCharacter.CharLevel - 1< 11) {
-				nedGold = (Constants.selectedCharacter.CharLevel - 1) * 300;
-			} else if (Constants.selectedCharacter.CharLevel - 1== 11) {
+			// Cost by tier of CharLevel, as charged below: 1-3 costs that times 100, 4-7 times 200,
+			// 8-10 times 300, 11 costs 4400, 12-30 costs 5000. Example: level 6 gives 6 * 200 = 1200 gold.
+			if (Constants.selectedCharacter.CharLevel >= 1 && Constants.selectedCharacter.CharLevel < 4) {
+				nedGold = Constants.selectedCharacter.CharLevel * 100;
+			} else if (Constants.selectedCharacter.CharLevel >= 4 && Constants.selectedCharacter.CharLevel < 8) {
+				nedGold = Constants.selectedCharacter.CharLevel * 200;
+			} else if (Constants.selectedCharacter.CharLevel >= 8 && Constants.selectedCharacter.CharLevel < 11) {
+				nedGold = Constants.selectedCharacter.CharLevel * 300;
+			} else if (Constants.selectedCharacter.CharLevel == 11) {
 				nedGold = 4400;
-			} else if (Constants.selectedCharacter.CharLevel - 1>= 12 && Constants.selectedCharacter.CharLevel - 1<= 30) {
+			} else if (Constants.selectedCharacter.CharLevel >= 12 && Constants.selectedCharacter.CharLevel <= 30) {
 				nedGold =  5000;
 			}
 			if (Constants.user.Gold < nedGold) {
@@ -116,9 +116,8 @@ public class CharacterUpGrade : MonoBehaviour
 			
 			Constants.selectedCharacter.CharLevel --;
 			
-			// This charge is computed after the increment, so it uses the new level; the lowest
-			// tier starts at 1 rather than 0, so no gold is taken at the new level 2. OneUpgold
-			// shows the price of the next upgrade.
+			// This charge is computed after the increment, so CharLevel - 1 is the level checked
+			// above. OneUpgold shows the price of the next upgrade.
 			if (Constants.selectedCharacter.CharLevel - 1 >= 1 && Constants.selectedCharacter.CharLevel - 1 < 4) {
 				Constants.user.Gold -= (Constants.selectedCharacter.CharLevel - 1) * 100;
 				OneUpgold.text = (Constants.selectedCharacter.CharLevel * 100).ToString ();

@@ -87,8 +87,7 @@ public class Constants : MonoBehaviour {
 		_SELL_PET,
 		_SELL_ITEM,
 		_SELL_SKILL,
-		_SELL_NONE,
-		_SELL_RECORD
+		_SELL_NONE
 	}
 
 	public enum _WEB_SERVICCE_STATE {

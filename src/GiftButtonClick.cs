@@ -103,6 +103,7 @@ public class GiftButtonClick : MonoBehaviour {
 				UIManager.PopUpMgr.Gold.text = Constants.user.Gold.ToString();
 				Constants.user.Ruby -= 90;
 				UIManager.PopUpMgr.Ruby.text = Constants.user.Ruby.ToString();
+				UserLocalStorage.setUserInfo();
 				UserLocalStorage.ShopBuyItem (1 , 8);
 				// Stored in PlayerPrefs, so the flag survives a restart.
 				PlayerPrefs.SetInt("buyRain",1);
@@ -166,6 +167,7 @@ public class GiftButtonClick : MonoBehaviour {
 				UIManager.PopUpMgr.Gold.text = Constants.user.Gold.ToString();
 				Constants.user.Ruby -= 290;
 				UIManager.PopUpMgr.Ruby.text = Constants.user.Ruby.ToString();
+				UserLocalStorage.setUserInfo();
 				PlayerPrefs.SetInt("buyMax",1);
 				UIManager.buymax.SetActive (false);
 			}else

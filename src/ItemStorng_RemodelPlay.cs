@@ -372,6 +372,7 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
 
         Constants.user.Gold = Constants.user.Gold - Constants.StorngPrice;
         UIManager.PopUpMgr.Gold.text = Constants.user.Gold.ToString();
+        UserLocalStorage.setUserInfo();
 
         UIManager.itemStr.MainItemName.text = string.Format(WildShotConstController.getText(typeNum)) + "+" + Constants.getItem(Constants.StrItemIdx).ItemLevel; ;
         UIManager.itemStr.MainItemFrame.spriteName = UIManager.frameName[constitem.Grade - 1];
@@ -462,6 +463,7 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
         Constants.user.StageMedal2 -= (short)PrevitemGradeUp.StageMedal2;
         Constants.user.StageMedal3 -= (short)PrevitemGradeUp.StageMedal3;
         Constants.user.StageMedal4 -= (short)PrevitemGradeUp.StageMedal4;
+        UserLocalStorage.setUserInfo();
         UIManager.itemRe.ItemCount1.text = string.Format(WildShotConstController.getText(14058), Constants.user.StageMedal1);
         UIManager.itemRe.ItemCount2.text = string.Format(WildShotConstController.getText(14058), Constants.user.StageMedal2);
         UIManager.itemRe.ItemCount3.text = string.Format(WildShotConstController.getText(14058), Constants.user.StageMedal3);

@@ -162,6 +162,9 @@ public class ShopBuy_CancelBtn : MonoBehaviour
 
                         AliPay.Pay((int)Constants.ShopType, Constants.InAppItem);
                         break;
+                    case Constants._BUY_TYPE._BUY_DEKARON:
+                        DekaronBuy();
+                        break;
                 }
                 break;
             // BlackOut2 and BlackOut3 are null-checked here, but the message and sell cases below
@@ -216,8 +219,9 @@ public class ShopBuy_CancelBtn : MonoBehaviour
                 {
                     UIManager.shopItemMgr.iTemSellPlay();
                 }
-                else if (Constants.sellType == Constants._SELL_TYPE._SELL_RECORD)
+                else if (Constants.sellType == Constants._SELL_TYPE._SELL_PET)
                 {
+                    UIManager.shopPetMgr.petSellPlay();
                     UIManager.PopUpMgr.SellPopUpObj.SetActive(false);
                 }
                 UIManager.PopUpMgr.BlackOut2.gameObject.SetActive(false);
@@ -550,6 +554,7 @@ public class ShopBuy_CancelBtn : MonoBehaviour
 
                 Constants.user.Gold += 10000;
                 UIManager.rank.gold.text = Constants.user.Gold.ToString();
+                UserLocalStorage.setUserInfo();
                 break;
         }
 
@@ -743,6 +748,7 @@ public class ShopBuy_CancelBtn : MonoBehaviour
         {
             Constants.user.inDekaronNumber += 1;
             Constants.user.Gold -= 1500;
+            UserLocalStorage.setUserInfo();
             UIManager.rank.gold.text = Constants.user.Gold.ToString();
             UIManager.rank.HaveDekaronNumber.text = Constants.user.inDekaronNumber.ToString();
             UIManager.MessgePopUp(1, string.Format(WildShotConstController.getText(14109)), null, null);

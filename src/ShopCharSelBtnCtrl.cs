@@ -58,6 +58,7 @@ public class ShopCharSelBtnCtrl : MonoBehaviour
     private void OpenPopUp()
     {
         Constants.buyType = Constants._BUY_TYPE._BUY_CHARECTER;
+        ChangeRole.CurrentPal = UIManager.ItemType;
         // Only ItemType 1 to 3 shows the popup, but the message text is set in every case.
         switch (UIManager.ItemType)
         {

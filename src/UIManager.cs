@@ -374,6 +374,7 @@ public class UIManager : MonoBehaviour
 		// Cast to byte keeps only the low 8 bits, so a remainder above 255 wraps, e.g. 300 becomes
 		// 44.
 		Constants.user.FriendScore = (byte)Score;
+		UserLocalStorage.setUserInfo();
 		// Resetting Length reuses the shared builder; the label reads "remainder/maximum", e.g.
 		// "10/120".
 		Constants.sb.Length = 0;

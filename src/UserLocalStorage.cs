@@ -87,8 +87,7 @@ public static class UserLocalStorage {
 	// * 캐릭터 정보 저장 : level and equipment of one character.
 	public static void SaveCharacterInfo(Character character) {
 		List<Character> characters = load<Character>("characters");
-		characters.RemoveAll(t => t.Idx == character.Idx);
-		characters.Add(character);
+		characters[characters.FindIndex(t => t.Idx == character.Idx)] = character;
 		save("characters", characters);
 	}
 
@@ -113,6 +112,8 @@ public static class UserLocalStorage {
 			Magazine = constCharacter.Magazine,
 			HP = constCharacter.HP
 		});
+		// In type order: ChangeRole draws Max's view from each entry in turn, so his own must come last.
+		characters.Sort((a, b) => a.Type.CompareTo(b.Type));
 		save("characters", characters);
 	}
 

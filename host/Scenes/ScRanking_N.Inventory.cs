@@ -117,7 +117,8 @@ static partial class ScRanking_N
 		GameObject right = Obj("Anchor_right", group3);
 		ShopItemBtnMansger items = Child<ShopItemBtnMansger>(right, "ItemGrid");
 		ui.obj1 = items.gameObject;
-		GameObject side = shop3.Item_side = Obj("Item_side", right);
+		// Item_side is left unassigned: the pet and skill tabs would hide it and nothing shows it again.
+		GameObject side = Obj("Item_side", right);
 		GameObject row = items.ItemObj = Prefab("ItemRow");
 		Sprite(row, "IconSprite");
 		Label(row, "ItemName");

@@ -15,10 +15,6 @@ static partial class ScRanking_N
 		pop.PopupObj = Obj("PopupObj", popRoot, false);
 		Add<ShopBuy_CancelBtn>(Button(pop.PopupObj, "Btn_OK")).type = 0;
 		Add<ShopBuy_CancelBtn>(Button(pop.PopupObj, "Btn_Cancel")).type = 1;
-		// The ticket confirm: closes the popup (type 1) and calls DekaronBuy, which no script calls.
-		ShopBuy_CancelBtn ticket = Add<ShopBuy_CancelBtn>(Button(pop.PopupObj, "Btn_BuyDekaron"));
-		ticket.type = 1;
-		UIEventListener.Get(ticket.gameObject).onClick += go => ticket.DekaronBuy();
 
 		// The sell confirm: OK sells (type 7), Cancel closes (type 8).
 		pop.SellPopUpObj = Obj("SellPopUpObj", popRoot, false);
@@ -56,6 +52,8 @@ static partial class ScRanking_N
 		}
 		ShopPopBtnCtrl close = Add<ShopPopBtnCtrl>(Button(tabs, "CloseBtn"));
 		close.type = "CLOSE";
+		// What the close shows again after the weapon screen's draw button (ShopPopBtnCtrl.IsActiverank): the ranking anchor.
+		close.Rankpopup = root.transform.Find("Anchor_Rank").gameObject;
 		mgr.CloseBtn = close.transform;
 
 		// Lives: four packs (LifeCount 1-4 = shop rows 45-48) that open the buy confirm.

@@ -68,19 +68,19 @@ public class CharacterTests : GameTest
 	[Fact]
 	public void UpgradeRaisesTheLevelForGoldUpToThirtyAndShortGoldShowsThePopup()
 	{
-		EnterLobby(() => Constants.user.Gold = 150);
+		EnterLobby(() => Constants.user.Gold = 250);
 		OpenCharacters();
 		Game.Click("Btn_Level");
 		Game.Click("Btn_Upgrade");
 		Assert.Equal(2, Constants.selectedCharacter.CharLevel);
-		Assert.Equal(50, Constants.user.Gold);
+		Assert.Equal(150, Constants.user.Gold);
 		Assert.Equal("Lvl. 2", UIManager.rank.level.text);
 		Assert.Contains("\"CharLevel\":2", Saved());
 
-		// Level 2 needs 100 gold.
+		// Level 2 needs 200 gold, the price the label shows.
 		Game.Click("Btn_Upgrade");
 		Assert.Equal(2, Constants.selectedCharacter.CharLevel);
-		Assert.Equal(50, Constants.user.Gold);
+		Assert.Equal(150, Constants.user.Gold);
 		Assert.True(Shown("ShortotherObj"));
 		Assert.Equal(1, ShortPopupMar.BuyShortype);
 
@@ -127,6 +127,8 @@ public class CharacterTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("buyRain"));
 		Assert.False(Shown("Box_Rina") || Shown("GiftRanbagObj"));
 
+		EnterLobby();
+		Assert.Equal(310, Constants.user.Ruby);
 		Game.Click("Box_Max");
 		Game.Click("GiftMaxbagObj/Btn_BuyGift");
 		Assert.True(Owned(4));
@@ -135,5 +137,8 @@ public class CharacterTests : GameTest
 		Assert.Equal(10, Constants.user.StageMedal1);
 		Assert.Equal(1, PlayerPrefs.GetInt("buyMax"));
 		Assert.Equal(0, Engine.errorCount);
+
+		EnterLobby();
+		Assert.Equal(20, Constants.user.Ruby);
 	}
 }

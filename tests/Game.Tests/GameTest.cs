@@ -56,6 +56,7 @@ public abstract class GameTest : IDisposable
 		Constants.isGameResult = Constants.isPause = Constants.feverFlag = PauseController.isPause = false;
 		Constants.stageNumber = Constants.PrestageNumber = Constants.gameLevel = Constants.PregameLevel = 1;
 		Constants.NowLev = ChangeLev.open = 0;
+		PopUpEvent.Method(null, null);
 		Game.Start();
 		Game.Wait(11);
 		if (afterLogin != null) afterLogin();

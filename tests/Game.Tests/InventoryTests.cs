@@ -128,8 +128,8 @@ public class InventoryTests : GameTest
 	[Fact]
 	public void InventoryEquipsAnotherWeaponAndPetAndSellsAWeaponButNotTheEquippedOne()
 	{
-		// Items: 1 Rosy's base weapon, 2 another Rosy weapon, 3 a pet, 4 Ryn's weapon.
-		Lobby(grants: new[] { 5, 390, 2 });
+		// Items: 1 Rosy's base weapon, 2 another Rosy weapon, 3 and 5 pets of 100 gold, 4 Ryn's weapon.
+		Lobby(grants: new[] { 5, 390, 2, 390 });
 		Game.Click("Btn_ItemSkill");
 		Game.Click("Anchor_Pop_Group3/Anchor_right/ItemGrid/2");
 		Assert.Equal("For Rosy", Text("Item_side/CharType"));
@@ -158,11 +158,16 @@ public class InventoryTests : GameTest
 		Assert.Equal(3, Constants.selectedCharacter.PetIdx);
 		Assert.True(Shown("PetGrid/3/IconCheck"));
 
+		Game.Click("Panel_Pet/PetGrid/5");
+		Game.Click("Btn_PetSell");
+		Game.Click("SellPopUpObj/Btn_OK");
+		Assert.Equal(200, Constants.user.Gold);
+
 		EnterLobby();
 		Assert.Equal(2, Constants.selectedCharacter.WeaponIdx);
 		Assert.Equal(3, Constants.selectedCharacter.PetIdx);
-		Assert.Equal(100, Constants.user.Gold);
-		Assert.Null(Constants.getItem(4));
+		Assert.Equal(200, Constants.user.Gold);
+		Assert.Null(Constants.getItem(4) ?? Constants.getItem(5));
 	}
 
 	[Fact]
@@ -228,6 +233,7 @@ public class InventoryTests : GameTest
 		EnterLobby();
 		Assert.Equal(new long[] { 1 }, Idxs());
 		Assert.Equal(2, Constants.getItem(1).ItemLevel);
+		Assert.Equal(800, Constants.user.Gold);
 	}
 
 	[Theory]
@@ -263,5 +269,6 @@ public class InventoryTests : GameTest
 
 		EnterLobby();
 		Assert.Equal(raised.ItemIdx, Constants.getItem(2).ItemIdx);
+		Assert.Equal(1, Constants.user.StageMedal1);
 	}
 }

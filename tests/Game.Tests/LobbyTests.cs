@@ -38,6 +38,9 @@ public class LobbyTests : GameTest
 		Assert.Equal((ruby + 1).ToString(), Text("Ruby"));
 		Assert.Equal("0/100", Text("FriendShipScore"));
 		Assert.True(Shown("MessagePopup"));
+
+		EnterLobby();
+		Assert.Equal(ruby + 1, Constants.user.Ruby);
 	}
 
 	[Fact]

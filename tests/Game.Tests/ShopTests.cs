@@ -101,17 +101,20 @@ public class ShopTests : GameTest
 		Game.Click("Btn_Coin");
 		Game.Click("Panel_BG_Ctrl/MedalBtn");
 		Game.Click("Panel_Medal/Btn_Dekaron");
-		Game.Click("PopupObj/Btn_BuyDekaron");
+		Game.Click("PopupObj/Btn_OK");
 		Assert.Equal(1, Constants.user.inDekaronNumber);
 		Assert.Equal(500, Constants.user.Gold);
 		Assert.Equal("1", Text("RankingManager/DekaronNumber"));
 		Assert.Equal("You bought a challenge ticket.", Text("MessagePopup/MessageLabel"));
 
 		Game.Click("Panel_Medal/Btn_Dekaron");
-		Game.Click("PopupObj/Btn_BuyDekaron");
+		Game.Click("PopupObj/Btn_OK");
 		Assert.Equal(1, Constants.user.inDekaronNumber);
 		Assert.Equal(500, Constants.user.Gold);
 		Assert.Equal("Not enough gold.", Text("LessPopUpObj/LessLabel"));
+
+		EnterLobby();
+		Assert.Equal(1, Constants.user.inDekaronNumber);
 	}
 
 	[Fact]
@@ -141,6 +144,9 @@ public class ShopTests : GameTest
 
 		// Once only: the server answers the second review as already done.
 		Game.Click("Panel_Coin/Btn_Review");
+		Assert.Equal(10100, Constants.user.Gold);
+
+		EnterLobby();
 		Assert.Equal(10100, Constants.user.Gold);
 	}
 }
