@@ -57,6 +57,7 @@ public abstract class GameTest : IDisposable
 		Constants.stageNumber = Constants.PrestageNumber = Constants.gameLevel = Constants.PregameLevel = 1;
 		Constants.NowLev = ChangeLev.open = 0;
 		Constants.magazine = Constants.attackSpeed = 0;
+		PopUpEvent.Method(null, null);
 		Game.Start();
 		Game.Wait(11);
 		if (afterLogin != null) afterLogin();
