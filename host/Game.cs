@@ -1,6 +1,5 @@
 // The host: plays the engine's part. It registers the scene builders, loads the first scene, runs frames and the typed commands.
 using System;
-using System.IO;
 using System.Text;
 using UnityEngine;
 

@@ -9,7 +9,6 @@ static class ScLoading
 		GameObject ui = Obj("UI Root");
 
 		LoadingCtrl loading = Child<LoadingCtrl>(ui, "LoadingCtrl");
-		loading.sprite = Child<tk2dAnimatedSprite>(loading.gameObject, "LoadingSprite");
 		loading.label = Label(loading.gameObject, "LoadingText");
 
 		LoadingUI blink = Child<LoadingUI>(ui, "LoadingUI");

@@ -1,7 +1,6 @@
 // Scene builder of scPlayerMax: scPlayerRosy's scene with Max's bow. His arrows fly two by two; in fever three burning
 // arrows leave the bow at once.
 using UnityEngine;
-using static SceneKit;
 
 static class ScPlayerMax
 {

@@ -35,9 +35,7 @@ static class ScPlayerRosy
 		Add<Animation>(anim);
 		Add<AudioSource>(anim);
 		PlayerCtrl_Button ctrl = Add<PlayerCtrl_Button>(anim);
-		ctrl.playerName = name;
 		ctrl.tr = anim.transform;
-		ctrl.PlayerObj = anim;
 		Transform[] muzzles = new Transform[6], flashes = new Transform[6];
 		string[] sides = { "L", "R", "L45", "R45", "L60", "R60" };
 		for (int i = 0; i < 6; i++)
@@ -53,7 +51,6 @@ static class ScPlayerRosy
 		ctrl.MassSkillPos = Point(anim, "MassSkillPos", new Vector3(-1.5f, 1, 0));
 		ctrl.MassSkillPos1 = Point(anim, "MassSkillPos1", new Vector3(0, 0.3f, 0));
 		ctrl.RollingEffectPos = Point(anim, "RollingEffectPos", Vector3.zero);
-		ctrl.playerBottomTr = Point(anim, "PlayerBottom", new Vector3(0, -0.2f, 0));
 		ctrl.playerBottomTr2 = Point(anim, "PlayerBottom2", new Vector3(0, -0.2f, 0));
 		ctrl.noStemina = Child<UISprite>(anim, "NoStemina").gameObject;
 		ctrl.shadow = Child<tk2dSprite>(player, "PlayerShadow");
@@ -108,12 +105,9 @@ static class ScPlayerRosy
 		ctrl.muzzleSmoke = new GameObject[] { Effect("MuzzleSmoke1"), Effect("MuzzleSmoke2"), Effect("MuzzleSmoke3"), Effect("MuzzleSmokeBurn") };
 		ctrl.burningPrefab = Effect("BurningStart");
 		ctrl.burningEffect = Effect("BurningTrail");
-		ctrl.feverStartEffect = Effect("FeverStart");
-		ctrl.feverEndEffect = Effect("FeverEnd");
 		ctrl.RollingEffectPrefab = Effect("RollingEffect");
 		ctrl.effectBasic = BoneEffect("EffectBasic");
 		ctrl.effectAdditive = BoneEffect("EffectAdditive");
-		ctrl.loadingCtrl = loading;
 
 		// The mass skills: six meteors that trail clouds and burst (MeteoCtrl1), or the ice wall, gone after 4.6 s (lazorCtrl).
 		GameObject meteor = Prefab("Meteor");
@@ -167,19 +161,10 @@ static class ScPlayerRosy
 		PlayerLifeController lifeCtrl = Add<PlayerLifeController>(life);
 		lifeCtrl.hpBar = Child<UISlider>(life, "HpBar");
 		lifeCtrl.bulletBar = Child<UISlider>(life, "BulletBar");
-		lifeCtrl.labelHP = Label(life, "LabelHP");
 		Obj("HpPoint", life);
-		lifeCtrl.gameoverUIs = Obj("GameOverUIs", life);
 		lifeCtrl.buffItems = new GameObject[8];
 		string[] totems = { "Speed", "Aim", "Power", "Rapid", "Shock", "Fire", "Mine", "Reverse" };
 		for (int i = 0; i < 8; i++) lifeCtrl.buffItems[i] = Child<UISprite>(life, "Buff_" + totems[i]).gameObject;
-
-		PlayerLifeCtrl lifeBar = Child<PlayerLifeCtrl>(hud, "PlayerLife");
-		lifeBar.hpBar = Child<UISlider>(lifeBar.gameObject, "HpBar");
-		lifeBar.labelHP = Label(lifeBar.gameObject, "LabelHP");
-		lifeBar.gameoverUIs = lifeCtrl.gameoverUIs;
-		lifeBar.buffs = new GameObject[3];
-		for (int i = 0; i < 3; i++) lifeBar.buffs[i] = Child<UISprite>(lifeBar.gameObject, "Buff" + i, false).gameObject;
 
 		GameObject fever = Obj("Fever", hud);
 		ctrl.feverProgress = Child<UISlider>(fever, "FeverProgress");
@@ -195,7 +180,6 @@ static class ScPlayerRosy
 		help.pauseCon = pause;
 		help.Toturial10 = Child<UISprite>(hud, "Toturial10", false);
 		Add<BoxCollider>(help.Toturial10.gameObject);
-		help.Toturial11 = Child<UISprite>(hud, "Toturial11", false);
 		pause.spriteBlack = Child<UISprite>(hud, "SpriteBlack").gameObject;
 		pause.Run = Control(hud, "Btn_Continue", ButtonController._ButtonType.InGameContinue, pause);
 		pause.Exit = Control(hud, "Btn_Exit", ButtonController._ButtonType.InGameExit, pause);
@@ -227,14 +211,11 @@ static class ScPlayerRosy
 			btn.buttonType = side;
 			btn.aimCtrl = aim;
 			btn.playerLifeCtrl = lifeCtrl;
-			btn.pausecontroller = pause;
 		}
 		ctrl.moveBtn = move;
 
 		ActiveSkillController skill = Add<ActiveSkillController>(Button(hud, "SkillBtn"));
-		skill.iconSprite = skill.GetComponent<UISprite>();
 		skill.skillCoolTimer = Child<UISlider>(skill.gameObject, "CoolTime");
-		skill.pausecontroller = pause;
 		SkillButtonCtrl mass = Add<SkillButtonCtrl>(Button(hud, "MassSkillBtn"));
 		mass.iconSprite = mass.GetComponent<UISprite>();
 		mass.skillCoolTimer = Child<UISlider>(mass.gameObject, "CoolTime");

@@ -18,7 +18,6 @@ static partial class ScRanking_N
 		ChangeRole role = Add<ChangeRole>(panel);
 		ShopCharSelBtnManager mgr = Add<ShopCharSelBtnManager>(panel);
 		tabs.manager = mgr;
-		role.panel = panel;
 		role.manager = mgr;
 		role.left = Button(panel, "left");
 		role.right = Button(panel, "right");
@@ -29,7 +28,6 @@ static partial class ScRanking_N
 		GameObject[] roles = new GameObject[7];
 		for (int i = 0; i < 7; i++) roles[i] = Sprite(panel, "Role" + i, i == 0).gameObject;
 		role.roleSpr = roles;
-		role.RoleSprite = roles;
 		role.LevBtn = Button(panel, "Btn_Level");
 		role.GoingBtn = Button(panel, "Btn_Going");
 		// The buy buttons of the locked views (Rina's is the other one) open the buy confirm.
@@ -62,8 +60,6 @@ static partial class ScRanking_N
 			Set(mgr, "Hold" + names[i] + "_B", Sprite(card.gameObject, "HoldB").gameObject);
 			Set(mgr, i == 3 ? "HoldMax_c" : "Hold" + names[i] + "_C", Sprite(card.gameObject, "HoldC").gameObject);
 		}
-		mgr.Buy_Condition_RYN_Label = Label(panel, "Buy_Condition_RYN");
-		mgr.Buy_Condition_RINA_Label = Label(panel, "Buy_Condition_RINA");
 		mgr.BuyBtn = role.BuyBtn;
 		mgr.OneupButton = max.gameObject;
 		// The stats view and the level view: RoleModel switches between them (Btn_Level, Btn_Back); the stats are the lobby's labels.
@@ -83,7 +79,6 @@ static partial class ScRanking_N
 		model.Upgradebtn = Add<UIImageButton>(Button(view, "Btn_Upgrade"));
 		Sprite(model.Upgradebtn.gameObject, "Background");
 		model.OneUpgold = Label(view, "OneUpGold");
-		model.TenUpgole = Label(view, "TenUpGold");
 		foreach (string stat in new[] { "lev", "hp", "at", "ats", "maz" })
 		{
 			Set(model, "now" + stat, Label(view, "now" + stat));
@@ -96,7 +91,6 @@ static partial class ScRanking_N
 		up.Upgradebtn = mgr.Upgradebtn = rank.Upgradebtn = model.Upgradebtn;
 		up.OneupButton = rank.OneupButton = max.gameObject;
 		up.OneUpgold = mgr.OneUpgold = rank.OneUpgold = model.OneUpgold;
-		up.TenUpgole = mgr.TenUpgole = model.TenUpgole;
 		up.nowlev = mgr.nowlev = rank.nowlev = model.nowlev;
 		up.nowhp = mgr.nowhp = rank.nowhp = model.nowhp;
 		up.nowat = mgr.nowat = rank.nowat = model.nowat;
@@ -107,7 +101,6 @@ static partial class ScRanking_N
 		up.Nhp3 = mgr.nextat = rank.Nhp3 = model.nextat;
 		up.Nhp4 = mgr.nextats = rank.Nhp4 = model.nextats;
 		up.Nhp5 = mgr.nextmaz = rank.Nhp5 = model.nextmaz;
-		rank.manager = mgr;
 
 		// The gift bags: a box on the ranking screen opens each (BoxClick), the bag's button buys it (GiftButtonClick).
 		GameObject rankAnchor = root.transform.Find("Anchor_Rank").gameObject;

@@ -10,11 +10,10 @@ static partial class ScRanking_N
 		PopUpManger pop = root.transform.Find("PopUpManager").GetComponent<PopUpManger>();
 		GameObject rankPanel = root.transform.Find("Anchor_Rank/RankPanel").gameObject;
 
-		// The heart on each ranking row (the row's InviteBtn); the button also logs its row.
+		// The heart on each ranking row (the row's InviteBtn).
 		GameObject rankRow = (GameObject)typeof(RankingCtrl).GetField("rankingRow", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 			.GetValue(root.transform.Find("RankingManager").GetComponent<RankingCtrl>());
 		Add<LifeSendMsg>(rankRow.transform.Find("InviteBtn").gameObject);
-		Add<SendBadge>(rankRow.transform.Find("InviteBtn").gameObject);
 
 		// The invite window: five rows of strangers a page, the page arrows and counts; a lobby button opens it.
 		pop.InvitePopUpObj = Obj("InvitePopUp", pop.gameObject, false);
@@ -54,7 +53,6 @@ static partial class ScRanking_N
 		Add<ReceiveMessage>(Button(pop.RecivePopUpObj, "Btn_ReceiveAll")).btnType = 0;
 		Add<ShopBuy_CancelBtn>(Button(pop.RecivePopUpObj, "Btn_ReceiveClose")).type = 10;
 		GameObject messageBtn = Button(rankPanel, "Btn_Message");
-		Add<MessageUIActive>(messageBtn);
 		UIEventListener.Get(messageBtn).onClick += go => { pop.RecivePopUpObj.SetActive(true); pop.BlackOut.gameObject.SetActive(true); messages.MessageInit(); };
 		ui.obj13 = messages.gameObject;
 
@@ -70,7 +68,6 @@ static partial class ScRanking_N
 		Label(apperRow, "ItemName");
 		Sprite(apperRow, "ItemIMG");
 		apper.apperObj = apperRow;
-		pop.apper = apper;
 		GameObject stamp = Sprite(apper.gameObject, "StampSmooth", false).gameObject;
 		Add<Animation>(stamp);
 		ui.obj12 = stamp;

@@ -17,14 +17,13 @@ static partial class ScRanking_N
 		GameObject group4 = root.transform.Find("Anchor_Pop_Group4").gameObject;
 
 		// The popup hub's money labels are the top bar's.
-		if (pop.Gold == null) pop.Gold = rank.gold;
-		if (pop.Ruby == null) pop.Ruby = rank.ruby;
+		pop.Gold = rank.gold;
+		pop.Ruby = rank.ruby;
 		// The draw result (OK = type 4), the strengthen confirm (OK = type 12, Cancel = 13), the success popup (OK = type 6).
 		pop.PluckPopupObj = Obj("PluckPopupObj", pop.gameObject, false);
 		pop.PluckPopUpIcon = Child<UISlicedSprite>(pop.PluckPopupObj, "PluckPopUpIcon");
 		pop.PluckLabel = Label(pop.PluckPopupObj, "PluckLabel");
-		pop.PluckOkBtn = Button(pop.PluckPopupObj, "Btn_PluckOK");
-		Add<ShopBuy_CancelBtn>(pop.PluckOkBtn).type = 4;
+		Add<ShopBuy_CancelBtn>(Button(pop.PluckPopupObj, "Btn_PluckOK")).type = 4;
 		pop.StrongPopUpObj = Obj("StrongPopUpObj", pop.gameObject, false);
 		pop.StrLabel = Label(pop.StrongPopUpObj, "StrLabel");
 		Add<ShopBuy_CancelBtn>(Button(pop.StrongPopUpObj, "Btn_StrongOK")).type = 12;
@@ -42,11 +41,8 @@ static partial class ScRanking_N
 		pop.Remodel = Obj("Remodel", success);
 		Add<ShopBuy_CancelBtn>(Button(success, "Btn_SucessOK")).type = 6;
 		// The level-up effect, which the stage result shares.
-		if (ui.obj10 == null)
-		{
-			ui.obj10 = Obj("LevelSmooth", root, false);
-			Add<Animation>(ui.obj10);
-		}
+		ui.obj10 = Obj("LevelSmooth", root, false);
+		Add<Animation>(ui.obj10);
 
 		// Popup group 2, tabs 0 characters (panel_Char and manager are the characters group's), 1 draws, 2 skills, 3 medals.
 		ShopPopBtnManagerGroup2 shop2 = Add<ShopPopBtnManagerGroup2>(group2);
@@ -139,7 +135,6 @@ static partial class ScRanking_N
 		Sprite(info.wearBtn, "Sprite (btn_take-2)");
 		ShopItemWearBtn wear = Add<ShopItemWearBtn>(info.wearBtn);
 		wear.ShopItemMannager = items;
-		wear.rank = rankAnchor;
 		Add<ShopItemSelBtn>(Button(side, "Btn_Sell")).ShopItemMannager = items;
 		ShopItemStrengthen str = Add<ShopItemStrengthen>(Button(side, "Btn_Str"));
 		str.type = "Str";

@@ -25,7 +25,6 @@ static partial class ScRanking_N
 		Add<PopUpEvent>(Button(pop.MessagePopupObj, "Btn_OK")).type = 1;
 		Add<PopUpEvent>(Button(pop.MessagePopupObj, "Btn_Cancel")).type = 2;
 		pop.EndPopUp = Sprite(pop.gameObject, "EndPopUp", false).gameObject;
-		pop.EndLabel = Label(pop.EndPopUp, "EndLabel");
 		pop.ServerCommuncationUI = Sprite(pop.gameObject, "ServerCommunicationPopup", false).gameObject;
 		Add<PopUpEvent>(Button(pop.ServerCommuncationUI, "Btn_ServerOK")).type = 1;
 
@@ -90,7 +89,6 @@ static partial class ScRanking_N
 
 		// The rank tab: back to the ranking anchor, showing again the two mode buttons that the stage map hides.
 		RankingButtonsCtrl rankTab = Add<RankingButtonsCtrl>(Button(rankObj, "Btn_Rank"));
-		rankTab.rCtrl = rank;
 		rankTab.button = new GameObject[] { Button(rankAnchor, "Btn_NormalMode"), Button(rankAnchor, "Btn_ChallengeMode") };
 
 		// Tutorial overlays, shared by TutorialManger and the stage screen's StageTutorialActive; buttons 1..9 close theirs.
@@ -137,16 +135,5 @@ static partial class ScRanking_N
 		ui.obj21 = pops[0];
 		ui.obj22 = pops[2];
 		ui.TutorialOBJ = tutorials;
-		// Left for the other groups (shop, inventory, characters, friends, stage select), which set these fields to
-		// their own objects: until then an empty object stands in, as UIManager.Start dereferences each one.
-		GameObject unbuilt = Obj("Unbuilt", root, false);
-		foreach (string field in new[] { "obj", "obj1", "obj2", "obj3", "obj4", "obj5", "obj6", "obj7", "obj11", "obj13", "obj14", "obj27" })
-			Set(ui, field, unbuilt);
-		// PopUpManger.Start writes the selected stage into the stage selector (stage select group), so a minimal one is here.
-		StageSelectController stageSel = Child<StageSelectController>(unbuilt, "StageSelectController");
-		stageSel.Stage = Sprite(stageSel.gameObject, "Stage");
-		stageSel.StageName = Label(stageSel.gameObject, "StageName");
-		stageSel.StageLev = Sprite(stageSel.gameObject, "StageLev");
-		ui.obj17 = stageSel.gameObject;
 	}
 }

@@ -101,7 +101,6 @@ static partial class ScRanking_N
 			GameObject btn = Button(mgr.panel_Medal, "Btn_Medal" + i);
 			Set(medals, "Medal" + i + "Btn", btn);
 			Set(medals, "Medal" + i + "Title", Label(btn, "Title", "Medal " + i));
-			Set(medals, "Medal" + i + "Price", Label(btn, "Price", "3"));
 		}
 		Add<ShopBuy_Dekaron>(Button(mgr.panel_Medal, "Btn_Dekaron")).DekaronCount = 1;
 

@@ -52,7 +52,6 @@ static partial class ScRanking_N
 
 		SelectStageBtnCtrl start = StageButton(pre, "Btn_Start", "START");
 		start.PopupMessageDekaron = "No challenge tickets left.";
-		start.PopupMessageLife = "No lives left.";
 		StageButton(pre, "Btn_Back", "BACK");
 		SelectStageBtnCtrl select = StageButton(pre, "Btn_Select", "SELECT");
 		select.startbtnCtrl = start;
@@ -79,14 +78,6 @@ static partial class ScRanking_N
 		StageButton(stageMap, "Btn_MapBack", "BACK");
 		StageButton(stageMap, "Btn_Setting", "SETTING");
 		StageButton(stageMap, "Btn_St1", "STAGE");
-		map.NextLev1 = skips[0];
-		map.NextLev2 = skips[1];
-		map.NextLev3 = skips[2];
-		map.StagenameObj = stageName;
-		map.StagenameLabel = stageLabel;
-		map.DekaronTrans = dekaron;
-		map.DekaronNum = dekaronNum;
-		map.start2 = start2;
 		map.lev = new GameObject[] { selects[2].gameObject, selects[3].gameObject };
 		ui.obj27 = map.gameObject;
 
@@ -133,7 +124,6 @@ static partial class ScRanking_N
 	{
 		SelectStageBtnCtrl b = Add<SelectStageBtnCtrl>(Button(parent, name));
 		b.TYPE = type;
-		b.button = Add<UIImageButton>(b.gameObject);
 		return b;
 	}
 
@@ -141,7 +131,6 @@ static partial class ScRanking_N
 	// stage map (ClearType 0), the shop (1) or the next level (2).
 	static void Result(GameObject root, UIManager ui, PopUpManger pop)
 	{
-		if (pop.ClearPopUpObj != null) return;
 		GameObject clear = Obj("ClearPopUp", pop.gameObject, false);
 		pop.ClearPopUpObj = clear;
 		pop.ClearInfo = Obj("ClearInfo", clear);
@@ -149,8 +138,6 @@ static partial class ScRanking_N
 		pop.ClearGold = Label(pop.ClearInfo, "ClearGold");
 		pop.ClearLev = Label(pop.ClearInfo, "ClearLev");
 		pop.ClearExpGauge = Child<UISlider>(pop.ClearInfo, "ClearExpGauge");
-		pop.clearRole = Sprite(clear, "ClearRole");
-		pop.weapon = Sprite(clear, "Weapon");
 		pop.box = new GameObject[4];
 		pop.showNum = new UILabel[4];
 		for (int i = 0; i < 4; i++)
@@ -160,7 +147,7 @@ static partial class ScRanking_N
 			pop.showNum[i].gameObject.SetActive(false);
 		}
 		Add<UISlicedSprite>(pop.showNum[2].gameObject);
-		if (pop.HuiZhuangTU == null) pop.HuiZhuangTU = pop.box[1].GetComponent<UISlicedSprite>();
+		pop.HuiZhuangTU = pop.box[1].GetComponent<UISlicedSprite>();
 		pop.LevelUpInfo = Obj("LevelUpInfo", clear, false);
 		pop.Level = Label(pop.LevelUpInfo, "Level");
 		pop.LevelGold = Label(pop.LevelUpInfo, "LevelGold");

@@ -87,11 +87,8 @@ static class ScStage01
 		game.topSpeed = 0.02f;
 		game.mountSpeed = 0.005f;
 		game.deletePoint = delete;
-		game.lowReset = game.middleReset = game.topReset = game.mountReset = game.cloudReset = game.waveReset = delete.transform;
 		game.scoreLabel = GoldLabel(hud, "ScoreLabel");
 		game.goldLabel = GoldLabel(hud, "GoldLabel");
-		game.stageLifeSlider = Child<UISlider>(hud, "StageLifeSlider");
-		game.stageClearSplite = Child<UISprite>(hud, "StageClear").gameObject;
 
 		GameObject result = Obj("StageResult", hud);
 		game.stageResultSprite = Child<UISprite>(result, "ResultGrade");
@@ -128,9 +125,6 @@ static class ScStage01
 		// The second move group comes 6 s after the first: on levels without a boss the 5 s result has ended the stage by then.
 		spawn.changetime = 6;
 		GameObject debug = Obj("SpawnDebug", ui, false);
-		spawn.monsterText = Label(debug, "MonsterText");
-		spawn.phaseText = Label(debug, "PhaseText");
-		spawn.patternText = Label(debug, "PatternText");
 		spawn.phatternV = Label(debug, "PatternV");
 		spawn.phaseV = Label(debug, "PhaseV");
 
@@ -142,7 +136,6 @@ static class ScStage01
 		changeCtrl.lowMain = low.transform;
 		changeCtrl.gameMgr = game;
 		changeCtrl.monsterspwanCtrl = spawn;
-		changeCtrl.bossManager = gm;
 		changeCtrl.deleteObj = new GameObject[] { rail.gameObject };
 		changeCtrl.activeObj = new GameObject[0];
 		changeCtrl.movingObj = new GameObject[0];
@@ -360,7 +353,7 @@ static class ScStage01
 		BossCtrl boss = Add<BossCtrl>(root);
 		GameObject body = Obj("BossBody", root);
 		body.tag = "MONSTER_BODY";
-		boss.monCtrl = Body(body, "BOSS");
+		Body(body, "BOSS");
 		boss.bodySprite = body.GetComponent<tk2dAnimatedSprite>();
 
 		GameObject collider = Obj("BossCollider", root);
@@ -379,11 +372,10 @@ static class ScStage01
 		boss.fireposBig = Obj("FirePosBig", root).transform;
 		boss.cannon_hatch = Obj("CannonHatch", root);
 		boss.cannon_body = Obj("CannonBody", root);
-		boss.demageFire = Obj("DemageFire", root);
 		boss.demageFires = new tk2dAnimatedSprite[3];
 		for (int i = 0; i < 3; i++)
 		{
-			boss.demageFires[i] = Child<tk2dAnimatedSprite>(boss.demageFire, "Fire" + i);
+			boss.demageFires[i] = Child<tk2dAnimatedSprite>(root, "Fire" + i);
 			Add<MeshRenderer>(boss.demageFires[i].gameObject);
 		}
 
@@ -411,11 +403,6 @@ static class ScStage01
 		Add<Animation>(lockOn);
 		Add<EffectController>(lockOn);
 		boss.LockOnAim = lockOn;
-
-		// The planes the boss would summon (spawnAirplane sends none).
-		GameObject planes = Prefab("Airplanes");
-		Add<MonsterAirplaneAiCtrl>(planes);
-		boss.pref_Airplane = planes;
 		return root;
 	}
 

@@ -55,7 +55,6 @@ static class ScStage02
 		body.tag = "MONSTER_BODY";
 		ai.myMonster = body;
 		MonsterCtrlSt2 monster = Body(body, type);
-		monster.aiCtrl = ai;
 		monster.bulletPrefab = shot;
 		return root;
 	}

@@ -20,15 +20,11 @@ public class UISprite : UIWidget
 	public string spriteName;
 }
 
-public class UISlicedSprite : UISprite
-{
-	public override Type type { get { return Type.Sliced; } }
-}
+public class UISlicedSprite : UISprite { }
 
 public class UIFilledSprite : UISprite
 {
 	public float fillAmount = 1f;
-	public override Type type { get { return Type.Filled; } }
 }
 
 public class UILabel : UIWidget

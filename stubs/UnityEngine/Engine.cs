@@ -78,8 +78,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		internal static bool Has(Component c, string name, int argc) { return Method(c.GetType(), name, argc) != null; }
-
 		// Calls a message method by name (any access level); a returned IEnumerator runs as a coroutine.
 		internal static bool Send(Component c, string name, params object[] args)
 		{

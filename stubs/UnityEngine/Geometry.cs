@@ -7,9 +7,6 @@ namespace UnityEngine
 
 		public Rect(float x, float y, float width, float height) { mX = x; mY = y; mWidth = width; mHeight = height; }
 
-		public float x { get { return mX; } set { mX = value; } }
-		public float y { get { return mY; } set { mY = value; } }
-		public float width { get { return mWidth; } set { mWidth = value; } }
 		public float height { get { return mHeight; } set { mHeight = value; } }
 
 		public static bool operator ==(Rect a, Rect b) { return a.mX == b.mX && a.mY == b.mY && a.mWidth == b.mWidth && a.mHeight == b.mHeight; }

@@ -54,12 +54,6 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Quaternion Inverse(Quaternion q)
-		{
-			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
-			return n > 0f ? new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n) : q;
-		}
-
 		static Quaternion Axis(float ax, float ay, float az, float degrees)
 		{
 			float h = degrees * Mathf.Deg2Rad * 0.5f, s = Mathf.Sin(h);
