@@ -46,11 +46,12 @@ public class InviteSendMsg : MonoBehaviour
             if (list.Idx.ToString() == gameObject.transform.parent.gameObject.name)
             {
                 Constants.StrangerRankList.Remove(list);
-                list.GiveLife = true;	// a new friend can be sent a heart, as callWebServiceFriendCtrls makes friends
+                // A new friend can be sent a heart; the server leaves the invited one out of its strangers.
+                list.GiveLife = true;
                 Constants.friendRankList.Add(list);
-                ClientController.callWebServiceSendInviteScore(Constants.user.Idx, list.Idx);	// the server's stranger list leaves the invited one out
-                Constants.user.InviteCount++;	// the invite count is kept locally now
-                Constants.user.FriendScore += (byte)WildShotConstController.constValueArray[(int)WildShotConstController._ConstValueType.CONST_VALUE_TYPE_FRIENDLY_COUNT_FOR_INVITE];	// UpdateRankingList refreshes the gauge
+                ClientController.callWebServiceSendInviteScore(Constants.user.Idx, list.Idx);
+                Constants.user.InviteCount++;
+                Constants.user.FriendScore += (byte)WildShotConstController.constValueArray[(int)WildShotConstController._ConstValueType.CONST_VALUE_TYPE_FRIENDLY_COUNT_FOR_INVITE];
                 UserLocalStorage.setUserInfo();
                 UIManager.rank.UpdateRankingList();
                 inviteObj = UIManager.inviteUI;

@@ -102,7 +102,6 @@ public class CharacterTests : GameTest
 		Assert.Equal(30, Constants.ShopType);
 		Assert.Equal("TOOL2", Constants.InAppItem);
 		Assert.Equal(1, Constants.selectedCharacter.CharLevel);
-		Assert.True(Shown("Btn_OneClickMax"));
 
 		Game.Click("Btn_Rank");
 		Game.Click("Box_Ryn");

@@ -1,5 +1,5 @@
 // A run of stage 3 (scStage03) from the lobby: the building collapses after the first move group, the stage-3 monsters
-// spawn and die, and the stage clears by the boss's death.
+// spawn and die, and the stage clears by the boss's death (a boss level) or at spwanBoss (a level without one).
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -7,16 +7,18 @@ using static StageOneTests;
 
 public class StageThreeTests : GameTest
 {
-	[Fact]
-	public void StageThreeCollapsesTheBuildingAndClearsByTheBoss()
+	[Theory]
+	[InlineData("Lev05", 1)]
+	[InlineData("Lev02", 0)]
+	public void StageThreeCollapsesTheBuildingAndClearsByTheBossOrAtItsPlace(string level, int open)
 	{
 		// A level of the stage map, then the pre-stage screen's arrow to stage 3, START.
 		ToLobby(11, () => Constants.user.LevNum = 4);
 		Game.Click("Btn_NormalMode");
-		Game.Click("Lev05");
+		Game.Click(level);
 		for (int i = 0; i < 4 && Constants.stageNumber != 3; i++) Game.Click("Btn_StageNext");
 		Assert.Equal(3, Constants.stageNumber);
-		Assert.Equal(1, ChangeLev.open);
+		Assert.Equal(open, ChangeLev.open);
 		Game.Click("Btn_Start");
 		Assert.True(WaitFor(() => GameObject.Find("Player_Anim") != null, 10));
 		Assert.Equal("scStage03", Application.loadedLevelName);
@@ -50,7 +52,14 @@ public class StageThreeTests : GameTest
 		Assert.True(WaitFor(() => GameObject.Find("Player").transform.parent == GameObject.Find("Rail").transform, 1));
 		Assert.True(game.landLow.transform.position.y < 0);
 
-		// Move group 1, then the boss.
+		// Move group 1, then the boss, or the clear in its place.
+		if (open == 0)
+		{
+			Assert.True(WaitFor(() => game.clearFlag, 60));
+			Assert.Null(GameObject.Find("MonsterSt3Boss(Clone)"));
+			Assert.Equal(20, game.huntingMonster);
+			return;
+		}
 		Assert.True(WaitFor(() => GameObject.Find("MonsterSt3Boss(Clone)") != null, 60));
 		Assert.Equal(20, game.huntingMonster);
 		Game.Frames(1);
