@@ -293,6 +293,8 @@ public class ChangeRole : MonoBehaviour {
 	void OpenPopUp(GameObject Buybtn)
 	{		
 		Constants.buyType = Constants._BUY_TYPE._BUY_CHARECTER; 
+		// The character on view, not one a cancelled card left: ff -3..-1 shows the same as ff + 4.
+		CurrentPal = UIManager.ItemType = (ff + 4) % 4;
 		// ItemType 1-3 opens the prompt. Any other value leaves it hidden, but the message label
 		// below is still set.
 		switch(UIManager.ItemType)

@@ -56,6 +56,8 @@ public class LifeSendMsg : MonoBehaviour {
         string NoticeMsg = string.Format(WildShotConstController.getText(14085), nickName);        
 
         parentObject.GetComponentsInChildren<UISprite>()[1].spriteName = "ico_badge_off";
+        // Recorded on the friend, so a row rebuilt from friendRankList keeps the heart greyed.
+        Constants.friendRankList.Find(t => t.Idx.ToString() == parentObject.name).GiveLife = false;
         
         UIManager.MessgePopUp(1, NoticeMsg, FriendScore, null);
 

@@ -23,7 +23,7 @@ namespace GameServer
 		static string lastListed;
 		static long nextIdx;
 		static List<string> strangers;
-		static HashSet<string> players;
+		static HashSet<string> hearted;
 		static HashSet<string> reviewed;
 
 		public static void Main(string[] args)
@@ -43,12 +43,11 @@ namespace GameServer
 				lastListed = null;
 				nextIdx = 1;
 				strangers = new List<string>();
-				players = new HashSet<string>();
+				hearted = new HashSet<string>();
 				reviewed = new HashSet<string>();
 				for (int i = 0; i < 12; i++)
 				{
 					strangers.Add((9001 + i) + ",player" + (i + 1).ToString("00") + "," + (1200 - i * 50));
-					players.Add((9001 + i).ToString());
 				}
 			}
 			listener = new HttpListener();
@@ -115,8 +114,8 @@ namespace GameServer
 						if (f.Length > 1) strangers.RemoveAll(x => x.StartsWith(f[1] + ","));
 						return SUCCESS;
 					case "messageSendLife":
-						// ‹UserIdx}friendIdx› (callWebServiceSendLifeScore): a heart goes only to a player the server knows
-						return players.Contains(f[1]) ? SUCCESS : FAIL;
+						// ‹UserIdx}friendIdx› (callWebServiceSendLifeScore): one heart a user to a friend, RESULT_CODE_ALREADY_ACTION after that
+						return hearted.Add(f[0] + "}" + f[1]) ? SUCCESS : ALREADY;
 					case "getStrangerList":
 						return string.Join("}", strangers);
 					default:

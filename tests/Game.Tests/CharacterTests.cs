@@ -42,8 +42,12 @@ public class CharacterTests : GameTest
 		OpenCharacters();
 		foreach (string arrow in arrows) Game.Click(arrow);
 		Assert.False(Owned(type));
+		// a cancelled card leaves the view's Buy on the character on view
+		Game.Click("Card_Max");
+		Game.Click("PopupObj/Btn_Cancel");
 		Game.Click(buyButton);
 		Game.Click("PopupObj/Btn_OK");
+		Assert.False(Owned(4));
 		Assert.True(Owned(type));
 		Assert.Equal(600 - price, Constants.user.Ruby);
 		Assert.Equal(type, (int)Constants.selectedCharacterType);

@@ -58,6 +58,11 @@ public class FriendTests : GameTest
 		User kept = JsonMapper.ToObject<User>(PlayerPrefs.GetString(Constants.user.KakaoUserId + "_user"));
 		Assert.Equal(8, kept.FriendScore);
 		Assert.Equal(ruby + 1, kept.Ruby);
+		// the next invite rebuilds the rows from friendRankList: the sent heart stays off
+		Game.Click("Btn_Invite");
+		Game.Click("InviteList/9001/InviteBtn");
+		Game.Click("Btn_OK");
+		Assert.False(Find("RankList/9006/InviteBtn").collider.enabled);
 		Assert.Equal(0, Engine.errorCount);
 	}
 
