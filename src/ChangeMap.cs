@@ -38,9 +38,9 @@ public class ChangeMap : MonoBehaviour {
             }
             
         }
-        // Levels 0 through LevNum are unlocked, so LevNum must stay below 20. Only the current
-        // LevNum gets the marker.
-        for (int i = 0; i <= Constants.user.LevNum;i++ )
+        // Levels 0 through LevNum are unlocked; LevNum 20 (level 20 cleared) is held at 19, the
+        // last index. Only that level gets the marker.
+        for (int i = 0; i <= Mathf.Min(Constants.user.LevNum, 19);i++ )
         {
             AnBox[i].GetComponent<BoxCollider>().enabled = true;
             AnN[i].spriteName = "dd";
@@ -49,7 +49,7 @@ public class ChangeMap : MonoBehaviour {
                 AnN[i].spriteName = "fdg";
             }
         }
-        Biaoji[Constants.user.LevNum].SetActive(true);
+        Biaoji[Mathf.Min(Constants.user.LevNum, 19)].SetActive(true);
 
     }
 }

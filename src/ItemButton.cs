@@ -61,8 +61,9 @@ public class ItemButton : MonoBehaviour
 		itemPrice = ((ConstShop)WildShotConstController.info <ConstShop>(WildShotConstController._ListType.Shop,myItemNum)).Price;
 		Constants.TotalBuffPrice = 0;
 
-		// The price is truncated to int for both the check and the charge.
-		if(Constants.user.Gold < (int)itemPrice){ 
+		// The price is truncated to int for both the check and the charge. Only a select is held
+		// back; a deselect (the sixth stamina click, a ticked buff or skip) gives gold back.
+		if(Constants.user.Gold < (int)itemPrice && !(myItemNum == 39 ? Constants.StaminaBuff >= 5 : myItemNum == 48 ? Constants.bSkipCheck1 : myItemNum == 49 ? Constants.bSkipCheck2 : myItemNum == 50 ? Constants.bSkipCheck3 : bCheck)){ 
 			Constants.LessType = Constants._LESS_STATES._LESS_GOLD;
 			UIManager.PopUpMgr.ShortotherObj.SetActive(true);
 			ShortPopupMar.BuyShortype=1;
@@ -185,7 +186,8 @@ public class ItemButton : MonoBehaviour
 				Item_Intro.text = string.Format (WildShotConstController.getText (10144));
 				break;
 			// Skip items 48 to 50 are mutually exclusive and set gameLevel to 2, 3 or 4; clicking
-			// the selected one again returns to level 1 and clears all three.
+			// the selected one again returns to level 1 and clears all three. Choosing another gives
+			// back the price of the one it unticks.
 			case 48:			//스테이지 건너뛰기
 				NextLev1Price = itemPrice;
 				if(Constants.bSkipCheck1){
@@ -201,6 +203,7 @@ public class ItemButton : MonoBehaviour
 					Constants.SkipBuff2 = 0;
 					Constants.SkipBuff3 = 0;
 				}else{
+					Constants.user.Gold += (int)(NextLev2Price + NextLev3Price);
 					NextLev2Price = 0;
 					NextLev3Price = 0;
 					Constants.gameLevel = 2;
@@ -238,6 +241,7 @@ public class ItemButton : MonoBehaviour
 					Constants.SkipBuff2 = 0;
 					Constants.SkipBuff3 = 0;
 				}else{
+					Constants.user.Gold += (int)(NextLev1Price + NextLev3Price);
 					NextLev1Price = 0;
 					NextLev3Price = 0;
 					Constants.gameLevel = 3;
@@ -274,6 +278,7 @@ public class ItemButton : MonoBehaviour
 					Constants.SkipBuff2 = 0;
 					Constants.SkipBuff3 = 0;
 				}else{
+					Constants.user.Gold += (int)(NextLev1Price + NextLev2Price);
 					NextLev1Price = 0;
 					NextLev2Price = 0;
 					Constants.gameLevel = 4;

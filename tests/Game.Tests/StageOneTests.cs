@@ -54,6 +54,13 @@ public class StageOneTests : GameTest
 		Assert.False(Constants.isNormalGame);
 		Assert.NotNull(GameObject.Find("Anchor_Shop/NextLev1"));
 		Assert.Equal("0", Text("DekaronNum"));
+		// Skips: choosing another gives back the price of the one it unticks; unticked, gold is as before.
+		Constants.user.Gold = 8500;
+		Game.Click("NextLev1");
+		Game.Click("NextLev2");
+		Game.Click("NextLev2");
+		Assert.Equal(8500, Constants.user.Gold);
+		Constants.user.Gold = 1000;
 		Game.Click("Btn_Start");
 		Game.Wait(0.5f);
 		Assert.NotNull(GameObject.Find("LessPopUpObj"));
@@ -72,6 +79,12 @@ public class StageOneTests : GameTest
 		Assert.False(Get<BoxCollider>("Lev03").enabled);
 		Assert.Equal("dd", Get<UISprite>("Lev01").spriteName);
 		Assert.Equal("jkh", Get<UISprite>("Lev05").spriteName);
+		// A save past the last level (LevNum 20, level 20 cleared) opens the map too, Lev20 open and marked.
+		Constants.user.LevNum = 20;
+		Game.Click("Btn_MapBack");
+		Game.Click("Btn_Rank");
+		Game.Click("Btn_NormalMode");
+		Assert.NotNull(GameObject.Find("Lev20/Biaoji"));
 
 		// Level 1 of stage 1: the pre-stage screen with the buffs.
 		Game.Click("Lev01");
@@ -89,6 +102,10 @@ public class StageOneTests : GameTest
 		// Another buff ticked and unticked: its price comes back.
 		Game.Click("Item41");
 		Game.Click("Item41");
+		Assert.Equal(1000 - price, Constants.user.Gold);
+		// With gold below its price (200 of 500) a ticked buff still unticks and gives it back.
+		Game.Click("Item42");
+		Game.Click("Item42");
 		Assert.Equal(1000 - price, Constants.user.Gold);
 
 		// No lives left: START opens the shortage popup and stays.
