@@ -40,7 +40,8 @@ public class ChangeMap : MonoBehaviour {
         }
         // Levels 0 through LevNum are unlocked; LevNum 20 (level 20 cleared) is held at 19, the
         // last index. Only that level gets the marker.
-        for (int i = 0; i <= Mathf.Min(Constants.user.LevNum, 19);i++ )
+        int levNum = Mathf.Min(Constants.user.LevNum, 19);
+        for (int i = 0; i <= levNum;i++ )
         {
             AnBox[i].GetComponent<BoxCollider>().enabled = true;
             AnN[i].spriteName = "dd";
@@ -49,7 +50,7 @@ public class ChangeMap : MonoBehaviour {
                 AnN[i].spriteName = "fdg";
             }
         }
-        Biaoji[Mathf.Min(Constants.user.LevNum, 19)].SetActive(true);
+        Biaoji[levNum].SetActive(true);
 
     }
 }

@@ -62,8 +62,13 @@ public class ItemButton : MonoBehaviour
 		Constants.TotalBuffPrice = 0;
 
 		// The price is truncated to int for both the check and the charge. Only a select is held
-		// back; a deselect (the sixth stamina click, a ticked buff or skip) gives gold back.
-		if(Constants.user.Gold < (int)itemPrice && !(myItemNum == 39 ? Constants.StaminaBuff >= 5 : myItemNum == 48 ? Constants.bSkipCheck1 : myItemNum == 49 ? Constants.bSkipCheck2 : myItemNum == 50 ? Constants.bSkipCheck3 : bCheck)){ 
+		// back; a deselect (the sixth stamina click, a ticked skip or buff) gives gold back.
+		bool deselect = myItemNum == 39 ? Constants.StaminaBuff >= 5
+			: myItemNum == 48 ? Constants.bSkipCheck1
+			: myItemNum == 49 ? Constants.bSkipCheck2
+			: myItemNum == 50 ? Constants.bSkipCheck3
+			: bCheck;
+		if(Constants.user.Gold < (int)itemPrice && !deselect){ 
 			Constants.LessType = Constants._LESS_STATES._LESS_GOLD;
 			UIManager.PopUpMgr.ShortotherObj.SetActive(true);
 			ShortPopupMar.BuyShortype=1;
