@@ -14,6 +14,14 @@ static class SceneKit
 		return go;
 	}
 
+	// A new object at this place under its parent (or in the world).
+	public static Transform Point(GameObject parent, string name, Vector3 local)
+	{
+		Transform t = Obj(name, parent).transform;
+		t.localPosition = local;
+		return t;
+	}
+
 	public static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
 
 	// A child with one component: a label, a sprite, a script.

@@ -227,13 +227,6 @@ static class ScPlayerRosy
 		return lifeCtrl;
 	}
 
-	internal static Transform Point(GameObject parent, string name, Vector3 local)
-	{
-		Transform t = Obj(name, parent).transform;
-		t.localPosition = local;
-		return t;
-	}
-
 	// A button: its sprite, and the box NGUI's touches and the scripts that switch it off need.
 	internal static GameObject Button(GameObject parent, string name)
 	{

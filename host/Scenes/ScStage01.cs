@@ -114,8 +114,7 @@ static class ScStage01
 		Add<tk2dSprite>(cloud);
 		Add<CloudCtrl>(cloud);
 		game.pref_Cloud = cloud;
-		game.SpawnPoint_Cloud = Obj("SpawnPoint_Cloud", map).transform;
-		game.SpawnPoint_Cloud.localPosition = new Vector3(3, 0.8f, -1);
+		game.SpawnPoint_Cloud = Point(map, "SpawnPoint_Cloud", new Vector3(3, 0.8f, -1));
 
 		// The spawn system: the logs read from StreamingAssets, the tables, the pattern runner with its debug labels.
 		Add<stageLogImport>(gm);
@@ -199,8 +198,7 @@ static class ScStage01
 			Add<MapObjectCtrl>(piece);
 			pieces[i] = Add<MapSwap>(piece);
 			pieces[i].myMain = low.transform;
-			pieces[i].myEndPosition = Obj("EndPosition", piece).transform;
-			pieces[i].myEndPosition.localPosition = new Vector3(4, 0, 0);
+			pieces[i].myEndPosition = Point(piece, "EndPosition", new Vector3(4, 0, 0));
 		}
 		pieces[0].targetObj = pieces[1].transform;
 		pieces[1].targetObj = pieces[0].transform;
@@ -335,10 +333,8 @@ static class ScStage01
 		monster.heartPrefab = heart;
 		monster.itemBulletPrefab = ammo;
 		monster.dmgNum = dmgNum;
-		monster.firePos = Obj("FirePoint01", body).transform;
-		monster.firePos.localPosition = new Vector3(0, 0.1f, 0);
-		monster.firePos2 = Obj("FirePoint02", body).transform;
-		monster.firePos2.localPosition = new Vector3(0.05f, 0.1f, 0);
+		monster.firePos = Point(body, "FirePoint01", new Vector3(0, 0.1f, 0));
+		monster.firePos2 = Point(body, "FirePoint02", new Vector3(0.05f, 0.1f, 0));
 		monster.wagonWheel = new GameObject[0];
 		monster.otherOBJ = new GameObject[0];
 		return monster;

@@ -72,8 +72,7 @@ static class ScStage02
 		monster.heartPrefab = ScStage01.heart;
 		monster.itemBulletPrefab = ScStage01.ammo;
 		monster.dmgNum = ScStage01.dmgNum;
-		monster.firePos = Obj("FirePoint01", body).transform;
-		monster.firePos.localPosition = new Vector3(0, 0.1f, 0);
+		monster.firePos = Point(body, "FirePoint01", new Vector3(0, 0.1f, 0));
 		monster.monsterShadow = Child<tk2dSprite>(body, "Shadow").gameObject;
 		return monster;
 	}
@@ -91,10 +90,8 @@ static class ScStage02
 		body.tag = "MONSTER_BODY";
 		boss.mobCtrl = Body(body, "MIDBOSS");
 		boss.firePos1 = Obj("FirePos1", root).transform;
-		boss.firePos2 = Obj("FirePos2", root).transform;
-		boss.firePos2.localPosition = new Vector3(-0.2f, -0.2f, 0);
-		boss.firePos3 = Obj("FirePos3", root).transform;
-		boss.firePos3.localPosition = new Vector3(0.2f, -0.2f, 0);
+		boss.firePos2 = Point(root, "FirePos2", new Vector3(-0.2f, -0.2f, 0));
+		boss.firePos3 = Point(root, "FirePos3", new Vector3(0.2f, -0.2f, 0));
 		if (type == "BOSS1")
 		{
 			GameObject shock = Prefab("MidBossShock");

@@ -135,9 +135,9 @@ static class ScStage03
 		monster.MessageBox = root;
 		// The drones start at its belly and swing out to both sides of the player.
 		monster.otherOBJ = new GameObject[9];
-		monster.otherOBJ[3] = ScPlayerRosy.Point(body, "BoomPos", new Vector3(0, -0.2f, 0)).gameObject;
-		monster.otherOBJ[6] = ScPlayerRosy.Point(body, "BoomTargetL", new Vector3(-0.8f, -0.7f, -2)).gameObject;
-		monster.otherOBJ[7] = ScPlayerRosy.Point(body, "BoomTargetR", new Vector3(0.8f, -0.7f, -2)).gameObject;
+		monster.otherOBJ[3] = Point(body, "BoomPos", new Vector3(0, -0.2f, 0)).gameObject;
+		monster.otherOBJ[6] = Point(body, "BoomTargetL", new Vector3(-0.8f, -0.7f, -2)).gameObject;
+		monster.otherOBJ[7] = Point(body, "BoomTargetR", new Vector3(0.8f, -0.7f, -2)).gameObject;
 		monster.otherOBJ[8] = FlyBoom();
 
 		boss.myCollinder = Obj("BossCollider", root);
@@ -147,7 +147,7 @@ static class ScStage03
 		boss.missil = new GameObject[2];
 		for (int i = 0; i < 2; i++)
 		{
-			GameObject missile = ScPlayerRosy.Point(root, "Missile" + i, new Vector3(i == 0 ? -0.7f : 0.7f, -0.1f, -0.2f)).gameObject;
+			GameObject missile = Point(root, "Missile" + i, new Vector3(i == 0 ? -0.7f : 0.7f, -0.1f, -0.2f)).gameObject;
 			missile.tag = "MONSTER";
 			Add<BoxCollider>(missile).size = new Vector3(0.3f, 0.4f, 0.4f);
 			MonsterCtrl missileCtrl = ScStage01.Body(missile, "ST3MISSILE");
@@ -159,7 +159,7 @@ static class ScStage03
 
 		// The head sweeps its gun across four muzzles 4 s into its Head clip, which plays from the start and again every 9 s;
 		// its shots fly level with HeadBulletPosition toward the player's plane.
-		GameObject headObj = ScPlayerRosy.Point(root, "Head", new Vector3(0, 0.3f, 0)).gameObject;
+		GameObject headObj = Point(root, "Head", new Vector3(0, 0.3f, 0)).gameObject;
 		Animation headClip = Add<Animation>(headObj);
 		headClip.SetLength("Head", 9);
 		headClip.AddEvent("Head", 4, "headShot");
@@ -171,8 +171,8 @@ static class ScStage03
 		head.bullet = ScStage01.Shot("St3HeadBullet", "ST3BOSSHEAD");
 		head.bullet.GetComponent<MobBulletCtrl>().targetDir = new Vector3(0, 0, -5);
 		head.firePos = new Transform[4];
-		for (int i = 0; i < 4; i++) head.firePos[i] = ScPlayerRosy.Point(headObj, "HeadFirePos" + i, new Vector3(-0.15f + 0.1f * i, 0, 0));
-		ScPlayerRosy.Point(headObj, "HeadBulletPosition", new Vector3(0, -1.55f, 0));
+		for (int i = 0; i < 4; i++) head.firePos[i] = Point(headObj, "HeadFirePos" + i, new Vector3(-0.15f + 0.1f * i, 0, 0));
+		Point(headObj, "HeadBulletPosition", new Vector3(0, -1.55f, 0));
 
 		// The eyes: their glow, the flicker before they fire, the marks on the floor and the beams; the mouth's laser and
 		// the explosions it leaves along the floor; the booster that goes out when it dies.
@@ -183,13 +183,13 @@ static class ScStage03
 			boss.switchEye[i] = Child<MeshRenderer>(root, "EyeFlash" + i, false).gameObject;
 			Add<StageSpiderFly>(boss.switchEye[i]);
 		}
-		boss.firePos = new Transform[] { ScPlayerRosy.Point(root, "EyePos0", new Vector3(-0.1f, 0.1f, -0.1f)),
-			ScPlayerRosy.Point(root, "EyePos1", new Vector3(0.1f, 0.1f, -0.1f)),
-			ScPlayerRosy.Point(root, "MousePos", new Vector3(0, -0.1f, -0.1f)) };
+		boss.firePos = new Transform[] { Point(root, "EyePos0", new Vector3(-0.1f, 0.1f, -0.1f)),
+			Point(root, "EyePos1", new Vector3(0.1f, 0.1f, -0.1f)),
+			Point(root, "MousePos", new Vector3(0, -0.1f, -0.1f)) };
 		boss.eyeRazorPos = new Transform[4];
-		for (int i = 0; i < 4; i++) boss.eyeRazorPos[i] = ScPlayerRosy.Point(root, "EyeTarget" + i, Vector3.zero);
+		for (int i = 0; i < 4; i++) boss.eyeRazorPos[i] = Point(root, "EyeTarget" + i, Vector3.zero);
 		boss.razorBomb = new Transform[5];
-		for (int i = 0; i < 5; i++) boss.razorBomb[i] = ScPlayerRosy.Point(root, "RazorBomb" + i, new Vector3(-1.2f + 0.6f * i, -1.3f, -3));
+		for (int i = 0; i < 5; i++) boss.razorBomb[i] = Point(root, "RazorBomb" + i, new Vector3(-1.2f + 0.6f * i, -1.3f, -3));
 		boss.bossAim = Prefab("St3BossAim");
 		Add<Animation>(boss.bossAim);
 		Add<EffectController>(boss.bossAim);

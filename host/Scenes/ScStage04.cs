@@ -32,12 +32,12 @@ static class ScStage04
 		ride.gmC = change;
 		ride.wagon = wagon.transform;
 		ride.mysprite = new tk2dSprite[] { Add<tk2dSprite>(wagon) };
-		ride.limiteL = ScPlayerRosy.Point(wagon, "WagonLimitL", new Vector3(-0.5f, 0, 0));
-		ride.limiteR = ScPlayerRosy.Point(wagon, "WagonLimitR", new Vector3(0.5f, 0, 0));
-		ride.movepoint = new Transform[] { ScPlayerRosy.Point(null, "WagonPoint1", new Vector3(-0.3f, -0.6f, -5)),
-			ScPlayerRosy.Point(null, "WagonPoint2", new Vector3(0.3f, -0.6f, -5)), ScPlayerRosy.Point(null, "WagonPoint3", new Vector3(-2.5f, -0.6f, -5)) };
+		ride.limiteL = Point(wagon, "WagonLimitL", new Vector3(-0.5f, 0, 0));
+		ride.limiteR = Point(wagon, "WagonLimitR", new Vector3(0.5f, 0, 0));
+		ride.movepoint = new Transform[] { Point(null, "WagonPoint1", new Vector3(-0.3f, -0.6f, -5)),
+			Point(null, "WagonPoint2", new Vector3(0.3f, -0.6f, -5)), Point(null, "WagonPoint3", new Vector3(-2.5f, -0.6f, -5)) };
 		change.wagon = wagon;
-		change.arrivePointT = ScPlayerRosy.Point(null, "ArrivePoint", new Vector3(-1.2f, 0, 20));
+		change.arrivePointT = Point(null, "ArrivePoint", new Vector3(-1.2f, 0, 20));
 
 		// The castle behind, whose pieces sink as the boss comes.
 		BuildingsCtrl castle = Child<BuildingsCtrl>(game.landMount, "Castle_1");
@@ -108,8 +108,8 @@ static class ScStage04
 			boss.handColiender[i] = hand;
 		}
 		boss.dragonWind = new ParticleEmitter[] { Child<ParticleEmitter>(root, "WindL"), Child<ParticleEmitter>(root, "WindR") };
-		boss.boneFirePos = ScPlayerRosy.Point(root, "BoneFirePos", new Vector3(0, 0.3f, 0));
-		boss.shoutPosition = ScPlayerRosy.Point(root, "ShoutPosition", new Vector3(0, 0.1f, -0.2f));
+		boss.boneFirePos = Point(root, "BoneFirePos", new Vector3(0, 0.3f, 0));
+		boss.shoutPosition = Point(root, "ShoutPosition", new Vector3(0, 0.1f, -0.2f));
 
 		// Its places (0 stand, 1 over the player's line, 2 breath and scream, 3 the player's body, 4 and 5 the death blasts,
 		// 6 off the right edge), the bone volley's seven points above the player's line, the breath's start.
@@ -117,10 +117,10 @@ static class ScStage04
 		Vector3[] at = { new Vector3(0, 0.3f, 1), new Vector3(0, 0.1f, -1.5f), new Vector3(0, 0.4f, 1.5f), Vector3.zero,
 			new Vector3(-0.5f, -0.3f, 0), new Vector3(0.5f, -0.3f, 0), new Vector3(3.5f, 0.3f, 1) };
 		boss.dragonPositoin = new Transform[at.Length];
-		for (int i = 0; i < at.Length; i++) boss.dragonPositoin[i] = ScPlayerRosy.Point(places, "DragonPosition" + i, at[i]);
+		for (int i = 0; i < at.Length; i++) boss.dragonPositoin[i] = Point(places, "DragonPosition" + i, at[i]);
 		GameObject volley = Obj("BonePositions", root);
 		boss.boneBulletPosition = new Transform[7];
-		for (int i = 0; i < 7; i++) boss.boneBulletPosition[i] = ScPlayerRosy.Point(volley, "BonePosition" + i, new Vector3(-1.2f + 0.4f * i, 1.2f, -5));
+		for (int i = 0; i < 7; i++) boss.boneBulletPosition[i] = Point(volley, "BonePosition" + i, new Vector3(-1.2f + 0.4f * i, 1.2f, -5));
 		boss.breasthPosition = Obj("BreathPosition", root).transform;
 		boss.outOBJ = new Transform[] { places.transform, volley.transform, boss.breasthPosition };
 
