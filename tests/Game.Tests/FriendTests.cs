@@ -55,7 +55,7 @@ public class FriendTests : GameTest
 		Assert.False(Find("RankList/9006/InviteBtn").collider.enabled);
 		Assert.Equal("You sent a life to player06.", Text("MessageLabel"));
 		Game.Click("Btn_OK");
-		User kept = JsonMapper.ToObject<User>(PlayerPrefs.GetString(Constants.user.KakaoUserId + "_user"));
+		User kept = SavedUser();
 		Assert.Equal(8, kept.FriendScore);
 		Assert.Equal(ruby + 1, kept.Ruby);
 		// the next invite rebuilds the rows from friendRankList: the sent heart stays off
@@ -90,7 +90,7 @@ public class FriendTests : GameTest
 		Game.Click("Btn_ReceiveAll");
 		Assert.Empty(Constants.messageList);
 		Assert.Null(Find("MessageList/2"));
-		User kept = JsonMapper.ToObject<User>(PlayerPrefs.GetString(Constants.user.KakaoUserId + "_user"));
+		User kept = SavedUser();
 		Assert.Equal(before.Gold + 1500, kept.Gold);
 		Assert.Equal(before.Ruby + 15, kept.Ruby);
 		Assert.Equal(before.ItemExpertCoupon + 1, kept.ItemExpertCoupon);

@@ -1,6 +1,7 @@
 // Base of the job tests: each test starts the game as the host does, on a fresh engine and a PlayerPrefs file of its own.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using UnityEngine;
@@ -69,6 +70,18 @@ public abstract class GameTest : IDisposable
 	protected static GameObject Find(string path) { return GameObject.Find(path); }
 	protected static string Text(string path) { return Find(path).GetComponent<UILabel>().text; }
 	protected static bool Shown(string path) { return Find(path) != null; }
+
+	protected static bool WaitFor(Func<bool> done, float seconds)
+	{
+		for (int i = 0; i < seconds * 30 && !done(); i++) Game.Frames(1);
+		return done();
+	}
+
+	protected static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
+
+	protected static GameObject[] Named(string name) { return Engine.LiveObjects().Where(o => o.name == name && o.activeInHierarchy).ToArray(); }
+
+	protected static User SavedUser() { return LitJson.JsonMapper.ToObject<User>(PlayerPrefs.GetString(Constants.user.KakaoUserId + "_user")); }
 
 	public virtual void Dispose()
 	{

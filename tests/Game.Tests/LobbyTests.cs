@@ -56,7 +56,7 @@ public class LobbyTests : GameTest
 		Game.Wait(2);
 		Assert.Equal(4, Constants.user.Life);
 		Assert.Equal("4", Text("Life"));
-		Assert.Equal(4, StageOneTests.SavedUser().Life);
+		Assert.Equal(4, SavedUser().Life);
 		Game.Wait(1);
 		Assert.StartsWith("5:5", Text("LifeTime"));
 	}

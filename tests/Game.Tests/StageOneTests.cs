@@ -31,17 +31,6 @@ public class StageOneTests : GameTest
 		Game.Wait(0.5f);
 	}
 
-	internal static bool WaitFor(Func<bool> done, float seconds)
-	{
-		for (int i = 0; i < seconds * 30 && !done(); i++) Game.Frames(1);
-		return done();
-	}
-
-	internal static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
-
-	internal static GameObject[] Named(string name) { return Engine.LiveObjects().Where(o => o.name == name && o.activeInHierarchy).ToArray(); }
-
-	internal static User SavedUser() { return LitJson.JsonMapper.ToObject<User>(PlayerPrefs.GetString(Constants.user.KakaoUserId + "_user")); }
 
 	[Fact]
 	public void StageSelectPicksModeLevelAndBuffAndStartSpendsALife()

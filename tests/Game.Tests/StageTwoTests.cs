@@ -22,45 +22,45 @@ public class StageTwoTests : GameTest
 		Assert.Equal("scStage02", Constants.SELECTED_STAGE_NAME);
 		Assert.Equal(1, ChangeLev.open);
 		Game.Click("Btn_Start");
-		Assert.True(StageOneTests.WaitFor(() => GameObject.Find("Player_Anim") != null, 10));
+		Assert.True(WaitFor(() => GameObject.Find("Player_Anim") != null, 10));
 		Assert.Equal("scStage02", Application.loadedLevelName);
 		Game.Wait(0.5f);
-		GameManager01 game = StageOneTests.Get<GameManager01>("GameManager");
-		PlayerCtrl_Button player = StageOneTests.Get<PlayerCtrl_Button>("Player_Anim");
+		GameManager01 game = Get<GameManager01>("GameManager");
+		PlayerCtrl_Button player = Get<PlayerCtrl_Button>("Player_Anim");
 
 		// The first pattern: a ninja (row 14) on Point02 and a blue ninja (row 15) on Point05; they stand and throw
 		// shurikens that hurt the player.
-		Assert.True(StageOneTests.WaitFor(() => GameObject.FindGameObjectsWithTag("MONSTER").Length == 2, 4));
-		GameObject ninja = StageOneTests.Named("MonsterNinja(Clone)").Single();
-		GameObject blue = StageOneTests.Named("MonsterBlueNinja(Clone)").Single();
+		Assert.True(WaitFor(() => GameObject.FindGameObjectsWithTag("MONSTER").Length == 2, 4));
+		GameObject ninja = Named("MonsterNinja(Clone)").Single();
+		GameObject blue = Named("MonsterBlueNinja(Clone)").Single();
 		Assert.Equal("Point02", ninja.GetComponent<MonsterAiCtrl>().pName);
 		Assert.Equal("Point05", blue.GetComponent<MonsterAiCtrl>().pName);
-		Assert.True(StageOneTests.WaitFor(() => StageOneTests.Named("MobShuriken(Clone)").Length > 0, 3));
-		Assert.True(StageOneTests.WaitFor(() => player.hp < player.totalHp, 3));
+		Assert.True(WaitFor(() => Named("MobShuriken(Clone)").Length > 0, 3));
+		Assert.True(WaitFor(() => player.hp < player.totalHp, 3));
 		Assert.Equal(WildShotConstController.constMonsterArray[13].HP, ninja.GetComponentInChildren<MonsterCtrlSt2>().totalhp);
 
 		// Shot down they die and score their rows' 200 each.
 		Game.Press("FireBtn", true);
-		Assert.True(StageOneTests.WaitFor(() => game.huntingMonster >= 2, 5));
+		Assert.True(WaitFor(() => game.huntingMonster >= 2, 5));
 		Assert.True(ninja.GetComponentInChildren<MonsterCtrlSt2>().isDie);
-		Assert.True(StageOneTests.WaitFor(() => game.scoreLabel.text == (game.huntingMonster * 200).ToString(), 1));
+		Assert.True(WaitFor(() => game.scoreLabel.text == (game.huntingMonster * 200).ToString(), 1));
 
 		// After both move groups the mid-boss pair comes: the first leaps between its points with shockwaves, the
 		// other breathes fire.
-		Assert.True(StageOneTests.WaitFor(() => GameObject.Find("MidBoss1(Clone)") != null, 120));
+		Assert.True(WaitFor(() => GameObject.Find("MidBoss1(Clone)") != null, 120));
 		Assert.Equal(30, game.huntingMonster);
 		GameObject boss1 = GameObject.Find("MidBoss1(Clone)");
 		Assert.NotNull(GameObject.Find("MidBoss2(Clone)"));
 		Vector3[] points = Enumerable.Range(1, 4).Select(i => GameObject.Find("Point_MidBoss_" + i).transform.position).ToArray();
-		Assert.True(StageOneTests.WaitFor(() => boss1.transform.position == points[0], 3));
-		Assert.True(StageOneTests.WaitFor(() => StageOneTests.Named("MidBossShock(Clone)").Length > 0, 5));
-		Assert.True(StageOneTests.WaitFor(() => StageOneTests.Named("MidBossBreath(Clone)").Length == 4, 5));
-		Assert.True(StageOneTests.WaitFor(() => boss1 == null || points.Skip(1).Any(p => p == boss1.transform.position), 10));
+		Assert.True(WaitFor(() => boss1.transform.position == points[0], 3));
+		Assert.True(WaitFor(() => Named("MidBossShock(Clone)").Length > 0, 5));
+		Assert.True(WaitFor(() => Named("MidBossBreath(Clone)").Length == 4, 5));
+		Assert.True(WaitFor(() => boss1 == null || points.Skip(1).Any(p => p == boss1.transform.position), 10));
 
 		// The first death leaves the stage running; the second clears it with a perfect (32 hunted of 30 spawned, x2).
-		Assert.True(StageOneTests.WaitFor(() => game.midbossDead, 120));
+		Assert.True(WaitFor(() => game.midbossDead, 120));
 		Assert.False(game.clearFlag);
-		Assert.True(StageOneTests.WaitFor(() => game.clearFlag, 120));
+		Assert.True(WaitFor(() => game.clearFlag, 120));
 		Assert.Equal(32, game.huntingMonster);
 		Assert.Equal("font_perfect", game.stageResultSprite.spriteName);
 		Assert.Equal(52000, Constants.score);
@@ -68,7 +68,7 @@ public class StageTwoTests : GameTest
 		Assert.Equal(5, Constants.user.LevNum);
 
 		// The result reaches the lobby.
-		Assert.True(StageOneTests.WaitFor(() => Application.loadedLevelName == "scRanking_N", 6));
+		Assert.True(WaitFor(() => Application.loadedLevelName == "scRanking_N", 6));
 		Game.Wait(1);
 		Assert.Equal("52000", Text("ClearScore"));
 		Assert.Equal(0, Engine.errorCount);

@@ -17,7 +17,7 @@ public class StartTests : GameTest
 		string id = Constants.user.KakaoUserId;
 		Assert.StartsWith("myID", id);
 		Assert.True(PlayerPrefs.HasKey(id + "_user"));
-		Assert.Equal(1000, StageOneTests.SavedUser().Gold);	// day 1's attendance reward
+		Assert.Equal(1000, SavedUser().Gold);	// day 1's attendance reward
 
 		Game.Wait(5);
 		Game.Tap(640, 360);
