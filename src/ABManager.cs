@@ -92,12 +92,16 @@ public class ABManager : MonoBehaviour {
 	{
 		if(GUI.Button(new Rect(Screen.width/2, Screen.height/2, 100, 100), "LoadBundle"))
 		{
-			DownloadAssetbundle(AssetbundleBaseURL);
+			GetBundle("IntroAndroid");
 		}
 		
 		if(b)
 		{
-			GUI.Label(new Rect(Screen.width/2, Screen.height/4, 100, 100),GetBundle("IntroAndroid").assetBundle.name);
+			WWW bundleWww = GetBundle("IntroAndroid");
+			if(bundleWww.isDone && bundleWww.assetBundle != null)
+			{
+				GUI.Label(new Rect(Screen.width/2, Screen.height/4, 100, 100),bundleWww.assetBundle.name);
+			}
 		}
 	}
 }
