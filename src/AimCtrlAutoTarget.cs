@@ -119,6 +119,7 @@ public class AimCtrlAutoTarget : MonoBehaviour {
 				Vector3 scrPos = aimCamera.camera.WorldToViewportPoint(target.transform.position);
 				
 				if(scrPos.x < 0f || scrPos.x > 1f) {
+					isFire = false;
 					target = getNearestTaggedObject2(taggedGameObjects, preTarget);
 				}
 			}
