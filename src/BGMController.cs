@@ -13,14 +13,24 @@ public class BGMController : MonoBehaviour {
 			if(!m_Instance){
 				m_Instance = FindObjectOfType(typeof (BGMController)) as BGMController;
 				
+				if (m_Instance && !audioBGM)
+				{
+					audioBGM = m_Instance.GetComponent<AudioSource>();
+					if (!audioBGM)
+					{
+						audioBGM = m_Instance.gameObject.AddComponent<AudioSource>();
+						audioBGM.loop = true;
+					}
+				}
+				
 				if (!m_Instance)
 				{
 					var obj = new GameObject ();
 					obj.name = "BGMController";
 					
 					m_Instance = obj.AddComponent(typeof(BGMController)) as BGMController;
-					// The AudioSource is only attached when the controller is created here. An
-					// instance found in the scene uses whatever audioBGM was set to before.
+					// The AudioSource is attached when the controller is created here. An
+					// instance found in the scene uses its own AudioSource, or gets one added.
 					audioBGM = obj.AddComponent(typeof(AudioSource)) as AudioSource;
 					audioBGM.loop = true;
 					
