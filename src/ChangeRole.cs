@@ -231,9 +231,8 @@ public class ChangeRole : MonoBehaviour {
 			
 			CurrentPal = 3;
 			rolename.spriteName = UIManager.fontName[3];				
-			// Every entry rewrites the whole view here, owned or locked. The last entry in
-			// characterList therefore decides what is shown, e.g. [Type 4, Type 2] ends on the
-			// locked view.
+			// Every entry up to the owned one rewrites the whole view, owned or locked, and the
+			// loop stops at the owned entry.
 			for(int i = 1; i <= Constants.characterList.Count; i++)
 			{
 				if(Constants.characterList[i-1].Type == 4)
@@ -265,6 +264,7 @@ public class ChangeRole : MonoBehaviour {
 					{
 						pet.spriteName = "UI_zhuye_bantou";
 					}
+					break;
 				}
 				else
 				{
@@ -524,6 +524,7 @@ public class ChangeRole : MonoBehaviour {
 					{
 						pet.spriteName = "UI_zhuye_bantou";
 					}
+					break;
 				}
 				else
 				{

@@ -122,8 +122,6 @@ public static class UserLocalStorage {
 			Magazine = constCharacter.Magazine,
 			HP = constCharacter.HP
 		});
-		// In type order: ChangeRole draws Max's view from each entry in turn, so his own must come last.
-		characters.Sort((a, b) => a.Type.CompareTo(b.Type));
 		save("characters", characters);
 	}
 

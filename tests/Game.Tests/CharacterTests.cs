@@ -19,7 +19,7 @@ public class CharacterTests : GameTest
 	[Fact]
 	public void SelectingAnOwnedCharacterMakesItTheLobbysCharacter()
 	{
-		EnterLobby(() => UserLocalStorage.BuyCharacter(1));
+		EnterLobby(() => { UserLocalStorage.BuyCharacter(3); UserLocalStorage.BuyCharacter(1); });
 		OpenCharacters();
 		Game.Click("right");
 		Assert.Equal(WildShotConstController._CharacterType.CHARACTER_TYPE_RYN, Constants.selectedCharacterType);
@@ -31,6 +31,15 @@ public class CharacterTests : GameTest
 		Assert.Equal(0, Engine.errorCount);
 		EnterLobby();
 		Assert.Equal(WildShotConstController._CharacterType.CHARACTER_TYPE_RYN, Constants.selectedCharacterType);
+
+		// Max, owned before Ryn, shows owned by the arrows and as the last played character.
+		OpenCharacters();
+		Game.Click("left");
+		Game.Click("left");
+		Assert.True(Shown("Role3") && !Shown("Btn_Buy"));
+		EnterLobby();
+		OpenCharacters();
+		Assert.True(Shown("Role3") && !Shown("Btn_Buy"));
 	}
 
 	[Theory]
