@@ -69,10 +69,10 @@ public class ClientController : MonoBehaviour {
 		
 		Request = new HTTP.Request("get", uri);
 		Request.Send();
-		comunicationTime = Time.time;
+		comunicationTime = Time.realtimeSinceStartup;
 		while(!Request.isDone)
 		{
-			if(comunicationTime + LIMIT_TIME < Time.time)
+			if(comunicationTime + LIMIT_TIME < Time.realtimeSinceStartup)
 			{
 				Debug.Log("服务器连接超时！！！！！！！！！！！！！！！！！！！");
 				return "FAIL";
@@ -119,10 +119,10 @@ public class ClientController : MonoBehaviour {
 		
 		Request = new HTTP.Request("get", uri);
 		Request.Send();
-		comunicationTime1 = Time.time;
+		comunicationTime1 = Time.realtimeSinceStartup;
 		while(!Request.isDone)
 		{
-			if(comunicationTime1 + LIMIT_TIME1 < Time.time)
+			if(comunicationTime1 + LIMIT_TIME1 < Time.realtimeSinceStartup)
 			{
 				Debug.Log("服务器连接超时！！！！！！！！！！！！！！！！！！！");
 				return "FAIL";
@@ -495,6 +495,7 @@ public class ClientController : MonoBehaviour {
 
 			foreach (string temp in temps)
 		{
+			if(temp==string.Empty) continue;
 			string[] elements = temp.Split(',');
 			Constants.itemList.Add(new Item
 			{
