@@ -831,7 +831,7 @@ public class GameManager01 : MonoBehaviour
 	
 	private void OnApplicationPause(bool pauseStatus)
 	{
-		if(SystemInfo.deviceType != DeviceType.Desktop)
+		if(SystemInfo.deviceType != DeviceType.Desktop && player != null)
 		player.GetComponentInChildren<PlayerCtrl_Button>().pauseController.PhoneHomeBtnClick();
 	}
 }
