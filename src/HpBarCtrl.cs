@@ -91,10 +91,10 @@ public class HpBarCtrl : MonoBehaviour {
 		if( a ) {
 			// stage picks which monster component supplies the name; it must match the component
 			// on charactor.
-			if(stage == 1)
+			if(stage == 1 && charactor.tag == "MONSTER_BODY")
 			mopName.text = charactor.GetComponent<MonsterCtrl>().myName;
 
-			if(stage == 2)
+			if(stage == 2 && charactor.tag == "MONSTER_BODY")
 			mopName.text = charactor.GetComponent<MonsterCtrlSt2>().myName;
 
 			backBar.enabled = true;
