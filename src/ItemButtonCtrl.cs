@@ -13,8 +13,8 @@ public class ItemButtonCtrl : MonoBehaviour {
 	
 	void Start () {
 		
-		// Hidden when buff[0] is above 1; the count shown is capped at 5.
-		if(Constants.buff[0] > 1)	{
+		// Hidden when buff[0] is below 1; the count shown is capped at 5.
+		if(Constants.buff[0] < 1)	{
 			gameObject.SetActive(false);
 		} 
 		
