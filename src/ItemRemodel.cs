@@ -88,6 +88,7 @@ public class ItemRemodel : MonoBehaviour {
         MainItemFram2.spriteName = UIManager.frameName[thisWeponRef.Grade - 1];
 
         // The first list shows the current grade in stars, for example grade 2 lights 2 stars.
+        foreach (GameObject star in StartObjList1) star.SetActive(false);
         for (int i = 0; i < thisWeponRef.Grade; i++)
         {
             StartObjList1[i].SetActive(true);
@@ -95,6 +96,7 @@ public class ItemRemodel : MonoBehaviour {
 
         // The second list shows one star more than the current grade, the grade after the upgrade,
         // so it needs at least Grade + 1 entries.
+        foreach (GameObject star in StartObjList2) star.SetActive(false);
         for (int i = 0; i <= thisWeponRef.Grade; i++)
         {
             StartObjList2[i].SetActive(true);
