@@ -141,9 +141,9 @@ public class MapObjectCtrl : MonoBehaviour {
 					myChildRender[i].GetComponent<BoxCollider>().enabled = false;
 				}
 			}
-			// Runs on every stage after the stage 04 block, so a "Map" child that is not "Low"
-			// ends with a, not false.
-			if(myChildRender[i].name != "Low"){
+			// Runs on every stage other than stage 04, where the block above has already set
+			// each collider.
+			else if(myChildRender[i].name != "Low"){
 				myChildRender[i].GetComponent<BoxCollider>().enabled = a;
 			}
 		}
