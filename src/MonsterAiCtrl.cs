@@ -437,7 +437,7 @@ public class MonsterAiCtrl : MonoBehaviour
 	}
 	public void MessageOpen()
 	{
-		gameObject.GetComponentInChildren<MonsterCtrl>().MessageBox.SetActive(false);
+		gameObject.GetComponentInChildren<MonsterCtrl>().MessageBox.SetActive(true);
 	}
 	public void MessageClose()
 	{
