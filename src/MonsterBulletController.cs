@@ -71,7 +71,8 @@ public class MonsterBulletController : MonoBehaviour
 					count[(byte)_type] = 0;
 				}
 				mobBulletObj[(byte)_type, count[(byte)_type]].transform.position = _from;
-				rigidbody.AddForce(_to);
+				mobBulletObj[(byte)_type, count[(byte)_type]].transform.localScale = bullets[(byte)_type].transform.localScale;
+				mobBulletObj[(byte)_type, count[(byte)_type]].GetComponent<Rigidbody>().AddForce(_to);
 			} break;
 		}
 	}
