@@ -1504,6 +1504,10 @@ public class MonsterCtrl : MonoBehaviour
 			{
 				shotDir = -1;
 			}
+			else if(shotCount <= 0) 
+			{
+				shotDir = 1;
+			}
 			if(!realFlag) 
 			{
 				mInterface.playShoot();
