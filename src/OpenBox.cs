@@ -21,6 +21,8 @@ public class OpenBox : MonoBehaviour {
 
 	void Click(GameObject btn)
 	{
+		if (IsInvoking ("show"))
+			return;
 		print ("gsdagadsgfsd");
 		switch (type) 
 		{

@@ -212,6 +212,11 @@ namespace UnityEngine
 			invokes.Add(new Pending { owner = owner, method = method, at = time + delay, minFrame = frameCount + 1 });
 		}
 
+		internal static bool IsInvoking(MonoBehaviour owner, string method)
+		{
+			return invokes.Exists(p => p.owner == owner && p.method == method);
+		}
+
 		// ---- Destroy and Instantiate ----
 		internal static void Destroy(Object obj, float delay)
 		{
