@@ -239,13 +239,14 @@ public class Option : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only sets off. The Open1 indicator is left unchanged.
+    /// Sets off and turns the Open1 indicator off.
     /// </summary>
     void BtnEvent_EffectOff(GameObject obj)
     {
         bTemp = true;        
         Constants.Option.EffectOn_Off = TouchEffectOff;        
         ChangeImg(EffectOffSprite, EffectOnSprite,  EffectOnFont,  EffectOffFont, false);
+        Open1.SetActive(false);
     }
 
     void BtnEvent_MusicOn(GameObject obj)
@@ -272,6 +273,7 @@ public class Option : MonoBehaviour {
         Constants.Option.MusicOn_Off = BgmOff;
         ChangeImg(MusicOffSprite, MusicOnSprite, MusicOnFont, MusicOffFont, false);
         BGMController.Instance.StopBGM();
+        Open2.SetActive(false);
         bBgm = true;
     }
     void BtnEvent_VibeOn(GameObject obj)
@@ -297,6 +299,7 @@ public class Option : MonoBehaviour {
         bTemp = true;
         Constants.Option.VibeOn_Off = VibrationOff;
         ChangeImg(VibeOffSprite, VibeOnSprite,  VibeOnFont,  VibeOffFont, false);
+        Open3.SetActive(false);
     }
 
     /// <summary>

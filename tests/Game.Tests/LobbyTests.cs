@@ -82,6 +82,15 @@ public class LobbyTests : GameTest
 		Game.Click("Btn_Reset");
 		Assert.True(Shown("EffectOpen") && Shown("MusicOpen") && Shown("VibeOpen"));
 		Assert.Equal(3, PlayerPrefs.GetInt("optionMusic"));
+		// An off button turns its switch off, so the on button then turns it on again.
+		foreach (string option in new[] { "Effect", "Music", "Vibe" })
+		{
+			Game.Click("Btn_" + option + "Off");
+			Assert.False(Shown(option + "Open"));
+			Game.Click("Btn_" + option + "On");
+			Assert.True(Shown(option + "Open"));
+		}
+		Assert.Equal(new[] { 5, 3, 1 }, new[] { Constants.Option.EffectOn_Off, Constants.Option.MusicOn_Off, Constants.Option.VibeOn_Off });
 		Game.Click("Btn_Option");
 		Assert.False(Shown("Option"));
 	}
