@@ -438,6 +438,8 @@ public class PlayerCtrl_Button : MonoBehaviour
 		{
 			foreach (var mc in mobs)
 			{
+				if (mc == null)
+					continue;
 				if (Constants.SELECTED_STAGE_NAME.StartsWith("scStage01"))
 					mc.GetComponentInChildren<MonsterCtrl>().HitMonster(100, false, false);
 				else
@@ -767,7 +769,7 @@ public class PlayerCtrl_Button : MonoBehaviour
 		rollingTime += Time.deltaTime;
 
 		// 그림자 표시 처리
-		if (rollStartTime + rollingDelay + 0.09f > Time.time && rollStartTime + rollingDelay + 0.18f <= Time.time)
+		if (rollStartTime + rollingDelay <= Time.time)
 		{
 			Color co = shadow.color;
 			co.a = 1;
