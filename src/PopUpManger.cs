@@ -398,8 +398,8 @@ public class PopUpManger : MonoBehaviour
 				showNum[1].gameObject.SetActive(true);
 				showNum[1].text = RandomHuiZhang(Constants.NowLev).ToString();
 				showNum[2].gameObject.SetActive(true);
-				// In tier 3 the weapon sprite is set on the box, but in tier 4 it is set on
-				// showNum[2]. The weapon is granted either way.
+				// In tiers 3 and 4 the weapon sprite is set on the box. The weapon is granted in
+				// both tiers.
 				box[2].transform.GetComponent<UISlicedSprite>().spriteName = RandomWuqi(Constants.NowLev);
 				break;
 			case 4:
@@ -412,7 +412,7 @@ public class PopUpManger : MonoBehaviour
 				showNum[1].gameObject.SetActive(true);
 				showNum[1].text = RandomHuiZhang(Constants.NowLev).ToString();
 				showNum[2].gameObject.SetActive(true);
-				showNum[2].transform.GetComponent<UISlicedSprite>().spriteName = RandomWuqi(Constants.NowLev);
+				box[2].transform.GetComponent<UISlicedSprite>().spriteName = RandomWuqi(Constants.NowLev);
 				showNum[3].gameObject.SetActive(true);
 				showNum[3].text = RandomZuanshi(Constants.NowLev).ToString();
 				break;
@@ -423,7 +423,7 @@ public class PopUpManger : MonoBehaviour
 			Constants.isNormalGame = true;
 		}
 
-		if(UIManager.ClearSmooth==null)
+		if(UIManager.ClearSmooth!=null)
 		{
 			UIManager.ClearSmooth.SetActive(true);
 		}
