@@ -256,7 +256,7 @@ public class RankingCtrl : MonoBehaviour
 
         if (PlayerPrefs.GetInt("optionInit") == 0)
         {
-            PlayerPrefs.SetInt("optionInit", 0);
+            PlayerPrefs.SetInt("optionInit", 1);
             UIManager.option.OptionReset();
         }
         else
