@@ -44,6 +44,7 @@ public class RumbleBoomDie : MonoBehaviour {
         {
             foreach (GameObject enemy in taggedGameObjects)
             {
+                if (enemy == null) continue;
                 // The damage component differs per stage, so only monsters in scStage01 or
                 // scStage02 are hit; other scenes take none.
                 if (Application.loadedLevelName.Equals("scStage01"))
