@@ -287,8 +287,9 @@ public class ShopItemPluckBtnManager : MonoBehaviour {
 		case TYPE_COUPON_NOMAL_PET :
 			NomalPetPluck(type);
 			break;
-		// TYPE_SPECIAL_ITEM_1 has no case and is ignored. Treasure goes through ShopBuyItem like
+		// Treasure goes through ShopBuyItem like
 		// the other draws.
+		case TYPE_SPECIAL_ITEM_1:
 		case TYPE_SPECIAL_ITEM_2:
 		case TYPE_SPECIAL_ITEM_3:
 		case TYPE_SPECIAL_ITEM_4:
