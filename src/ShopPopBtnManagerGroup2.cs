@@ -208,14 +208,13 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                     manager.ChaLevel2.gameObject.SetActive(true);
                     manager.ChaLevel2.color = new Color(0.4f, 0.2f, 0.2f, 255f);
 
-                    // Checking .gameObject on a missing reference throws before the null test, so
-                    // unlike the other branches this only works when HoldRyn_B is assigned.
-                    if (manager.HoldRyn_B.gameObject != null)
+                    // A missing hold overlay is skipped, as in the other branches.
+                    if (manager.HoldRyn_B != null)
                     {
                         UIManager.Ryn_B = true;
                         manager.HoldRyn_B.gameObject.SetActive(false);
                     }
-                    if (manager.HoldRyn_C.gameObject != null)
+                    if (manager.HoldRyn_C != null)
                     {
                         UIManager.Ryn_C = true;
                         manager.HoldRyn_C.gameObject.SetActive(false);
@@ -319,12 +318,12 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                     // Repeats the label and button changes made at the top of this branch.
                     manager.label3.text = string.Format(WildShotConstController.getText(14023));
                     manager.btnBg3.GetComponent<UISprite>().spriteName = "btn_select_push";
-                    if (manager.HoldRina_B.gameObject != null)
+                    if (manager.HoldRina_B != null)
                     {
                         UIManager.Rina_B = true;
                         manager.HoldRina_B.gameObject.SetActive(false);
                     }
-                    if (manager.HoldRina_C.gameObject != null)
+                    if (manager.HoldRina_C != null)
                     {
                         UIManager.Rina_C = true;
                         manager.HoldRina_C.gameObject.SetActive(false);
