@@ -522,8 +522,8 @@ public class Constants : MonoBehaviour {
         }
         else
         {
-            selectedCharacter.ItemIdx2 = (int)SkillIdx;
-            skill3 = getItem(selectedCharacter.ItemIdx1);
+            selectedCharacter.ItemIdx3 = (int)SkillIdx;
+            skill3 = getItem(selectedCharacter.ItemIdx3);
             constSkill3 = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, skill3.ItemIdx);
         }
 	}

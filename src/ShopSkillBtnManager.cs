@@ -116,7 +116,7 @@ public class ShopSkillBtnManager : MonoBehaviour {
 		{
 			Debug.Log("장착성공");
 
-			Constants.changeSkill(Constants.weapon.Idx,type);
+			Constants.changeSkill(idx,type);
 			
 			if(type == 0)
 			{
@@ -138,8 +138,9 @@ public class ShopSkillBtnManager : MonoBehaviour {
 
 	public void SkillSell(long idx)
 	{
-		// Selling is refused when the item matches the equipped weapon's Idx.
-		if(Constants.weapon.Idx == Constants.getItem(idx).Idx)
+		// Selling is refused when the item matches the equipped weapon's Idx or an equipped skill slot.
+		if(Constants.weapon.Idx == Constants.getItem(idx).Idx
+			|| Constants.selectedCharacter.ItemIdx1 == idx || Constants.selectedCharacter.ItemIdx2 == idx || Constants.selectedCharacter.ItemIdx3 == idx)
 		{
 			Debug.Log("현재 장착하고 있는 아이템이라서 판매 못함");
 			return;

@@ -184,7 +184,13 @@ public class InventoryTests : GameTest
 		Assert.Equal("Rosy Burst", Text("Skill_side/SkillName"));
 		Game.Click("Btn_SkillWear1");
 		Assert.Equal("ico_skill_01", SpriteName("Skill_side/Skill1"));
+		Assert.Equal(2, Constants.selectedCharacter.ItemIdx1);
+		Game.Click("Btn_SkillWear3");
+		Assert.Equal(2, Constants.selectedCharacter.ItemIdx3);
 
+		// The equipped skill is not sold; the other one is.
+		Game.Click("Panel_Skill/SkillGrid/2/Btn_SkillSell");
+		Assert.NotNull(Constants.getItem(2));
 		Game.Click("Panel_Skill/SkillGrid/3/Btn_SkillSell");
 		Assert.Null(Constants.getItem(3));
 		Assert.False(Shown("SkillGrid/3"));
