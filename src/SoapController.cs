@@ -31,18 +31,18 @@ public class SoapController : MonoBehaviour
     }
 
     /// <summary>
-    /// The loop spins on the main thread and Time.time does not advance within a frame, so the
-    /// timeout cannot end it; each pass also starts a new coroutine. It returns "n/a" if the
+    /// The loop blocks the main thread until the request finishes or the timeout, measured in
+    /// real time, elapses. It returns "n/a" if the
     /// request has not finished.
     /// </summary>
     public string RequestSync(string url, float timeout)
     {
         Debug.Log("Start Sync URL request: " + Time.time + " seconds");
         WWW www = CreateRequest(url);
-        float stopTime = Time.time + timeout;
-        while (!www.isDone && (stopTime > Time.time))
+        float stopTime = Time.realtimeSinceStartup + timeout;
+        while (!www.isDone && (stopTime > Time.realtimeSinceStartup))
         {
-            StartCoroutine(IEWaitaSec(www, stopTime));
+            System.Threading.Thread.Sleep(0);
         }
         Debug.Log("Finished Sync URL request: " + Time.time + " seconds");
 
@@ -88,7 +88,10 @@ public class SoapController : MonoBehaviour
 
         if (callback != null)
         {
-            callback(www.text, www.error);
+            if (www.isDone)
+                callback(www.text, www.error);
+            else
+                callback(null, "Timeout");
             callback = null;
         }
     }
