@@ -457,8 +457,9 @@ public class WildShotConstController : RootController {
                 strs = tempStr.Split(separator, System.StringSplitOptions.RemoveEmptyEntries);
 
                 // Skips the key name plus its closing quote, colon and opening quote (8 + 3 = 11
-                // characters) and drops the final character; with no spaces, "StringKR":"abc"}
-                // yields abc". Any whitespace layout would shift this.
+                // characters) and drops the final character after trimming any closing brace; with
+                // no spaces, "StringKR":"abc"} yields abc. Any whitespace layout would shift this.
+                tempStr = tempStr.TrimEnd().TrimEnd('}');
                 tempStr2 = tempStr.Substring(tempStr.IndexOf("StringKR") + 11, tempStr.Length - tempStr.IndexOf("StringKR") - 11 - 1);
 
                 // Int16.Parse throws on a value above 32767 or on anything that isn't a number,
