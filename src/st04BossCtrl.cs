@@ -454,6 +454,7 @@ public class st4BossCtrl : MonoBehaviour {
 	IEnumerator resetIdle(float time)
 	{
 		yield return new WaitForSeconds(time);
+		if(deadFlag) yield break;
 		startPlayIdle();
 		iTween.ScaleTo(gameObject,myScale,1.5f);
 	}
