@@ -92,7 +92,13 @@ public class stageLogImport : MonoBehaviour
             WWW reader = new WWW(filepathIncludingFileName);
             while(!reader.isDone) { }
             temp = reader.text;
-            patternArray = temp.Split('\n');
+            foreach (var line in temp.Split('\n'))
+            {
+                if (line.Trim().Length == 0 || line.StartsWith("/*")) // 확인 주석.
+                    continue;
+                patternLine.Add(line);
+            }
+            patternArray = patternLine.ToArray();
         }
         // 몬스터 직접 소환 실행.
         foreach (var t in patternArray)
@@ -154,7 +160,13 @@ public class stageLogImport : MonoBehaviour
             WWW reader = new WWW(filepathIncludingFileName);
             while(!reader.isDone) { }
             temp = reader.text;
-            spwanArray = temp.Split('\n');
+            foreach (var line in temp.Split('\n'))
+            {
+                if (line.Trim().Length == 0 || line.StartsWith("/*")) // 확인 주석.
+                    continue;
+                spwanLine.Add(line);
+            }
+            spwanArray = spwanLine.ToArray();
         }
         // 몬스터 직접 소환 실행.
         foreach (var t in spwanArray)
