@@ -188,25 +188,25 @@ public class AimCtrlAutoTarget : MonoBehaviour {
 				ConstItem ITEM = null;
 				switch(Constants.selectedCharacterType) {
 					case WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY:
-						ITEM = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 376);
+						ITEM = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 376);
 						break;
 					
 					case WildShotConstController._CharacterType.CHARACTER_TYPE_RYN:
-						ITEM = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 377);
+						ITEM = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 377);
 						break;
 					
 					case WildShotConstController._CharacterType.CHARACTER_TYPE_RINA:
-						ITEM = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 378);
+						ITEM = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 378);
 						break;
 					
 					case WildShotConstController._CharacterType.CHARACTER_TYPE_MAX:
-						ITEM = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 379);
+						ITEM = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 379);
 						break;
 				} 
 				
 				// Value2 is read as per-mille, so a Value2 of 1500 multiplies damage by 1.5. ITEM
 				// stays null for any character type not listed in the switch.
-				bulletDmg *= ((float)(ITEM.Value2)/1000f);
+				bulletDmg *= (ITEM.Value2/1000f);
 
 			}
 			

@@ -143,7 +143,7 @@ public class ApperUI : MonoBehaviour {
 		}
 		else
 		{
-			apperList[(int)Constants.user.ContinuityLogin].transform.FindChild("Check").gameObject.SetActive(true);
+			apperList[Constants.user.ContinuityLogin].transform.FindChild("Check").gameObject.SetActive(true);
 		}
 		
 		yield return new WaitForSeconds(1f);

@@ -24,28 +24,28 @@ public class BuffItemMgr : MonoBehaviour {
     {
         // The shop indices are not in label order: Buff1 uses 38, Buff4 uses 39 and Buff5 uses 37,
         // so each label must keep its own index.
-        Buff1Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            38)).Price.ToString();
+        Buff1Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            38).Price.ToString();
 
-        Buff2Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            41)).Price.ToString();
-        Buff3Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            44)).Price.ToString();
-        Buff4Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            39)).Price.ToString();
-        Buff5Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            37)).Price.ToString();
-        Buff6Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            42)).Price.ToString();
-        Buff7Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            43)).Price.ToString();
-        Buff8Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            40)).Price.ToString();
-        Buff9Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            48)).Price.ToString();
-        Buff10Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            49)).Price.ToString();
-        Buff11Price.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
-            50)).Price.ToString();
+        Buff2Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            41).Price.ToString();
+        Buff3Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            44).Price.ToString();
+        Buff4Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            39).Price.ToString();
+        Buff5Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            37).Price.ToString();
+        Buff6Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            42).Price.ToString();
+        Buff7Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            43).Price.ToString();
+        Buff8Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            40).Price.ToString();
+        Buff9Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            48).Price.ToString();
+        Buff10Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            49).Price.ToString();
+        Buff11Price.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,
+            50).Price.ToString();
     }
 }

@@ -222,7 +222,7 @@ public class Constants : MonoBehaviour {
 
 	public static int getAttackPower() {
 		weapon = getItem(selectedCharacter.WeaponIdx);
-		constWeapon = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, weapon.ItemIdx);
+		constWeapon = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, weapon.ItemIdx);
 		Utils.Log("selectedCharacter.CharLevel=" + selectedCharacter.CharLevel);
 		Utils.Log("selectedCharacter.LevelUPAAP=" + selectedConstCharacter.LevelUPAAP);
 		Utils.Log("selectedCharacter.AddAttackPower=" + selectedConstCharacter.AddAttackPower);
@@ -259,7 +259,7 @@ public class Constants : MonoBehaviour {
 	
 	public static float getAttackSpeed() {
 		weapon = getItem(selectedCharacter.WeaponIdx);
-		constWeapon = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, weapon.ItemIdx);
+		constWeapon = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, weapon.ItemIdx);
 		
 		// Worked out at every level; the integer division steps it every three levels.
 		// Example: level 7 gives 5 + 2 * Value2 / 1000.
@@ -318,7 +318,7 @@ public class Constants : MonoBehaviour {
 	
 	public static int getMagazine() {
 		try {
-			Item weapon = (Item)getItem(selectedCharacter.WeaponIdx);
+			Item weapon = getItem(selectedCharacter.WeaponIdx);
 			// Worked out at every level; the integer division steps it every three levels.
 			// Example: level 4, Magazine 20, weapon Value3 10 gives 5 + 20 + 10 = 35.
 			magazine = (5 * ((selectedCharacter.CharLevel - 1) / 3)) + selectedConstCharacter.Magazine + weapon.Value3; //기본값
@@ -476,12 +476,12 @@ public class Constants : MonoBehaviour {
 			 select t).FirstOrDefault();
 		
 		// Throws if characterList has no character of this type.
-		selectedConstCharacter = (ConstCharacter)WildShotConstController.info<ConstCharacter>(WildShotConstController._ListType.Character, selectedCharacter.Type);
-		weapon = (Item)getItem(selectedCharacter.WeaponIdx);
+		selectedConstCharacter = WildShotConstController.info<ConstCharacter>(WildShotConstController._ListType.Character, selectedCharacter.Type);
+		weapon = getItem(selectedCharacter.WeaponIdx);
 		constWeapon = getConstItem(weapon.ItemIdx);
 		constItemLevelUp = getConstLevelUp(weapon.ItemLevel);
-		armor = (Item)getItem(selectedCharacter.ArmorIdx);
-		pet = (Item)getItem(selectedCharacter.PetIdx);
+		armor = getItem(selectedCharacter.ArmorIdx);
+		pet = getItem(selectedCharacter.PetIdx);
 		constPet = (pet != null) ? getConstItem(pet.ItemIdx) : null;
 
 		getAttackPower();
@@ -494,8 +494,8 @@ public class Constants : MonoBehaviour {
 	public static void changeWeapon(long WeaponIdx) {
 		selectedCharacter.WeaponIdx = WeaponIdx;
 
-		weapon = (Item)getItem(selectedCharacter.WeaponIdx);
-		constWeapon = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, weapon.ItemIdx);
+		weapon = getItem(selectedCharacter.WeaponIdx);
+		constWeapon = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, weapon.ItemIdx);
 		constWeapon = getConstItem(constWeapon.Idx);
 		constItemLevelUp = getConstLevelUp(weapon.ItemLevel);
 	}
@@ -503,8 +503,8 @@ public class Constants : MonoBehaviour {
 	public static void changePet(long PetIdx) {
 		selectedCharacter.PetIdx = PetIdx;
 
-		pet = (Item)getItem(selectedCharacter.PetIdx);
-		constPet = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, pet.ItemIdx);
+		pet = getItem(selectedCharacter.PetIdx);
+		constPet = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, pet.ItemIdx);
 	}
 
 	public static void changeSkill(long SkillIdx, int inum) {
@@ -512,29 +512,29 @@ public class Constants : MonoBehaviour {
         {
          selectedCharacter.ItemIdx1 = (int)SkillIdx;
          skill1 = getItem(selectedCharacter.ItemIdx1);
-         constSkill1 = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, skill1.ItemIdx);
+         constSkill1 = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, skill1.ItemIdx);
         }
         else if(inum == 1)
         {
             selectedCharacter.ItemIdx2 = (int)SkillIdx;
             skill2 = getItem(selectedCharacter.ItemIdx2);
-            constSkill2 = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, skill2.ItemIdx);
+            constSkill2 = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, skill2.ItemIdx);
         }
         else
         {
             selectedCharacter.ItemIdx3 = (int)SkillIdx;
             skill3 = getItem(selectedCharacter.ItemIdx3);
-            constSkill3 = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, skill3.ItemIdx);
+            constSkill3 = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, skill3.ItemIdx);
         }
 	}
 
 	public static ConstLevelUp getConstLevelUp(int level) {
 		return
-		(ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, (level+1));
+		WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, (level+1));
 	}
 	
 	private static ConstItem getConstItem(int itemIdx) {
-		return (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, itemIdx);
+		return WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, itemIdx);
 	}
 	
 	public static bool enableBuyCharacter(WildShotConstController._CharacterType CharacterType) {

@@ -622,7 +622,7 @@ public class GameManager01 : MonoBehaviour
 		int resultType = 68;
 		
 		//각 요구 점수이상 받을 경우....
-		float clearRateForMonster = (float)huntingMonster / (float)totalMonsterInStage;
+		float clearRateForMonster = huntingMonster / (float)totalMonsterInStage;
 		
 		// The first grade is reached at the configured value or above (a boss level kills one more
 		// than its count); the next two grades use strict greater-than.

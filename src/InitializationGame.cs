@@ -157,7 +157,7 @@ public class InitializationGame : MonoBehaviour {
 			};
 		
 		
-		Constants.constPet = ( ConstItem )WildShotConstController.info< ConstItem >( WildShotConstController._ListType.Item, Constants.pet.ItemIdx );
+		Constants.constPet = WildShotConstController.info< ConstItem >( WildShotConstController._ListType.Item, Constants.pet.ItemIdx );
 
 		#endregion
 
@@ -198,7 +198,7 @@ public class InitializationGame : MonoBehaviour {
 		#region 캐릭터
 
 		Constants.selectedCharacterType = WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY;
-		ConstCharacter tempConstCharRosy = (ConstCharacter)WildShotConstController.info<ConstCharacter> (WildShotConstController._ListType.Character, 1);
+		ConstCharacter tempConstCharRosy = WildShotConstController.info<ConstCharacter> (WildShotConstController._ListType.Character, 1);
 
 		Constants.selectedCharacter = new Character()
 		{
@@ -224,7 +224,7 @@ public class InitializationGame : MonoBehaviour {
 			HP						= 200,
 			Exp						= 0
 		};
-		Constants.selectedConstCharacter = ( ConstCharacter )WildShotConstController.info< ConstCharacter >( WildShotConstController._ListType.Character, Constants.selectedCharacter.Type );
+		Constants.selectedConstCharacter = WildShotConstController.info< ConstCharacter >( WildShotConstController._ListType.Character, Constants.selectedCharacter.Type );
 
 
 		#endregion
@@ -232,7 +232,7 @@ public class InitializationGame : MonoBehaviour {
 
 		#region 무기
 
-		ConstItem	weaponConst				= (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,	1);
+		ConstItem	weaponConst				= WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,	1);
 		Constants.weapon = new Item()
 		{
 				Idx			= 1,
@@ -249,7 +249,7 @@ public class InitializationGame : MonoBehaviour {
 
 
 		
-		Constants.constWeapon = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,	1);
+		Constants.constWeapon = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,	1);
 		
 		Constants.constItemLevelUp = Constants.getConstLevelUp (1);
 		

@@ -58,7 +58,7 @@ public class ItemButton : MonoBehaviour
 		vPosy = 50;
 		pay_Label.color = new Color (1, 1, 1, alpha);
 		itemPrice = 0;
-		itemPrice = ((ConstShop)WildShotConstController.info <ConstShop>(WildShotConstController._ListType.Shop,myItemNum)).Price;
+		itemPrice = WildShotConstController.info <ConstShop>(WildShotConstController._ListType.Shop,myItemNum).Price;
 		Constants.TotalBuffPrice = 0;
 
 		// The price is truncated to int for both the check and the charge. Only a select is held

@@ -76,9 +76,9 @@ public class ItemRemodel : MonoBehaviour {
     {
         UIManager.help_type = UIManager.HELP_TYPE.HELP_REMODEL;
 
-        ConstItem thisWeponRef = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+        ConstItem thisWeponRef = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
                                 Constants.getItem(Constants.WeponIdx).ItemIdx);
-        ConstItemGradeup thisWeponRefGradeUp = (ConstItemGradeup)WildShotConstController.info<ConstItemGradeup>(
+        ConstItemGradeup thisWeponRefGradeUp = WildShotConstController.info<ConstItemGradeup>(
             WildShotConstController._ListType.ItemGradeUp, thisWeponRef.Grade);
         
         MainItemIcon1.spriteName = thisWeponRef.ImageString;

@@ -48,7 +48,7 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
                 ItemLevel = byte.Parse(args[9])
             };
 
-            int grade = ((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, TempItem.ItemIdx)).Grade;
+            int grade = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, TempItem.ItemIdx).Grade;
 
             // An item already at its grade's cap level cannot be levelled; grades outside 1 to 4
             // have no cap check.
@@ -110,9 +110,9 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
         }
         else
         {
-            ConstItem thisWeponRef = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+            ConstItem thisWeponRef = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
                                 Constants.getItem(Constants.WeponIdx).ItemIdx);
-            ConstItemGradeup thisWeponRefGradeUp = (ConstItemGradeup)WildShotConstController.info<ConstItemGradeup>(
+            ConstItemGradeup thisWeponRefGradeUp = WildShotConstController.info<ConstItemGradeup>(
                 WildShotConstController._ListType.ItemGradeUp, thisWeponRef.Grade);
 
             // Every one of the four medal counts must reach what the grade needs.
@@ -132,8 +132,8 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
             #region 강화레벨체크
 
             // The weapon must reach level Grade * 5 first, for example level 10 for grade 2.
-            if (Constants.getItem(userWeponIndex).ItemLevel < ((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
-                Constants.getItem(userWeponIndex).ItemIdx)).Grade * 5)
+            if (Constants.getItem(userWeponIndex).ItemLevel < WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+                Constants.getItem(userWeponIndex).ItemIdx).Grade * 5)
             {
 
                 UIManager.PopUpMgr.MessagePopupObj.SetActive(true);
@@ -204,8 +204,8 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
 
                 #region get levelup exp
                 
-                if (((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 
-                    Constants.getItem(Constants.MateList[i]).ItemIdx)).Grade == 1) 
+                if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, 
+                    Constants.getItem(Constants.MateList[i]).ItemIdx).Grade == 1) 
                 {
                     // Material exp is base + base * level / divisor in integer math; with base 10,
                     // level 5 and divisor 10 that is 10 + 5 = 15. Each grade uses its own base.
@@ -216,24 +216,24 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
 
 
                 }
-                else if (((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
-                    Constants.getItem(Constants.MateList[i]).ItemIdx)).Grade == 2)
+                else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+                    Constants.getItem(Constants.MateList[i]).ItemIdx).Grade == 2)
                 {
                     CalExp += (int)WildShotConstController.constValueArray[13]
                     * Constants.getItem(Constants.MateList[i]).ItemLevel
                     / (int)WildShotConstController.constValueArray[19]
                     + (int)WildShotConstController.constValueArray[13];
                 }
-                else if (((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
-                    Constants.getItem(Constants.MateList[i]).ItemIdx)).Grade == 3)
+                else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+                    Constants.getItem(Constants.MateList[i]).ItemIdx).Grade == 3)
                 {
                     CalExp += (int)WildShotConstController.constValueArray[12]
                     * Constants.getItem(Constants.MateList[i]).ItemLevel
                     / (int)WildShotConstController.constValueArray[19]
                     + (int)WildShotConstController.constValueArray[12];
                 }
-                else if (((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
-                    Constants.getItem(Constants.MateList[i]).ItemIdx)).Grade == 4)
+                else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+                    Constants.getItem(Constants.MateList[i]).ItemIdx).Grade == 4)
                 {
                     CalExp += (int)WildShotConstController.constValueArray[11]
                     * Constants.getItem(Constants.MateList[i]).ItemLevel
@@ -266,9 +266,9 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
         else
         {
             long MainItemIdx = Constants.getItem(Constants.StrItemIdx).Idx;
-            Previtem = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+            Previtem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
                     Constants.getItem(Constants.StrItemIdx).ItemIdx);
-            PrevitemGradeUp = (ConstItemGradeup)WildShotConstController.info<ConstItemGradeup>(WildShotConstController._ListType.ItemGradeUp,
+            PrevitemGradeUp = WildShotConstController.info<ConstItemGradeup>(WildShotConstController._ListType.ItemGradeUp,
                 Previtem.Grade);
             UserLocalStorage.ItemGradeUP(MainItemIdx);
             StartCoroutine(GradeupEffect());
@@ -291,24 +291,24 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
         Invoke("CloseAnim", 0.8f);
 
         // Reads the last entry of itemList as the item just upgraded.
-        ConstItem constitem = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+        ConstItem constitem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
                     Constants.itemList[Constants.itemList.Count - 1].ItemIdx);
 
         ConstLevelUp PrevLevUp;
         ConstLevelUp ThisLevUp;
 
-        PrevLevUp = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp,
+        PrevLevUp = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp,
             Constants.itemList[Constants.itemList.Count - 1].ItemLevel + 1);
 
         ThisLevUp = null;
         if (PrevLev < Constants.itemList[Constants.itemList.Count - 1].ItemLevel)
         {
-            ThisLevUp = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp,
+            ThisLevUp = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp,
             Constants.itemList[Constants.itemList.Count - 1].ItemLevel);
         }
         else
         {
-            ThisLevUp = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp,
+            ThisLevUp = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp,
             PrevLev);
         }
         
@@ -339,7 +339,7 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
 
         // An exp cap of 0 gives NaN for 0/0, which is shown as 0; a non-zero exp over a zero cap
         // would be infinity and is not caught here.
-        float TempNum = (float)Constants.itemList[Constants.itemList.Count - 1].Exp / (float)prevMaxExp;
+        float TempNum = Constants.itemList[Constants.itemList.Count - 1].Exp / (float)prevMaxExp;
 
         if (float.IsNaN(TempNum))
         {
@@ -413,7 +413,7 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
         
         UIManager.PopUpMgr.Remodel.SetActive(true);
         
-        ConstItem constitem = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
+        ConstItem constitem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
                     Constants.itemList[Constants.itemList.Count - 1].ItemIdx);
 
 

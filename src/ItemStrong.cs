@@ -93,7 +93,7 @@ public class ItemStrong : MonoBehaviour {
 						materialList[iCount].transform.localPosition = new Vector3(iCount/2*90, (iCount-iCount/2*2) * -100, 0);
 					}
 					
-					ConstItem item = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx);
+					ConstItem item = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx);
 					ushort nameStr = (ushort)item.NameStringIdx;
 				
 					materialList[iCount].transform.FindChild("IconSprite").gameObject.GetComponent<UISprite> ().spriteName = item.ImageString;
@@ -118,16 +118,16 @@ public class ItemStrong : MonoBehaviour {
 			}
 		}
 		//메인 아이템 설정 
-		ConstItem itemIdx = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(Constants.StrItemIdx).ItemIdx);
+		ConstItem itemIdx = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(Constants.StrItemIdx).ItemIdx);
 		// Stats are read from the next level's row, ItemLevel+1, so a level 0 item uses row 1.
-		ConstLevelUp levelIdx = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Constants.getItem(Constants.StrItemIdx).ItemLevel+1);
+		ConstLevelUp levelIdx = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Constants.getItem(Constants.StrItemIdx).ItemLevel+1);
 		
 		// Attack is Value1 scaled by ItemPowerUp per mille; Value1 200 with ItemPowerUp 150 shows
 		// (int)(200*1.15) = 230.
 		MainOptionAtk.text = string.Format(WildShotConstController.getText(14027), (int)((itemIdx.Value1)*(1.0f+(levelIdx.ItemPowerUp*1.0f/1000.0f))));
 		// Integer division: (2000 - Value2)/1000 gives 1 for Value2 from 1 to 1000 and 2 for
 		// Value2 of 0 or below.
-		MainOptionSpeed.text = string.Format(WildShotConstController.getText(15008), (int)((1000 - itemIdx.Value2 + 1000)/1000));
+		MainOptionSpeed.text = string.Format(WildShotConstController.getText(15008), (1000 - itemIdx.Value2 + 1000)/1000);
 		MainOptionSpecial.text = string.Format(WildShotConstController.getText(14036), itemIdx.Value3);
 		
 		MainItemIcon.spriteName = itemIdx.ImageString;

@@ -52,7 +52,7 @@ public class MaterialCheck : MonoBehaviour
 			if( CheckIcon.gameObject != null ) CheckIcon.enabled = true; 
 
 			long idx = UIManager.StringTolong(this.gameObject.name);
-			Constants.MateList.Add( (long)idx );
+			Constants.MateList.Add( idx );
 
             UIManager.Remodel_playBtn.collider.enabled = true;
 
@@ -66,7 +66,7 @@ public class MaterialCheck : MonoBehaviour
 
 			long idx = UIManager.StringTolong(this.gameObject.name);
 			
-			Constants.MateList.Remove( (long)idx );
+			Constants.MateList.Remove( idx );
 
             Constants.StorngPrice -= WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx).Gold;
 		}

@@ -57,10 +57,10 @@ public class MedalBuy : MonoBehaviour {
 		UIEventListener.Get(Medal4Btn).onClick += this.Medal4BtnEvent;
 		
 		// Shop rows 57 to 60 are loaded once here, one per medal button.
-		constShop1 = (ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 57);
-		constShop2 = (ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 58);
-		constShop3 = (ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 59);
-		constShop4 = (ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 60);
+		constShop1 = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 57);
+		constShop2 = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 58);
+		constShop3 = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 59);
+		constShop4 = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 60);
 	}
 
 	/// <summary>

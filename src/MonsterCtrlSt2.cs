@@ -459,10 +459,10 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 				// Heart is tried before bullet, and each pick happens only while dropItem is still
 				// empty, so the first successful roll wins.
 				if(dropItem==null && Random.Range(0f,1f) <= dropHpRate){
-					dropItem=(GameObject)heartPrefab;
+					dropItem=heartPrefab;
 				}
 				if(dropItem==null && Random.Range(0f,1f) <= dropBulletRate){
-					dropItem=(GameObject)itemBulletPrefab;
+					dropItem=itemBulletPrefab;
 				}		
 	
 				selectFlag = true;
@@ -472,10 +472,10 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 			{
 				if(retrunFlag == true){
 					if(dropItem==null && Random.Range(0f,1f) <= dropHpRate){
-						dropItem=(GameObject)heartPrefab;
+						dropItem=heartPrefab;
 					}
 					if(dropItem==null ){
-						dropItem=(GameObject)itemBulletPrefab;
+						dropItem=itemBulletPrefab;
 					}
 				}else
 				DropItem(2);
@@ -502,11 +502,11 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 				// about half the time, and the pocket's value is ten times the base roll, e.g. 25
 				// becomes 250.
 				if (Random.Range (0.0f,0.8f) <= dropHugeRate){
-					dropItem = (GameObject)coinPocketPrefab;
+					dropItem = coinPocketPrefab;
 					
 					myGold *= 10;
 					
-				}else  dropItem = (GameObject)coinPrefab;
+				}else  dropItem = coinPrefab;
 				
 			
 			}

@@ -80,7 +80,7 @@ public class PlayerColliderCtrl : MonoBehaviour
             {
                 // Fever gain is damage times constant slot 50, divided by the original HP and then
                 // truncated; for example with 50 at 100 and HP 500, a hit of 20 adds 4.
-                playerCtrl.feverCount += (int)((float)(damage * (int)WildShotConstController.constValueArray[50]) / (float)originalHP);
+                playerCtrl.feverCount += (int)(damage * (int)WildShotConstController.constValueArray[50] / (float)originalHP);
             }
         }
     }

@@ -39,7 +39,7 @@ public class PlayerLifeController : MonoBehaviour
 		totalHp = Constants.inGameTotalHP;
 		
 		// Starts from the current HP ratio, for example 50 of 200 gives 0.25.
-		hpBar.sliderValue = (float) Constants.inGameCurrentHP / (float) Constants.inGameTotalHP;
+		hpBar.sliderValue = Constants.inGameCurrentHP / (float) Constants.inGameTotalHP;
 		steminaUpdate();
 	}
 	

@@ -636,7 +636,7 @@ public class PopUpManger : MonoBehaviour
 			break;
 		}
 		UserLocalStorage.ShopBuyItem(1, Wuqinum);
-		ConstItem item = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Wuqinum);
+		ConstItem item = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Wuqinum);
 		return item.ImageString;
 	}
 	/// <summary>

@@ -316,7 +316,7 @@ public class RankingCtrl : MonoBehaviour
 
 		#region 레벨 셋팅
 		int[] _cahrExp = WildShotConstController.getConstList<ConstLevelUp>(WildShotConstController._ListType.LevelUp).Select(t => t.CharacterExp).ToArray();
-		int _lv = (int)((float)Constants.selectedCharacter.Exp / (float)_cahrExp[Constants.selectedCharacter.CharLevel] * 100);
+		int _lv = (int)((float)Constants.selectedCharacter.Exp / _cahrExp[Constants.selectedCharacter.CharLevel] * 100);
 
 		Constants.sb.Length= 0;
 		Constants.sb.AppendFormat("{0}{1}", "Lvl. ", Constants.selectedCharacter.CharLevel);
@@ -341,25 +341,25 @@ public class RankingCtrl : MonoBehaviour
         Constants.selectedCharacter = Constants.characterList
             .Where(t => t.Type == (byte)Constants.selectedCharacterType).ToArray()[0];
         Debug.Log(Constants.characterList.Count.ToString());
-        Constants.selectedConstCharacter = (ConstCharacter)WildShotConstController.info<ConstCharacter>(
+        Constants.selectedConstCharacter = WildShotConstController.info<ConstCharacter>(
             WildShotConstController._ListType.Character,
             Constants.selectedCharacter.Type);
 
 
 
         Constants.weapon = Constants.getItem(Constants.selectedCharacter.WeaponIdx);
-        Constants.constWeapon = (ConstItem)WildShotConstController.info<ConstItem>(
+        Constants.constWeapon = WildShotConstController.info<ConstItem>(
             WildShotConstController._ListType.Item,
             Constants.weapon.ItemIdx);
 
-        Constants.constItemLevelUp = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(
+        Constants.constItemLevelUp = WildShotConstController.info<ConstLevelUp>(
             WildShotConstController._ListType.LevelUp,
             Constants.weapon.ItemLevel + 1);
 
         Constants.skill1 = Constants.getItem(Constants.selectedCharacter.ItemIdx1);
         if (Constants.skill1 != null)
         {
-            Constants.constSkill1 = (ConstItem)WildShotConstController.info<ConstItem>(
+            Constants.constSkill1 = WildShotConstController.info<ConstItem>(
                 WildShotConstController._ListType.Item,
                 Constants.skill1.ItemIdx);
         }
@@ -367,7 +367,7 @@ public class RankingCtrl : MonoBehaviour
         Constants.skill2 = Constants.getItem(Constants.selectedCharacter.ItemIdx2);
         if (Constants.skill2 != null)
         {
-            Constants.constSkill2 = (ConstItem)WildShotConstController.info<ConstItem>(
+            Constants.constSkill2 = WildShotConstController.info<ConstItem>(
                 WildShotConstController._ListType.Item,
                 Constants.skill2.ItemIdx);
         }
@@ -375,7 +375,7 @@ public class RankingCtrl : MonoBehaviour
         Constants.skill3 = Constants.getItem(Constants.selectedCharacter.ItemIdx3);
         if (Constants.skill3 != null)
         {
-            Constants.constSkill3 = (ConstItem)WildShotConstController.info<ConstItem>(
+            Constants.constSkill3 = WildShotConstController.info<ConstItem>(
                 WildShotConstController._ListType.Item,
                 Constants.skill3.ItemIdx);
         }
@@ -383,7 +383,7 @@ public class RankingCtrl : MonoBehaviour
         Constants.pet = Constants.getItem(Constants.selectedCharacter.PetIdx);
         if (Constants.pet != null)
         {
-            Constants.constPet = (ConstItem)WildShotConstController.info<ConstItem>(
+            Constants.constPet = WildShotConstController.info<ConstItem>(
                 WildShotConstController._ListType.Item,
                 Constants.pet.ItemIdx);
         }

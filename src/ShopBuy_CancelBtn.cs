@@ -585,7 +585,7 @@ public class ShopBuy_CancelBtn : MonoBehaviour
     /// </summary>
     public void LifeBuy(int ShopType)
     {
-        _shop = (ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, ShopType);
+        _shop = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, ShopType);
         switch (ShopType)
         {
             case 45:

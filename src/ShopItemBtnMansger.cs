@@ -58,38 +58,38 @@ public class ShopItemBtnMansger : MonoBehaviour {
 				else{itemObjList[iCount].transform.localPosition = new Vector3((iCount/3)*90, (iCount-(iCount/3)*3) * -100, -20);}
 				
 				itemObjList[iCount].transform.FindChild("IconSprite").gameObject.GetComponent<UISprite> ().spriteName 
-				= ((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).ImageString;
+				= WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).ImageString;
 				itemObjList[iCount].name = curItem.Idx.ToString();
 				
-				typeNum = (ushort)((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).NameStringIdx;
+				typeNum = (ushort)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).NameStringIdx;
 			
 				if(Constants.getItem(curItem.Idx).ItemLevel>0){
 					itemObjList[iCount].transform.FindChild("ItemName").gameObject.GetComponent<UILabel> ().text = string.Format(WildShotConstController.getText(typeNum))+" + "+Constants.getItem(curItem.Idx).ItemLevel;
 				}else{
 					itemObjList[iCount].transform.FindChild("ItemName").gameObject.GetComponent<UILabel> ().text = string.Format(WildShotConstController.getText(typeNum));
 				}
-				itemObjList[iCount].transform.FindChild("IconLevSprite").gameObject.GetComponent<UISprite> ().spriteName = UIManager.frameName[((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).Grade-1];
+				itemObjList[iCount].transform.FindChild("IconLevSprite").gameObject.GetComponent<UISprite> ().spriteName = UIManager.frameName[WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).Grade-1];
 				itemObjList[iCount].SetActive (true);
 				
 				// Only the currently equipped weapon fills the detail panel and records its Idx in
 				// Constants.WeponIdx, which the strengthen view later excludes.
 				if(Constants.weapon.Idx == curItem.Idx){
-					if(((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).CharacterType == 1){
+					if(WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).CharacterType == 1){
 						itemObjList[iCount].GetComponent<ShopItemInfo>().charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13001));
-					}else if(((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).CharacterType == 2){
+					}else if(WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).CharacterType == 2){
 						itemObjList[iCount].GetComponent<ShopItemInfo>().charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13002));
-					}else if(((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).CharacterType == 3){
+					}else if(WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).CharacterType == 3){
 						itemObjList[iCount].GetComponent<ShopItemInfo>().charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13003));
-					}else if(((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).CharacterType == 4){
+					}else if(WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).CharacterType == 4){
 						itemObjList[iCount].GetComponent<ShopItemInfo>().charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13004));
-					}else if(((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).CharacterType == 5){
+					}else if(WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).CharacterType == 5){
 						itemObjList[iCount].GetComponent<ShopItemInfo>().charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13005));
 					}
 					
 					Constants.WeponIdx = curItem.Idx;
 					itemObjList[iCount].transform.FindChild("IconCheck").gameObject.SetActive(true);
 					itemObjList[iCount].transform.FindChild("IconSpriteFrame").gameObject.SetActive(true);
-					typeNum = (ushort)((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).NameStringIdx;
+					typeNum = (ushort)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).NameStringIdx;
 					if(Constants.getItem(curItem.Idx).ItemLevel>0){
 						itemObjList[iCount].GetComponent<ShopItemInfo>().itemName.text = string.Format(WildShotConstController.getText(typeNum))+"+"+Constants.getItem(curItem.Idx).ItemLevel;
 					}else{
@@ -97,13 +97,13 @@ public class ShopItemBtnMansger : MonoBehaviour {
 					}
 					
 					
-					ConstItem itemIdx = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx);
+					ConstItem itemIdx = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx);
 					// Like the strengthen view, the detail stats read the next level's row,
 					// ItemLevel+1.
-					ConstLevelUp levelIdx = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, curItem.ItemLevel+1);
+					ConstLevelUp levelIdx = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, curItem.ItemLevel+1);
 					
 					itemObjList[iCount].GetComponent<ShopItemInfo>().attAck.text = string.Format(WildShotConstController.getText(14027), (int)((itemIdx.Value1)*(1.0f+(levelIdx.ItemPowerUp*1.0f/1000.0f))));
-					itemObjList[iCount].GetComponent<ShopItemInfo>().shotSpeed.text = string.Format(WildShotConstController.getText(15008), (int)((1000 - itemIdx.Value2 + 1000)/1000));
+					itemObjList[iCount].GetComponent<ShopItemInfo>().shotSpeed.text = string.Format(WildShotConstController.getText(15008), (1000 - itemIdx.Value2 + 1000)/1000);
 					itemObjList[iCount].GetComponent<ShopItemInfo>().speCial.text = string.Format(WildShotConstController.getText(14036), itemIdx.Value3);
 					itemObjList[iCount].GetComponent<ShopItemInfo>().option.text = string.Format(WildShotConstController.getText((ushort)itemIdx.DescStringIdx));
 					
@@ -115,7 +115,7 @@ public class ShopItemBtnMansger : MonoBehaviour {
 					for(int i= 0; i < 6; i++){
 						itemObjList[iCount].GetComponent<ShopItemInfo>().StarList[i].SetActive(false);
 					}
-					for(int i = 0; i < ((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx)).Grade; i++){
+					for(int i = 0; i < WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx).Grade; i++){
 						itemObjList[iCount].GetComponent<ShopItemInfo>().StarList[i].SetActive(true);
 					}
 				}else{
@@ -170,7 +170,7 @@ public class ShopItemBtnMansger : MonoBehaviour {
 		int[] CharacterExp = WildShotConstController.getConstList<ConstLevelUp>(WildShotConstController._ListType.LevelUp).Select (t => t.CharacterExp).ToArray ();
 		// Progress is Exp over the CharacterExp entry at the current level; Exp 30 against 120
 		// shows 25%.
-		float m_exp = Constants.selectedCharacter.Exp/(float)CharacterExp[Constants.selectedCharacter.CharLevel];
+		float m_exp = Constants.selectedCharacter.Exp/CharacterExp[Constants.selectedCharacter.CharLevel];
 		int m_iExp = (int)(m_exp*100);
 		
 		UIManager.rank.level.text = "Lvl. "+Constants.selectedCharacter.CharLevel + " ("+m_iExp+"%)";
@@ -200,7 +200,7 @@ public class ShopItemBtnMansger : MonoBehaviour {
 		UIManager.PopUpMgr.SellPopUpObj.SetActive (true);
 		print ("222");
 		UIManager.PopUpMgr.BlackOut2.gameObject.SetActive(true);
-		typeNum = (ushort)((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx)).NameStringIdx;
+		typeNum = (ushort)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx).NameStringIdx;
 		
 		if(Constants.getItem(idx).ItemLevel>0){
 			UIManager.PopUpMgr.SellLabel.text = string.Format(WildShotConstController.getText(typeNum)+"+"+Constants.getItem(idx).ItemLevel);
@@ -208,12 +208,12 @@ public class ShopItemBtnMansger : MonoBehaviour {
 			UIManager.PopUpMgr.SellLabel.text = string.Format(WildShotConstController.getText(typeNum));
 		}
 		
-		UIManager.PopUpMgr.SellPriceLabel.text = ((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx)).Gold.ToString();
+		UIManager.PopUpMgr.SellPriceLabel.text = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx).Gold.ToString();
 		// SellIdx and SellItemGold are stored for iTemSellPlay, which runs after the player
 		// confirms.
 		Constants.SellIdx = idx;
 		
-		Constants.SellItemGold = ((ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx)).Gold;
+		Constants.SellItemGold = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx).Gold;
 	}
 	
 	//판매자 결정시 발동 함수(판매자 유/무 알림 후 ok 를 누를시 발동)
@@ -278,18 +278,18 @@ public class ShopItemBtnMansger : MonoBehaviour {
 	
 	void InfoSetting(long idx){
 		
-		ConstItem itemInfo = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx);
+		ConstItem itemInfo = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(idx).ItemIdx);
 		UIManager.itemStr.MainItemIcon.spriteName = itemInfo.ImageString;
 		ConstLevelUp levelUp = null;
 		// Level 0 items use row 1 for their max experience, others the row for their current
 		// level.
 		if(Constants.getItem(idx).ItemLevel < 1)
 		{
-			levelUp = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Constants.getItem(idx).ItemLevel + 1);
+			levelUp = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Constants.getItem(idx).ItemLevel + 1);
 		}
 		else
 		{
-			levelUp = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Constants.getItem(idx).ItemLevel);
+			levelUp = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Constants.getItem(idx).ItemLevel);
 		}
 		
 		float expGauge = 0.0f;
@@ -318,7 +318,7 @@ public class ShopItemBtnMansger : MonoBehaviour {
 				break;
 		}
 			
-		expGauge = ((float)Constants.getItem(idx).Exp / (float)itemMaxEXP);
+		expGauge = (Constants.getItem(idx).Exp / (float)itemMaxEXP);
 		// Exp 0 over max 0 gives NaN, shown as 0%; a nonzero Exp over 0 gives infinity and is not
 		// caught here.
 		if(float.IsNaN(expGauge))
@@ -327,14 +327,14 @@ public class ShopItemBtnMansger : MonoBehaviour {
 		}
 		
 		ExpLabel.text = (int)(expGauge * 100) + "%";
-		((UISlider)ExpSprite).GetComponent<UISlider>().sliderValue = expGauge;
+		ExpSprite.GetComponent<UISlider>().sliderValue = expGauge;
 		UIManager.PopUpMgr.ExpGauge.sliderValue = expGauge;
 		
 		// A full or overflowing gauge wraps: 1.25 shows 0.25 on the slider, while the label still
 		// reads 125%.
 		if(expGauge >= 1.0f)
 		{
-			((UISlider)ExpSprite).GetComponent<UISlider>().sliderValue = expGauge - 1.0f;
+			ExpSprite.GetComponent<UISlider>().sliderValue = expGauge - 1.0f;
 		}
 		
 		if(expGauge > 1.0f)

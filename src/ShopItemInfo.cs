@@ -72,15 +72,15 @@ public class ShopItemInfo : MonoBehaviour
                     // remodel buttons, so it must be set before any of them is used.
                     Constants.WeponIdx = item.Idx;
 
-                    if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == (byte)1)
+                    if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == 1)
                         charType.text = string.Format(WildShotConstController.getText(14025),  WildShotConstController.getText(13001));
-                    else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == (byte)2)
+                    else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == 2)
                         charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13002));
-                    else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == (byte)3)
+                    else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == 3)
                         charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13003));
-                    else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == (byte)4)
+                    else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == 4)
                         charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13004));
-                    else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == (byte)5)
+                    else if (WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).CharacterType == 5)
                         charType.text = string.Format(WildShotConstController.getText(14025), WildShotConstController.getText(13005));
 
                     // Wear is only enabled when the item's CharacterType matches the selected
@@ -107,12 +107,12 @@ public class ShopItemInfo : MonoBehaviour
                         itemName.text = string.Format(WildShotConstController.getText(itemNameStr));
                     }
 
-                    ConstItem resultRow = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx);
+                    ConstItem resultRow = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx);
                     // The LevelUp row is keyed by level + 1, so a level 0 item reads row 1.
-                    ConstLevelUp Row = (ConstLevelUp)WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, item.ItemLevel + 1);
+                    ConstLevelUp Row = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, item.ItemLevel + 1);
                     // ItemPowerUp is in thousandths: Value1 100 with ItemPowerUp 150 gives 100 *
                     // 1.15 = 115, truncated to int.
-                    attAck.text = string.Format(WildShotConstController.getText(14027), ((int)((float)resultRow.Value1 * (1 + ((float)Row.ItemPowerUp / 1000)))));
+                    attAck.text = string.Format(WildShotConstController.getText(14027), ((int)(resultRow.Value1 * (1 + ((float)Row.ItemPowerUp / 1000)))));
                     // Integer math: Value2 500 gives (500 + 1000) / 1000 = 1, so any Value2 from 1
                     // to 1000 shows 1.
                     shotSpeed.text = string.Format(WildShotConstController.getText(15008), ((1000 - resultRow.Value2) + 1000) / 1000);

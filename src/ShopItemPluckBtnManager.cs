@@ -67,7 +67,7 @@ public class ShopItemPluckBtnManager : MonoBehaviour {
 					// types 17 to 20 also need Shop rows. Nothing here stops Ruby going below
 					// zero.
 					Constants.user.Ruby = Constants.user.Ruby - (int)
-	                ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type)).Price;
+	                WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type).Price;
 					UIManager.PopUpMgr.Ruby.text = Constants.user.Ruby.ToString ();
 				}
 				// SetPluckItem reads ClientController.buyItem, so ShopBuyItem must have set it
@@ -83,7 +83,7 @@ public class ShopItemPluckBtnManager : MonoBehaviour {
 				else
 				{
 					Constants.user.Gold = Constants.user.Gold - (int)
-	                ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type)).Price;
+	                WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type).Price;
 					UIManager.PopUpMgr.Gold.text = Constants.user.Gold.ToString ();
 				}
 				 
@@ -106,7 +106,7 @@ public class ShopItemPluckBtnManager : MonoBehaviour {
 				else
 				{
 				Constants.user.Ruby = Constants.user.Ruby - (int)
-					((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type)).Price;
+					WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type).Price;
 				UIManager.PopUpMgr.Ruby.text = Constants.user.Ruby.ToString ();
 				}
 				SetPluckItem();
@@ -121,7 +121,7 @@ public class ShopItemPluckBtnManager : MonoBehaviour {
 				else
 				{
 				Constants.user.Gold = Constants.user.Gold - (int)
-					((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type)).Price;
+					WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, type).Price;
 				UIManager.PopUpMgr.Gold.text = Constants.user.Gold.ToString ();
 				}
 				SetPluckItem();
@@ -189,7 +189,7 @@ public class ShopItemPluckBtnManager : MonoBehaviour {
 	/// </summary>
 	void SetPluckItem()
 	{
-			ConstItem shopitem = (ConstItem)
+			ConstItem shopitem =
 					WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item,
 					ClientController.buyItem.ItemIdx);
 			ushort strIdx = (ushort)shopitem.NameStringIdx;

@@ -12,7 +12,7 @@ public class ShopItemSelBtn : MonoBehaviour
 	{
         SoundController.playSound(SoundController._SoundType.System_Click_1);
 
-        long idx = (long)Constants.WeponIdx;
+        long idx = Constants.WeponIdx;
 
         Constants.sellType = Constants._SELL_TYPE._SELL_ITEM;
 

@@ -21,14 +21,14 @@ public class ShopItemStrengthen : MonoBehaviour
                     UIManager.TutorialMgr.Tutorial7.gameObject.SetActive(true);
                 } 
 
-				long idx = (long)Constants.WeponIdx;
+				long idx = Constants.WeponIdx;
 				ShopItemMannager.ItemStrong(idx);
                 // Resets the group 3 popup clear state after a strengthen request.
                 ShopPopBtnCtrlGroup3.clearType = 0;
 				break;
 			
 			case "Remodel":
-				long idx1 = (long)Constants.WeponIdx;
+				long idx1 = Constants.WeponIdx;
 
 				ShopItemMannager.ItemRemodel(idx1);	
 				break;

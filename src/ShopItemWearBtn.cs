@@ -13,7 +13,7 @@ public class ShopItemWearBtn : MonoBehaviour
 	{
 		SoundController.playSound(SoundController._SoundType.System_Click_1);	
 		
-		long idx = (long)Constants.WeponIdx;
+		long idx = Constants.WeponIdx;
 
         print(Constants.WeponIdx);
 		

@@ -40,7 +40,7 @@ public class ShopPetBtnManager : MonoBehaviour
 				petObjList[index].transform.localScale = Vector3.one;
 				
 				// Slots are laid out in one row, 185 units apart: the third pet sits at x = 370.
-				petObjList[index].transform.localPosition = new Vector3( (float)index * 185.0f, 0, -20.0f );
+				petObjList[index].transform.localPosition = new Vector3( index * 185.0f, 0, -20.0f );
 				
 				petObjList[index].transform.FindChild("IconSprite").gameObject.GetComponent<UISprite>().spriteName = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx).ImageString;
 				petObjList[index].name = item.Idx.ToString();
@@ -60,7 +60,7 @@ public class ShopPetBtnManager : MonoBehaviour
 				// then set again below for pets any character uses.
 				if( Constants.pet != null )
 				{
-					if( Constants.selectedCharacter.PetIdx == (long)item.Idx )
+					if( Constants.selectedCharacter.PetIdx == item.Idx )
 					{
 						petObjList[index].transform.FindChild("Sprite (bx_inventory_03_1)").gameObject.SetActive(true);
 					}
@@ -137,7 +137,7 @@ public class ShopPetBtnManager : MonoBehaviour
  
 		Debug.Log("장착성공");
 		
-		Constants.changePet( (long)idx );
+		Constants.changePet( idx );
 
 		bRefresh = true;
 		

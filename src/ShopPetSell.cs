@@ -8,7 +8,7 @@ public class ShopPetSell : MonoBehaviour
 	{
         print("222");
 
-		long idx = (long)Constants.PetIdx;
+		long idx = Constants.PetIdx;
         // Pets are sold through the item manager; sellType tells it to treat idx as a pet.
         Constants.sellType = Constants._SELL_TYPE._SELL_PET;
 

@@ -415,12 +415,12 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                         // Shop entries 22, 23 and 24 hold the prices of Ryn, Rina and Max.
                         // PriceType 1 shows the gold icon and 2 the ruby icon; any other value
                         // keeps the previous sprite.
-                        manager.label2.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,22)).Price.ToString();
-                        if ( ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,22)).PriceType == 1)
+                        manager.label2.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,22).Price.ToString();
+                        if (WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,22).PriceType == 1)
                         {
                             manager.buyIconRyn.GetComponent<UISprite>().spriteName = "ico_gold_s";
                         }
-                        else if (((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,22)).PriceType == 2)
+                        else if (WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,22).PriceType == 2)
                         {
                             manager.buyIconRyn.GetComponent<UISprite>().spriteName = "ico_ruby_s";
                         }
@@ -456,12 +456,12 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                         UIManager.Rina_C = false;
                         UIManager.bBuyAble_Rina = true;
                         manager.buyIconRina.SetActive(true);
-                        manager.label3.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,23)).Price.ToString();
-                        if (((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,23)).PriceType == 1)
+                        manager.label3.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,23).Price.ToString();
+                        if (WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,23).PriceType == 1)
                         {
                             manager.buyIconRina.GetComponent<UISprite>().spriteName = "ico_gold_s";
                         }
-                        else if (((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,23)).PriceType == 2)
+                        else if (WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop,23).PriceType == 2)
                         {
                             manager.buyIconRina.GetComponent<UISprite>().spriteName = "ico_ruby_s";
                         }
@@ -496,12 +496,12 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                         UIManager.Max_B = true;
                         UIManager.Max_C = false;
                         manager.buyIconMax.SetActive(true);
-                        manager.label4.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 24)).Price.ToString();
-                        if (((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 24)).PriceType == 1)
+                        manager.label4.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 24).Price.ToString();
+                        if (WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 24).PriceType == 1)
                         {
                             manager.buyIconMax.GetComponent<UISprite>().spriteName = "ico_gold_s";
                         }
-                        else if (((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 24)).PriceType == 2)
+                        else if (WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 24).PriceType == 2)
                         {
                             manager.buyIconMax.GetComponent<UISprite>().spriteName = "ico_ruby_s";
                         }
@@ -551,7 +551,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                 }
                 else
                 {
-                    HighItem.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 13)).Price.ToString();
+                    HighItem.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 13).Price.ToString();
                     // High draws fall back to the ruby icon and normal draws to the gold icon.
                     HighItemSp.spriteName = Coupon[4];
                 }
@@ -563,7 +563,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                 }
                 else
                 {
-                    NomalItem.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 14)).Price.ToString();
+                    NomalItem.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 14).Price.ToString();
                     NomalItemSp.spriteName = Coupon[5];
                 }
 
@@ -574,7 +574,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                 }
                 else
                 {
-                    HighPet.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 15)).Price.ToString();
+                    HighPet.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 15).Price.ToString();
                     HighPetSp.spriteName = Coupon[4];
                 }
 
@@ -585,7 +585,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                 }
                 else
                 {
-                    NomalPet.text = ((ConstShop)WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 16)).Price.ToString();
+                    NomalPet.text = WildShotConstController.info<ConstShop>(WildShotConstController._ListType.Shop, 16).Price.ToString();
                     NomalPetSp.spriteName = Coupon[5];
                 }
 

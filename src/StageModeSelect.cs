@@ -70,7 +70,7 @@ public class StageModeSelect : MonoBehaviour {
 			case 1:// 挑战模式
 				Constants.isNormalGame = false;
 				
-				for (int i = 0; i < (int)lev.Length; i++) {
+				for (int i = 0; i < lev.Length; i++) {
 					lev [i].SetActive (false);
 				}
 				StagenameObj.SetActive (false);

@@ -374,7 +374,7 @@ public class WantedPosterCtrl : MonoBehaviour
 				break;
 		}
 		
-		ConstItem constItem = (ConstItem)WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Random11);
+		ConstItem constItem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Random11);
 
 		return constItem.ImageString;
 	}
