@@ -110,7 +110,7 @@ public class ChangeRole : MonoBehaviour {
 			for(int i = 1; i <= Constants.characterList.Count; i++)
 			{
 				
-				if(Constants.characterList[i-1].Type == 2)
+				if(Constants.characterList[i-1].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RYN)
 				{																		
 					BuyBtn.SetActive(false);
 					buyRain.SetActive(false);
@@ -172,7 +172,7 @@ public class ChangeRole : MonoBehaviour {
 			rolename.spriteName = UIManager.fontName[2];
 			for(int i =1; i <= Constants.characterList.Count; i++)
 			{
-				if(Constants.characterList[i-1].Type == 3)
+				if(Constants.characterList[i-1].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RINA)
 				{
 					
 					BuyBtn.SetActive(false);
@@ -235,7 +235,7 @@ public class ChangeRole : MonoBehaviour {
 			// loop stops at the owned entry.
 			for(int i = 1; i <= Constants.characterList.Count; i++)
 			{
-				if(Constants.characterList[i-1].Type == 4)
+				if(Constants.characterList[i-1].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_MAX)
 				{
 					
 					BuyBtn.SetActive(false);
@@ -379,7 +379,7 @@ public class ChangeRole : MonoBehaviour {
 			for(int i = 1; i <= Constants.characterList.Count; i++)
 			{
 				
-				if(Constants.characterList[i-1].Type == 2)
+				if(Constants.characterList[i-1].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RYN)
 				{																		
 					BuyBtn.SetActive(false);
 					buyRain.SetActive(false);
@@ -436,7 +436,7 @@ public class ChangeRole : MonoBehaviour {
 			rolename.spriteName = UIManager.fontName[2];
 			for(int i =1; i <= Constants.characterList.Count; i++)
 			{
-				if(Constants.characterList[i-1].Type == 3)
+				if(Constants.characterList[i-1].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RINA)
 				{
 					
 					BuyBtn.SetActive(false);
@@ -495,7 +495,7 @@ public class ChangeRole : MonoBehaviour {
 			rolename.spriteName = UIManager.fontName[3];				
 			for(int i = 1; i <= Constants.characterList.Count; i++)
 			{
-				if(Constants.characterList[i-1].Type == 4)
+				if(Constants.characterList[i-1].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_MAX)
 				{
 					
 					BuyBtn.SetActive(false);

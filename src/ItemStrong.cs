@@ -57,7 +57,7 @@ public class ItemStrong : MonoBehaviour {
 		//인벤토리에 있는 아이템 리스트에 오브젝트 추가
 		foreach(Item curItem in Constants.itemList){
 			
-			if(curItem.Type == 3){
+			if(curItem.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON){
 				
 				// The weapon equipped by the selected character is left out, so it can never be
 				// offered as its own material.

@@ -166,7 +166,7 @@ public class RankingCtrl : MonoBehaviour
             
 			i++;
 		}
-        var ConstItem = WildShotConstController.getConstList<ConstItem>(WildShotConstController._ListType.Item).Where(t => t.Type == 3).ToArray();
+        var ConstItem = WildShotConstController.getConstList<ConstItem>(WildShotConstController._ListType.Item).Where(t => t.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON).ToArray();
 
       var ss= ConstItem.Where(t => t.Grade == 1).ToArray();
       var sss = ConstItem.Where(t => t.Grade == 2).ToArray();
@@ -197,7 +197,7 @@ public class RankingCtrl : MonoBehaviour
         }
         Debug.Log(gg);
 
-        var ConstItem1 = WildShotConstController.getConstList<ConstItem>(WildShotConstController._ListType.Item).Where(t => t.Type == 9).ToArray();
+        var ConstItem1 = WildShotConstController.getConstList<ConstItem>(WildShotConstController._ListType.Item).Where(t => t.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_PET).ToArray();
 
         var ss1 = ConstItem1.Where(t => t.Grade == 1).ToArray();
         var sss1 = ConstItem1.Where(t => t.Grade == 2).ToArray();

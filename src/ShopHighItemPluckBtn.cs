@@ -18,7 +18,7 @@ public class ShopHighItemPluckBtn : MonoBehaviour
 		
 		foreach( Item iteminfo in Constants.itemList )
 		{
-			if( iteminfo.Type == 3 )
+			if( iteminfo.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON )
 			{
 				iItemCount++;
 			}

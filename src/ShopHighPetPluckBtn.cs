@@ -18,7 +18,7 @@ public class ShopHighPetPluckBtn : MonoBehaviour
 		
 		foreach( Item iteminfo in Constants.itemList )
 		{
-			if( iteminfo.Type == 9 )
+			if( iteminfo.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_PET )
 			{
 				iItemCount++;
 			}

@@ -42,7 +42,7 @@ public class ShopItemBtnMansger : MonoBehaviour {
 		//인벤토리에 있는 아이템 리스트에 오브젝트 추가
 		foreach(Item curItem in Constants.itemList){
 			
-			if(curItem.Type == 3){
+			if(curItem.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON){
 				itemObjList.Add((GameObject)Instantiate(ItemObj));
 				itemObjList[iCount].transform.parent = this.gameObject.transform;
 				itemObjList[iCount].transform.localScale = new Vector3(0.9f,0.9f,1.0f);
@@ -145,7 +145,7 @@ public class ShopItemBtnMansger : MonoBehaviour {
 		int count = 0;
 		
 		foreach(Item curItem in Constants.itemList){
-			if(curItem.Type == 3){
+			if(curItem.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON){
 				// count walks type 3 items in the same order as ItemInit, so itemObjList must have
 				// been built from the current itemList.
 				itemObjList[count].transform.FindChild("IconCheck").gameObject.SetActive(false);

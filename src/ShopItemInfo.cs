@@ -64,7 +64,7 @@ public class ShopItemInfo : MonoBehaviour
 		
 		foreach( Item item in Constants.itemList )
 		{
-            if (item.Type == 3)
+            if (item.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON)
             {
                 if (item.Idx.ToString() == obj.name)
                 {

@@ -33,7 +33,7 @@ public class ShopPetBtnManager : MonoBehaviour
 	
 		foreach( Item item in Constants.itemList )
 		{
-			if( item.Type == 9 )
+			if( item.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_PET )
 			{
 				petObjList.Add( (GameObject)Object.Instantiate( PetObj ) );
 				petObjList[index].transform.parent = this.gameObject.transform;
@@ -84,25 +84,25 @@ public class ShopPetBtnManager : MonoBehaviour
 					{
 						petObjList[index].transform.FindChild("IconCheck2").gameObject.SetActive(false);
 							
-						if(charitem.Type == 1)
+						if(charitem.Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY)
 						{
 							petObjList[index].transform.FindChild("IconCheck").gameObject.SetActive(true);
 							petObjList[index].transform.FindChild("IconCheck2").gameObject.SetActive(true);
 							petObjList[index].transform.FindChild("IconCheck2").GetComponent<UISprite>().spriteName = "bg_touxiang2";
 						}
-						else if(charitem.Type == 2)
+						else if(charitem.Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RYN)
 						{
 							petObjList[index].transform.FindChild("IconCheck").gameObject.SetActive(true);
 							petObjList[index].transform.FindChild("IconCheck2").gameObject.SetActive(true);
 							petObjList[index].transform.FindChild("IconCheck2").GetComponent<UISprite>().spriteName = "bg_touxiang1";
 						}
-						else if(charitem.Type == 3)
+						else if(charitem.Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RINA)
 						{
 							petObjList[index].transform.FindChild("IconCheck").gameObject.SetActive(true);
 							petObjList[index].transform.FindChild("IconCheck2").gameObject.SetActive(true);
 							petObjList[index].transform.FindChild("IconCheck2").GetComponent<UISprite>().spriteName = "bg_touxiang3";
 						}
-						else if(charitem.Type == 4)
+						else if(charitem.Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_MAX)
 						{
 							petObjList[index].transform.FindChild("IconCheck").gameObject.SetActive(true);
 							petObjList[index].transform.FindChild("IconCheck2").gameObject.SetActive(true);

@@ -44,7 +44,7 @@ public class ShopPetInfo : MonoBehaviour
 		{
 			// Matches on this object's name rather than the clicked obj, and only pet entries
 			// (Type 9).
-			if( item.Idx.ToString() == this.gameObject.name && item.Type == 9 )
+			if( item.Idx.ToString() == this.gameObject.name && item.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_PET )
 			{
 				Constants.PetIdx = item.Idx;	
 			}

@@ -106,20 +106,20 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                 // list keeps whatever level text it had before.
                 for (int i = 0; i < Constants.characterList.Count; i++)
                 {
-                    if (Constants.characterList[i].Type == 1)
+                    if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_ROSY)
                     {
                         manager.ChaLevel1.text = "Lvl. " + Constants.characterList[i].CharLevel;
 
                     }
-                    else if (Constants.characterList[i].Type == 2)
+                    else if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RYN)
                     {
                         manager.ChaLevel2.text = "Lvl. " + Constants.characterList[i].CharLevel;
                     }
-                    else if (Constants.characterList[i].Type == 3)
+                    else if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RINA)
                     {
                         manager.ChaLevel3.text = "Lvl. " + Constants.characterList[i].CharLevel;
                     }
-                    else if (Constants.characterList[i].Type == 4)
+                    else if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_MAX)
                     {
                         manager.ChaLevel4.text = "Lvl. " + Constants.characterList[i].CharLevel;
                     }
@@ -140,7 +140,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                     // locked state.
                     for (int i = 0; i < Constants.characterList.Count; i++)
                     {
-                        if(Constants.characterList[i].Type == 2)
+                        if(Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RYN)
                         {
                             manager.label2.text = string.Format(WildShotConstController.getText(14064));
                             bRyn = true;
@@ -158,7 +158,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
 
                             manager.ChaLevel2.gameObject.SetActive(true);
                         }
-                        if (Constants.characterList[i].Type == 3)
+                        if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RINA)
                         {
                             manager.label3.text = string.Format(WildShotConstController.getText(14064));
                             bRina = true;
@@ -176,7 +176,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
 
                             manager.ChaLevel3.gameObject.SetActive(true);
                         }
-                        if (Constants.characterList[i].Type == 4)
+                        if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_MAX)
                         {
                             manager.label4.text = string.Format(WildShotConstController.getText(14064));
                             bMax = true;
@@ -222,7 +222,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
 
                     for (int i = 0; i < Constants.characterList.Count; i++)
                     {
-                        if (Constants.characterList[i].Type == 3)
+                        if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RINA)
                         {
                             manager.label3.text = string.Format(WildShotConstController.getText(14064));
                             bRina = true;
@@ -240,7 +240,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
 
                             manager.ChaLevel3.gameObject.SetActive(true);
                         }
-                        if (Constants.characterList[i].Type == 4)
+                        if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_MAX)
                         {
                             manager.label4.text = string.Format(WildShotConstController.getText(14064));
                             bMax = true;
@@ -277,7 +277,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
 
                     for (int i = 0; i < Constants.characterList.Count; i++)
                     {
-                        if (Constants.characterList[i].Type == 2)
+                        if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RYN)
                         {
                             manager.label2.text = string.Format(WildShotConstController.getText(14064));
                             bRyn = true;
@@ -295,7 +295,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
 
                             manager.ChaLevel2.gameObject.SetActive(true);
                         }
-                        if (Constants.characterList[i].Type == 4)
+                        if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_MAX)
                         {
                             manager.label4.text = string.Format(WildShotConstController.getText(14064));
                             bMax = true;
@@ -358,7 +358,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
 
                     for (int i = 0; i < Constants.characterList.Count; i++)
                     {
-                        if (Constants.characterList[i].Type == 2)
+                        if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RYN)
                         {
                             manager.label2.text = string.Format(WildShotConstController.getText(14064));
                             bRyn = true;
@@ -377,7 +377,7 @@ public class ShopPopBtnManagerGroup2 : MonoBehaviour
                             manager.ChaLevel2.gameObject.SetActive(true);
                         }
 
-                        if (Constants.characterList[i].Type == 3)
+                        if (Constants.characterList[i].Type == (int)WildShotConstController._CharacterType.CHARACTER_TYPE_RINA)
                         {
                             manager.label3.text = string.Format(WildShotConstController.getText(14064));
                             bRina = true;

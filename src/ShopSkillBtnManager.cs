@@ -32,7 +32,7 @@ public class ShopSkillBtnManager : MonoBehaviour {
 
 		foreach(Item item in Constants.itemList)
 		{
-			if(item.Type == 5)
+			if(item.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_SKILL)
 			{
 				skillObjList.Add(Instantiate(ItemObj) as GameObject);
 				skillObjList[i].transform.parent = this.gameObject.transform;

@@ -36,7 +36,7 @@ public class ShopSkillInfo : MonoBehaviour
 		
 		foreach( Item item in Constants.itemList )
 		{
-			if( item.Idx.ToString() == this.gameObject.name && item.Type == 5 )
+			if( item.Idx.ToString() == this.gameObject.name && item.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_SKILL )
 			{
 				Debug.Log( obj.name );
 				
