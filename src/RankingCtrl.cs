@@ -166,68 +166,68 @@ public class RankingCtrl : MonoBehaviour
             
 			i++;
 		}
-        var ConstItem = WildShotConstController.getConstList<ConstItem>(WildShotConstController._ListType.Item).Where(t => t.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON).ToArray();
+        var weapons = WildShotConstController.getConstList<ConstItem>(WildShotConstController._ListType.Item).Where(t => t.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON).ToArray();
 
-      var ss= ConstItem.Where(t => t.Grade == 1).ToArray();
-      var sss = ConstItem.Where(t => t.Grade == 2).ToArray();
-      var ssss = ConstItem.Where(t => t.Grade == 3).ToArray();
-       var sssss= ConstItem.Where(t => t.Grade == 4).ToArray();
-        string  dd = string.Empty,
-            ee= string.Empty,
-            ff= string.Empty,
-            gg= string.Empty;
-        foreach (var x in ss)
+      var weaponsGrade1= weapons.Where(t => t.Grade == 1).ToArray();
+      var weaponsGrade2 = weapons.Where(t => t.Grade == 2).ToArray();
+      var weaponsGrade3 = weapons.Where(t => t.Grade == 3).ToArray();
+       var weaponsGrade4= weapons.Where(t => t.Grade == 4).ToArray();
+        string  weaponsGrade1Log = string.Empty,
+            weaponsGrade2Log= string.Empty,
+            weaponsGrade3Log= string.Empty,
+            weaponsGrade4Log= string.Empty;
+        foreach (var x in weaponsGrade1)
         {
-            dd += "grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
+            weaponsGrade1Log += "grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
         }
-        Debug.Log(dd);
-        foreach (var x in sss)
+        Debug.Log(weaponsGrade1Log);
+        foreach (var x in weaponsGrade2)
         {
-            ee += "grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
+            weaponsGrade2Log += "grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
         }
-        Debug.Log(ee);
-        foreach (var x in ssss)
+        Debug.Log(weaponsGrade2Log);
+        foreach (var x in weaponsGrade3)
         {
-            ff += "grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
+            weaponsGrade3Log += "grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
         }
-        Debug.Log(ff);
-        foreach (var x in sssss)
+        Debug.Log(weaponsGrade3Log);
+        foreach (var x in weaponsGrade4)
         {
-            gg += "grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
+            weaponsGrade4Log += "grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
         }
-        Debug.Log(gg);
+        Debug.Log(weaponsGrade4Log);
 
-        var ConstItem1 = WildShotConstController.getConstList<ConstItem>(WildShotConstController._ListType.Item).Where(t => t.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_PET).ToArray();
+        var pets = WildShotConstController.getConstList<ConstItem>(WildShotConstController._ListType.Item).Where(t => t.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_PET).ToArray();
 
-        var ss1 = ConstItem1.Where(t => t.Grade == 1).ToArray();
-        var sss1 = ConstItem1.Where(t => t.Grade == 2).ToArray();
-        var ssss1 = ConstItem1.Where(t => t.Grade == 3).ToArray();
-        var sssss1 = ConstItem1.Where(t => t.Grade == 4).ToArray();
+        var petsGrade1 = pets.Where(t => t.Grade == 1).ToArray();
+        var petsGrade2 = pets.Where(t => t.Grade == 2).ToArray();
+        var petsGrade3 = pets.Where(t => t.Grade == 3).ToArray();
+        var petsGrade4 = pets.Where(t => t.Grade == 4).ToArray();
       
-        string dd1 = string.Empty,
-            ee1 = string.Empty,
-            ff1 = string.Empty,
-            gg1 = string.Empty; ;
-        foreach (var x in ss1)
+        string petsGrade1Log = string.Empty,
+            petsGrade2Log = string.Empty,
+            petsGrade3Log = string.Empty,
+            petsGrade4Log = string.Empty; ;
+        foreach (var x in petsGrade1)
         {
-            dd1 += "type :"+x.Type+",grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
+            petsGrade1Log += "type :"+x.Type+",grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
         }
-        Debug.Log(dd1);
-        foreach (var x in sss1)
+        Debug.Log(petsGrade1Log);
+        foreach (var x in petsGrade2)
         {
-            ee1 += "type" + x.Type + ",grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
+            petsGrade2Log += "type" + x.Type + ",grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
         }
-        Debug.Log(ee1);
-        foreach (var x in ssss1)
+        Debug.Log(petsGrade2Log);
+        foreach (var x in petsGrade3)
         {
-            ff1 += "type" + x.Type + ",grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
+            petsGrade3Log += "type" + x.Type + ",grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
         }
-        Debug.Log(ff1);
-        foreach (var x in sssss1)
+        Debug.Log(petsGrade3Log);
+        foreach (var x in petsGrade4)
         {
-            gg1 += "type" + x.Type + ",grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
+            petsGrade4Log += "type" + x.Type + ",grade: " + x.Grade + ",value1: " + x.Value1 + ",value2: " + x.Value2 + ",value3: " + x.Value3 + ",value4: " + x.Value3 + ",CharacterType : " + x.CharacterType + ",Ability :" + x.Ability + ",Ability1 :" + x.AbilityValue1 + ",Ability2 :" + x.AbilityValue2 + ",DescStringIdx :" + x.DescStringIdx + ",ImageString :" + x.ImageString + ",IconNumber :" + x.IconNumber + ",nameStringIdx :" + x.NameStringIdx + "}";
         }
-        Debug.Log(gg1);
+        Debug.Log(petsGrade4Log);
         Debug.LogError("Complete Update Friends");
     }
 
