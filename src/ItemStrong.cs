@@ -59,8 +59,8 @@ public class ItemStrong : MonoBehaviour {
 			
 			if(curItem.Type == (int)WildShotConstController._ItemType.ITEM_TYPE_WEAPON){
 				
-				// The weapon equipped by the selected character is left out, so it can never be
-				// offered as its own material.
+				// The weapon selected in the inventory (WeponIdx), the one being strengthened, is left
+				// out, so it can never be offered as its own material.
 				if(curItem.Idx != Constants.WeponIdx){
 			
 					materialList.Add((GameObject)Instantiate(MainItemObj));
