@@ -75,7 +75,7 @@ public class DebugButton : MonoBehaviour {
 			monsterScan();
 		}
 
-		//pattern管理		#7111
+		//pattern管理
 		if (myType.StartsWith ("Ph")) {
 			if (myType.EndsWith ("Next")) {				
 				monsterScan();
@@ -107,7 +107,7 @@ public class DebugButton : MonoBehaviour {
                         }
 						monsterScan();
 					}	
-				}else{		//死なせるという戦略		#7145
+				}else{		//死なせるという戦略
 					if (monsterSpwanEx.phaseValue < 4) {	//最大値の4
 						monsterSpwanEx.phaseValue += 1;
 						monsterCtrl.ph += 1;			//monsterCtrlクラスのph変数の値も変更
