@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 public class ABManager : MonoBehaviour {
 	private static ABManager s_Instance  =null;
-	private bool b =false;
+	private bool isBundleLoaded =false;
 	
 	public static ABManager instance
 	{
@@ -85,7 +85,7 @@ public class ABManager : MonoBehaviour {
 			Debug.LogError(bundleName);
 		}
 		yield return wwws[bundleName];
-		b = true;
+		isBundleLoaded = true;
 	}
 	
 	void OnGUI()
@@ -95,7 +95,7 @@ public class ABManager : MonoBehaviour {
 			GetBundle("IntroAndroid");
 		}
 		
-		if(b)
+		if(isBundleLoaded)
 		{
 			WWW bundleWww = GetBundle("IntroAndroid");
 			if(bundleWww.isDone && bundleWww.assetBundle != null)

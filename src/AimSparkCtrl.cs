@@ -15,27 +15,27 @@ public class AimSparkCtrl : MonoBehaviour
 	void Start() 
 	{
 		sprite = GetComponent <tk2dSpriteAnimator>();
-		// Random.Range with ints excludes the max, so plus is 0 to 3 and one of the four branches
+		// Random.Range with ints excludes the max, so corner is 0 to 3 and one of the four branches
 		// always runs.
-		int plus = Random.Range(0,4);
+		int corner = Random.Range(0,4);
 		int scaleInt = 1;
 		Vector3 pos = new Vector3(0.07f,0.0f,0.0f);
-		if(plus == 0)
+		if(corner == 0)
 		{
 			pos = new Vector3(0.07f,0.07f,0.0f);
 			scaleInt = -1;
 		}
-		else if(plus == 1)
+		else if(corner == 1)
 		{
 			pos = new Vector3(0.07f,-0.07f,0.0f);
 			scaleInt = -1;
 		}
-		else if(plus == 2)
+		else if(corner == 2)
 		{
 			pos = new Vector3(-0.07f,0.07f,0.0f);
 			scaleInt = 1;
 		}
-		else if(plus == 3)
+		else if(corner == 3)
 		{
 			pos = new Vector3(-0.07f,-0.07f,0.0f);
 			scaleInt = 1;

@@ -16,21 +16,21 @@ public class ApperUI : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// k is 1-based and must equal the list count plus one, since the new row is read back at index
-	/// k-1. Rows are 80 units apart going down.
+	/// day is 1-based and must equal the list count plus one, since the new row is read back at index
+	/// day-1. Rows are 80 units apart going down.
 	/// </summary>
-	public void makeAttendanceRow (int k, string Reward, int spNum)
+	public void makeAttendanceRow (int day, string Reward, int spNum)
 	{
 		apperList.Add((GameObject)Instantiate(apperObj));
-		apperList[k-1].transform.parent =  gameObject.transform;
-		apperList[k-1].transform.localScale = Vector3.one;
-		apperList[k-1].transform.localPosition = new Vector3(0, (-80 * (k-1)), 0);
-		apperList[k-1].name = ((k-1) + 1).ToString();
-		apperList[k-1].transform.FindChild("Check").gameObject.SetActive(false);
-		apperList[k-1].transform.FindChild("Date").gameObject.GetComponent<UILabel>().text = string.Format(WildShotConstController.getText(14065),(k-1) + 1);
-		apperList[k-1].transform.FindChild("ItemName").gameObject.GetComponent<UILabel>().text = Reward;
-		apperList[k-1].transform.FindChild("ItemIMG").gameObject.GetComponent<UISprite>().spriteName = RewardSprite[spNum];
-		apperList[k-1].SetActive(true);
+		apperList[day-1].transform.parent =  gameObject.transform;
+		apperList[day-1].transform.localScale = Vector3.one;
+		apperList[day-1].transform.localPosition = new Vector3(0, (-80 * (day-1)), 0);
+		apperList[day-1].name = ((day-1) + 1).ToString();
+		apperList[day-1].transform.FindChild("Check").gameObject.SetActive(false);
+		apperList[day-1].transform.FindChild("Date").gameObject.GetComponent<UILabel>().text = string.Format(WildShotConstController.getText(14065),(day-1) + 1);
+		apperList[day-1].transform.FindChild("ItemName").gameObject.GetComponent<UILabel>().text = Reward;
+		apperList[day-1].transform.FindChild("ItemIMG").gameObject.GetComponent<UISprite>().spriteName = RewardSprite[spNum];
+		apperList[day-1].SetActive(true);
 	}
 	
 	string[] RewardSprite = {"ico_attendance_02", "ico_attendance_01", "ico_attendance_03", "ico_attendance_05", "ico_attendance_04", "ico_attendance_06" };
@@ -50,15 +50,15 @@ public class ApperUI : MonoBehaviour {
 		UIManager.PopUpMgr.MonthLabel.text = System.DateTime.Now.Month.ToString();
 		List<ConstAttendance> constAttendanceList = WildShotConstController.getConstList<ConstAttendance>(WildShotConstController._ListType.ConstAttendance).ToList();
         System.DateTime time = System.DateTime.Now;
-		int k= 1;
+		int day= 1;
 		string Reward = string.Empty;
 		foreach(ConstAttendance attendance in constAttendanceList)
 		{
-			// k is shared across entries: days with no entry get a default row, and the matching
+			// day is shared across entries: days with no entry get a default row, and the matching
 			// day gets this entry's reward. Days must be ascending, and at most 30 rows are built.
-			for(;k < 31; k++)
+			for(;day < 31; day++)
 			{
-				if(attendance.Days == k)
+				if(attendance.Days == day)
 				{
 					switch(attendance.Type)
 					{
@@ -87,18 +87,18 @@ public class ApperUI : MonoBehaviour {
 						spNum = 5;
 						break;
 					}
-					makeAttendanceRow(k, Reward, spNum);
+					makeAttendanceRow(day, Reward, spNum);
 					break;
 				}
 				else
 				{
 					Reward = string.Format(WildShotConstController.getText(14069),2000);
-					makeAttendanceRow(k, Reward, 0);
+					makeAttendanceRow(day, Reward, 0);
 				}
 			}
 			// Skips the row after each matched day, so no row is built for that day number and
 			// later rows sit at the wrong index.
-			k ++;
+			day ++;
 		}
 		
 		if(Constants.user.ContinuityLogin >= 1)

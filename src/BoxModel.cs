@@ -9,10 +9,10 @@ public class BoxModel : MonoBehaviour {
 	public GameObject box2;
 	public GameObject box3;
 	public ShopItemPluckBtnManager m_PluckManger;
-	private int flag=0;
+	private int openedBox=0;
 	private int price;
 	private bool IsGold = false;
-	private int flagindex = 0;
+	private int selectedBox = 0;
 	public UISprite boxs1;
 	public UISprite boxs2;
 	public UISprite boxs3;
@@ -61,20 +61,20 @@ public class BoxModel : MonoBehaviour {
 						box1.SetActive(true);
 						box2.SetActive(false);
 						box3.SetActive(false);
-						flagindex = 1;
+						selectedBox = 1;
 						
 				}
 		if (Btn.name == "Btn2") {
 			box2.SetActive(true);
 			box1.SetActive(false);
 			box3.SetActive(false);
-			flagindex = 2;
+			selectedBox = 2;
 		}
 		if (Btn.name == "Btn3") {
 			box3.SetActive(true);
 			box2.SetActive(false);
 			box1.SetActive(false);
-			flagindex = 3;
+			selectedBox = 3;
 		}
 		// Payment is deducted and saved right away. The item comes about 2 seconds later, through
 		// Open after 1 second and show after another 1 second.
@@ -100,7 +100,7 @@ public class BoxModel : MonoBehaviour {
 						boxs3.spriteName="bg_BX33";
 				}
 
-		flag = flagindex;
+		openedBox = selectedBox;
 		Invoke ("show",1);
 	}
 	private void show()
@@ -113,11 +113,11 @@ public class BoxModel : MonoBehaviour {
 				box3.SetActive (false);
 				choujiangjiemian.SetActive (false);
 
-		if (flag == 1) {
+		if (openedBox == 1) {
             // Box 1 always gives item 1001.
             m_PluckManger.Pluck(1001);
 		}
-		if (flag == 2) {
+		if (openedBox == 2) {
 			// Range(0,100) gives 0 to 99, so the odds are 70/20/7/3 percent for items 22/23/24/25.
 			int jilu=UnityEngine.Random.Range(0,100);
 			if(jilu<70){
@@ -133,7 +133,7 @@ public class BoxModel : MonoBehaviour {
                 m_PluckManger.Pluck(25);
 			}
 		}
-		if (flag == 3) {
+		if (openedBox == 3) {
 			// The odds are 60/30/3/7 percent for items 23/24/25/26.
 			int jilu=UnityEngine.Random.Range(0,100);
 			if(jilu<60){

@@ -6,7 +6,7 @@ public class BuildingDestroy : MonoBehaviour {
 	public GameObject[] desroyBuilding,dustOBJ;
 	public GameObject changeBuilding;
 	public GameObject rail;
-	private int i = 0;
+	private int buildingIdx = 0;
 
 	// Use this for initialization
 	void Start () {
@@ -21,12 +21,12 @@ public class BuildingDestroy : MonoBehaviour {
 	/// </summary>
 	IEnumerator destroyBuilding(){
 		yield return new WaitForSeconds(0.5f);
-		if(i != 5){
-			dustOBJ[i].SetActive(true);
+		if(buildingIdx != 5){
+			dustOBJ[buildingIdx].SetActive(true);
 			// The clip name ends in the last character of the object's name, for example
 			// "Building3" for an object whose name ends in 3.
-			desroyBuilding[i].animation.Play ("Building"+desroyBuilding[i].name.Substring(desroyBuilding[i].name.Length-1));
-			i++;
+			desroyBuilding[buildingIdx].animation.Play ("Building"+desroyBuilding[buildingIdx].name.Substring(desroyBuilding[buildingIdx].name.Length-1));
+			buildingIdx++;
 			StartCoroutine(destroyBuilding());
 		}else{
 			for(int a=0; a< 5; a++){

@@ -62,14 +62,14 @@ public class BuildingsCtrl : MonoBehaviour
 		GameObject.Find("PlayerMainCamera").GetComponent<CameraCtrl>().shakeCamera(CameraCtrl._SHAKE_TYPE.NORMAL, 6f);
 		
 		// Pieces start sinking 0.3 seconds apart: 0, 0.3, 0.6 and so on.
-		foreach(GameObject a in castile)
+		foreach(GameObject piece in castile)
 		{
-			StartCoroutine(DestroyDelay(localTime , a));
+			StartCoroutine(DestroyDelay(localTime , piece));
 			// localTime is never reset, so a second call starts after the previous delays.
 			localTime += 0.3f;
 		}
 	}
-	IEnumerator DestroyDelay(float time, GameObject a)
+	IEnumerator DestroyDelay(float time, GameObject piece)
 	{
 		yield return new WaitForSeconds(time);
 
@@ -79,7 +79,7 @@ public class BuildingsCtrl : MonoBehaviour
 		hash.Add("speed", 0.2f);
 		hash.Add("looptype","once");
 		hash.Add("easetype",iTween.EaseType.linear);
-		iTween.MoveTo(a,hash);
+		iTween.MoveTo(piece,hash);
 		
 
 	}

@@ -22,12 +22,12 @@ public class CloudCtrl : MonoBehaviour {
 		
 		transform.position = tmpPos;
 		
-		Vector3 moveRight = tmpPos;
-		// Despite the name, the cloud drifts 6 units to the left.
-		moveRight.x-= 6f;
+		Vector3 moveLeft = tmpPos;
+		// The cloud drifts 6 units to the left.
+		moveLeft.x-= 6f;
 		
 		Hashtable hash = new Hashtable();
-		hash.Add("position",moveRight);
+		hash.Add("position",moveLeft);
 		hash.Add("easetype",iTween.EaseType.linear);
 		hash.Add("looptype",iTween.LoopType.none);
 		// Range(2, 3) always returns 2, so the time is always 110 seconds.

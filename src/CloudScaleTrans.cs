@@ -6,25 +6,25 @@ using System.Collections;
 /// </summary>
 public class CloudScaleTrans : MonoBehaviour
 {
-	float r;
-	float s;
+	float startDelay;
+	float scaleTime;
 	void Start ()
 	{
 		// Random start delay so clouds do not pulse in step.
-		r = Random.Range(0.1f,2);
+		startDelay = Random.Range(0.1f,2);
 		StartCoroutine (cloudScale());
 	}
 
 	IEnumerator cloudScale()
 	{
-		s = Random.Range(0.2f,0.8f);
-		yield return new WaitForSeconds (r);
+		scaleTime = Random.Range(0.2f,0.8f);
+		yield return new WaitForSeconds (startDelay);
 		
 		Hashtable hash = new Hashtable ();
 		
 		hash.Add ("x", 1.1f);
 		hash.Add ("y", 1.1f);
-		hash.Add ("time", s);
+		hash.Add ("time", scaleTime);
 		// iTween calls onComplete by name with SendMessage, so renaming cloudReset or cloudNoDelay
 		// breaks the loop silently.
 		hash.Add ("onComplete", "cloudReset");
@@ -32,13 +32,13 @@ public class CloudScaleTrans : MonoBehaviour
 	}
 	void cloudReset()
 	{
-		s = Random.Range(0.2f,0.8f);
+		scaleTime = Random.Range(0.2f,0.8f);
 		
 		Hashtable hash = new Hashtable ();
 		
 		hash.Add ("x", 1f);
 		hash.Add ("y", 1f);
-		hash.Add ("time", s);
+		hash.Add ("time", scaleTime);
 		hash.Add ("onComplete", "cloudNoDelay");
 		iTween.ScaleTo (gameObject, hash);
 	}
@@ -47,13 +47,13 @@ public class CloudScaleTrans : MonoBehaviour
 	/// </summary>
 	void cloudNoDelay()
 	{
-		s = Random.Range(0.2f,0.8f);
+		scaleTime = Random.Range(0.2f,0.8f);
 		
 		Hashtable hash = new Hashtable ();
 		
 		hash.Add ("x", 1.1f);
 		hash.Add ("y", 1.1f);
-		hash.Add ("time", s);
+		hash.Add ("time", scaleTime);
 		hash.Add ("onComplete", "cloudReset");
 		iTween.ScaleTo (gameObject, hash);
 	}

@@ -398,18 +398,18 @@ public class Constants : MonoBehaviour {
 		return buffTypes;
 	}
 	
-	public static void SetBuffTypes(byte _a, byte _b, byte _c, byte _d, byte _e, byte _f, byte _g, byte _h, byte _i, byte _j, byte _k) {
-		buff[0] = _a;
-		buff[1] = _b;
-		buff[2] = _c;
-		buff[3] = _d;
-		buff[4] = _e;
-		buff[5] = _f;
-		buff[6] = _g;
-		buff[7] = _h;
-		buff[8] = _i;
-		buff[9] = _j;
-		buff[10] = _k;
+	public static void SetBuffTypes(byte _burningTime, byte _maxHp, byte _maxMagazine, byte _itemDropRate, byte _skillCoolTime, byte _scourBonus, byte _coinBonus, byte _power, byte _buff8, byte _buff9, byte _buff10) {
+		buff[0] = _burningTime;
+		buff[1] = _maxHp;
+		buff[2] = _maxMagazine;
+		buff[3] = _itemDropRate;
+		buff[4] = _skillCoolTime;
+		buff[5] = _scourBonus;
+		buff[6] = _coinBonus;
+		buff[7] = _power;
+		buff[8] = _buff8;
+		buff[9] = _buff9;
+		buff[10] = _buff10;
 		
 		// Through getBuffTypes, setting buffs also refills in-game HP and stamina.
 		Utils.Log("Buff / " + getBuffTypes());
@@ -507,14 +507,14 @@ public class Constants : MonoBehaviour {
 		constPet = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, pet.ItemIdx);
 	}
 
-	public static void changeSkill(long SkillIdx, int inum) {
-        if(inum == 0)
+	public static void changeSkill(long SkillIdx, int slot) {
+        if(slot == 0)
         {
          selectedCharacter.ItemIdx1 = (int)SkillIdx;
          skill1 = getItem(selectedCharacter.ItemIdx1);
          constSkill1 = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, skill1.ItemIdx);
         }
-        else if(inum == 1)
+        else if(slot == 1)
         {
             selectedCharacter.ItemIdx2 = (int)SkillIdx;
             skill2 = getItem(selectedCharacter.ItemIdx2);

@@ -23,9 +23,9 @@ public class CutTextToMessage : MonoBehaviour {
 	/// </summary>
 	public int stage;
 	/// <summary>
-	/// The del st.
+	/// The delimiter.
 	/// </summary>
-	private char[] DelST = new char[1]{'/'};
+	private char[] Delimiter = new char[1]{'/'};
 	/// <summary>
 	/// The text out flag.
 	/// </summary>
@@ -48,10 +48,10 @@ public class CutTextToMessage : MonoBehaviour {
 		
 		// Text[1] must parse as a float or this throws every frame. Because the test below is
 		// always true, one letter is added per frame regardless of it.
-		float TextSplit = float.Parse(@Text[1]);
+		float TextDelay = float.Parse(@Text[1]);
 
 		
-		if(Time.time <= Time.time + TextSplit) 
+		if(Time.time <= Time.time + TextDelay) 
 		{
 			if (TextOutFlag == false)
 			{
@@ -66,7 +66,7 @@ public class CutTextToMessage : MonoBehaviour {
 	void StringCut(){
 		// Split on '/' runs again every frame; entry stage must contain at least one '/' so
 		// Text[1] exists.
-		Text = gameObject.GetComponent<TalkBossMopMessage>().Vallue[stage].Split(DelST);
+		Text = gameObject.GetComponent<TalkBossMopMessage>().Vallue[stage].Split(Delimiter);
 		
 		TextChar = Text[0].ToCharArray();
 		

@@ -27,10 +27,10 @@ public class DmgNumCtrl : MonoBehaviour {
 	/// Sets the number.
 	/// 피격당한 데미지 Number 표시
 	/// </summary>
-	/// <param name="i">I.</param>
-	public void setNum(int i){
+	/// <param name="damage">Damage taken, shown as is.</param>
+	public void setNum(int damage){
 		
-		text.text = i+"";
+		text.text = damage+"";
 		text.Commit();
 	}
 }

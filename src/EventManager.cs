@@ -15,7 +15,7 @@ public class EventManager : MonoBehaviour {
     public void LoadNotice()
     {
         int idx = 0;
-        foreach(Notice list in Constants.NoticeList)
+        foreach(Notice notice in Constants.NoticeList)
         {
             NoticeList.Add((GameObject)Instantiate(NoticeObj));
             NoticeList[idx].transform.parent = gameObject.transform;
@@ -25,9 +25,9 @@ public class EventManager : MonoBehaviour {
             NoticeList[idx].transform.localScale = Vector3.one;
             // Constants.Dicnotice must already hold a texture for every listed IDX, or this lookup
             // throws.
-            NoticeList[idx].transform.FindChild("Notice").gameObject.GetComponent<UITexture>().mainTexture = Constants.Dicnotice[list.IDX];
+            NoticeList[idx].transform.FindChild("Notice").gameObject.GetComponent<UITexture>().mainTexture = Constants.Dicnotice[notice.IDX];
             UIEventListener.Get(NoticeList[idx].transform.FindChild("Btn_Close").gameObject).onClick += Event_Close;
-            NoticeList[idx].name = list.IDX.ToString();
+            NoticeList[idx].name = notice.IDX.ToString();
             NoticeList[idx].SetActive(true);
             idx++;
         }
@@ -35,13 +35,13 @@ public class EventManager : MonoBehaviour {
 
     public void Event_Notice(GameObject obj)
     {
-        foreach (Notice list in Constants.NoticeList)
+        foreach (Notice notice in Constants.NoticeList)
         {
             // The clicked object's parent is the banner, whose name is the notice IDX set in
             // LoadNotice.
-            if (obj.transform.parent.name == list.IDX.ToString())
+            if (obj.transform.parent.name == notice.IDX.ToString())
             {
-                Application.OpenURL(list.LinkURL);
+                Application.OpenURL(notice.LinkURL);
             }
         }
     }

@@ -43,8 +43,8 @@ public class GameManager01 : MonoBehaviour
 	
 	private int score;
 	private int goldCount;
-	private int tmpTotalScore;
-	private int tmpTotalGoldCount;
+	private int carriedScore;
+	private int carriedGold;
 	public int totalExp = 0;
 
 	public UILabel scoreLabel;
@@ -230,19 +230,19 @@ public class GameManager01 : MonoBehaviour
 		pet = GameObject.Find("PetSystem");//PetSystem
 
 		
-		Vector3 tmpTrans = player.transform.position;
-		tmpTrans.z = -5f;
-		player.transform.position = tmpTrans;
+		Vector3 playerPos = player.transform.position;
+		playerPos.z = -5f;
+		player.transform.position = playerPos;
 		
-		Vector3 tmpTrans2 = aim.transform.position;
-		tmpTrans2.z = -5;
-		aim.transform.position = tmpTrans2;
+		Vector3 aimPos = aim.transform.position;
+		aimPos.z = -5;
+		aim.transform.position = aimPos;
 		
 		if(pet != null)
 		{
-			Vector3 tmpTrans3 = pet.transform.position;
-			tmpTrans3.z = -4;
-			pet.transform.position = tmpTrans3;
+			Vector3 petPos = pet.transform.position;
+			petPos.z = -4;
+			pet.transform.position = petPos;
 			pet.GetComponent<PetSystem>().reStartStatePlay();
 		}
 		
@@ -286,9 +286,9 @@ public class GameManager01 : MonoBehaviour
 			
 			// Runs once, the first frame the loading controller exists: stage counters restart at
 			// zero while the labels show the run totals carried in Constants.
-			this.tmpTotalScore = Constants.score;
+			this.carriedScore = Constants.score;
 			this.score = 0;
-			this.tmpTotalGoldCount = Constants.gold;
+			this.carriedGold = Constants.gold;
 			this.goldCount = 0;
 			DispScore(0);
 			getGold(0, null);
@@ -587,7 +587,7 @@ public class GameManager01 : MonoBehaviour
 		}
 	}
 	
-	IEnumerator pauseGame(float time, int a)
+	IEnumerator pauseGame(float time, int nextStage)
 	{
 		playerCamera.shakeCamera(CameraCtrl._SHAKE_TYPE.NORMAL, 0.5f);
 		
@@ -673,8 +673,8 @@ public class GameManager01 : MonoBehaviour
 		// The grade picks a multiplier row: 68 perfect, 69 great, 70 good, 71 bad. Stage gold and
 		// score are scaled by it and cast to int, so fractions are dropped; for example 37 gold
 		// times 1.5 shows 55.
-		goldLabel.text = "" + (int)(tmpTotalGoldCount + (goldCount*WildShotConstController.constValueArray[resultType]));
-		scoreLabel.text = "" + (int)(tmpTotalScore + (score*WildShotConstController.constValueArray[resultType]));
+		goldLabel.text = "" + (int)(carriedGold + (goldCount*WildShotConstController.constValueArray[resultType]));
+		scoreLabel.text = "" + (int)(carriedScore + (score*WildShotConstController.constValueArray[resultType]));
 			
 		stageResultGold.text = ((int)(goldCount*WildShotConstController.constValueArray[resultType])).ToString();
 		stageResultScore.text = ((int)(score*WildShotConstController.constValueArray[resultType])).ToString();
@@ -746,9 +746,9 @@ public class GameManager01 : MonoBehaviour
 			Debug.LogError("playerCtrl.feverCount / " + playerCtrl.feverCount);
 			
 			Constants.LAST_STAGE_NAME = Constants.SELECTED_STAGE_NAME;
-			// The argument a is the next stage number from _StageClear, so 2 gives "scStage02";
+			// The argument nextStage is the next stage number from _StageClear, so 2 gives "scStage02";
 			// the scene name only works for single-digit stages.
-			Constants.SELECTED_STAGE_NAME = "scStage0" + a;
+			Constants.SELECTED_STAGE_NAME = "scStage0" + nextStage;
 			
 			Application.LoadLevel("scLoading");
 		}
@@ -805,7 +805,7 @@ public class GameManager01 : MonoBehaviour
 	/// Pass a null coin to refresh the label without an animation; the coin flies to the gold
 	/// counter and is destroyed just before the 1-second tween ends.
 	/// </summary>
-	public void getGold(int c, GameObject coin)
+	public void getGold(int amount, GameObject coin)
 	{
 		if(coin!=null)
 		{
@@ -817,15 +817,15 @@ public class GameManager01 : MonoBehaviour
 			coin.GetComponent<Rigidbody>().isKinematic = true;
 			Destroy(coin, 0.8f);	
 		}
-		goldCount += c;	
-		goldLabel.text = (tmpTotalGoldCount + goldCount).ToString()+"";
+		goldCount += amount;	
+		goldLabel.text = (carriedGold + goldCount).ToString()+"";
 		goldLabel.GetComponent<GoldLabelCtrl>().playGettingEffect();
 	}
 	
 	public void DispScore(int _score)
 	{
 		score += _score;
-		scoreLabel.text = (tmpTotalScore + score).ToString()+"";
+		scoreLabel.text = (carriedScore + score).ToString()+"";
 		scoreLabel.GetComponent<GoldLabelCtrl>().playGettingEffect();
 	}
 	

@@ -126,17 +126,17 @@ public class GameManagerCtrl : MonoBehaviour {
 		pet = GameObject.Find("PetSystem");
 		// Throws if player or aim is missing; Update only calls this once player and loadingPlayer
 		// are found.
-		Vector3 tempVector = player.transform.position;
-		tempVector.z = -5;
-		player.transform.position = tempVector;
-		Vector3 tempVectorA = aim.transform.position;
-		tempVectorA.z = -5;
-		aim.transform.position = tempVectorA;
+		Vector3 playerPos = player.transform.position;
+		playerPos.z = -5;
+		player.transform.position = playerPos;
+		Vector3 aimPos = aim.transform.position;
+		aimPos.z = -5;
+		aim.transform.position = aimPos;
 		
 		if(pet != null){
-			Vector3 tempVectorP = pet.transform.position;
-			tempVectorP.z = -5;
-			pet.transform.position = tempVectorP;
+			Vector3 petPos = pet.transform.position;
+			petPos.z = -5;
+			pet.transform.position = petPos;
 		}
 
 	}
@@ -300,52 +300,52 @@ public class GameManagerCtrl : MonoBehaviour {
 	}
 	
 	void spwanRiderGunner() {
-		string tempStr = SpawnPoint_RiderGunner.name;
+		string pointName = SpawnPoint_RiderGunner.name;
 		// Points named "SpawnPoint" or "MoleSpawnPoints" are parents or placeholders, not real
 		// spawn spots.
-		if(tempStr.Equals("SpawnPoint") || tempStr.Equals("MoleSpawnPoints")) {
+		if(pointName.Equals("SpawnPoint") || pointName.Equals("MoleSpawnPoints")) {
 			return;
 		}
 		// The name stays in spwanList until something removes it, so each point holds at most one
 		// monster.
-		if(spwanList.Contains(tempStr)) {
+		if(spwanList.Contains(pointName)) {
 			return;
 		}
-		spwanList.Add(tempStr);
+		spwanList.Add(pointName);
 		
 		GameObject RiderGunner = (GameObject)Instantiate( pref_RiderGunner,SpawnPoint_RiderGunner.position, Quaternion.identity );	// 원 인스턴스화
-		RiderGunner.GetComponent<MonsterAiCtrl>().setGenPositionName(tempStr);
+		RiderGunner.GetComponent<MonsterAiCtrl>().setGenPositionName(pointName);
 	}
 	
 	void spwanGunner()	// 총잡이 스폰
 	{
-		int temp = Random.Range(0,SpawnPoint_Gunner.Length);
-		string tempStr = SpawnPoint_Gunner[temp].name;
-		if(tempStr.Equals("SpawnPoint") || tempStr.Equals("MoleSpawnPoints")) {
+		int pointIdx = Random.Range(0,SpawnPoint_Gunner.Length);
+		string pointName = SpawnPoint_Gunner[pointIdx].name;
+		if(pointName.Equals("SpawnPoint") || pointName.Equals("MoleSpawnPoints")) {
 			return;
 		}
-		if(spwanList.Contains(tempStr)) {
+		if(spwanList.Contains(pointName)) {
 			return;
 		}
-		spwanList.Add(tempStr);
+		spwanList.Add(pointName);
 		
-		GameObject Gunner = (GameObject)Instantiate( pref_Gunner,SpawnPoint_Gunner[temp].position, Quaternion.identity );	// 원 인스턴스화
-		Gunner.GetComponent<MonsterAiCtrl>().setGenPositionName(tempStr);
+		GameObject Gunner = (GameObject)Instantiate( pref_Gunner,SpawnPoint_Gunner[pointIdx].position, Quaternion.identity );	// 원 인스턴스화
+		Gunner.GetComponent<MonsterAiCtrl>().setGenPositionName(pointName);
 	}
 	void spwanBossMop()	// 청소부 스폰
 	{
-		int temp = Random.Range(0,SpawnPoint_BossMop.Length);
-		string tempStr = SpawnPoint_BossMop[temp].name;
-		if(tempStr.Equals("SpawnPoint") || tempStr.Equals("MoleSpawnPoints")) {
+		int pointIdx = Random.Range(0,SpawnPoint_BossMop.Length);
+		string pointName = SpawnPoint_BossMop[pointIdx].name;
+		if(pointName.Equals("SpawnPoint") || pointName.Equals("MoleSpawnPoints")) {
 			return;
 		}
-		if(spwanList.Contains(tempStr)) {
+		if(spwanList.Contains(pointName)) {
 			return;
 		}
-		spwanList.Add(tempStr);
+		spwanList.Add(pointName);
 		
-		BossMopPoket = (GameObject)Instantiate( pref_BossMop,SpawnPoint_BossMop[temp].position, Quaternion.identity );	// 원 인스턴스화
-		BossMopPoket.GetComponent<MonsterAiCtrl>().setGenPositionName(tempStr);
+		BossMopPoket = (GameObject)Instantiate( pref_BossMop,SpawnPoint_BossMop[pointIdx].position, Quaternion.identity );	// 원 인스턴스화
+		BossMopPoket.GetComponent<MonsterAiCtrl>().setGenPositionName(pointName);
 	}
 	
 	void spwanBossComming()	// 청소부 스폰
@@ -362,33 +362,33 @@ public class GameManagerCtrl : MonoBehaviour {
 	
 	void spwanIndian()	// 인디언 스폰
 	{
-		int temp = Random.Range(0,SpawnPoint_Indian.Length);
-		string tempStr = SpawnPoint_Indian[temp].name;
-		if(tempStr.Equals("SpawnPoint") || tempStr.Equals("MoleSpawnPoints")) {
+		int pointIdx = Random.Range(0,SpawnPoint_Indian.Length);
+		string pointName = SpawnPoint_Indian[pointIdx].name;
+		if(pointName.Equals("SpawnPoint") || pointName.Equals("MoleSpawnPoints")) {
 			return;
 		}
-		if(spwanList.Contains(tempStr)) {
+		if(spwanList.Contains(pointName)) {
 			return;
 		}
-		spwanList.Add(tempStr);
+		spwanList.Add(pointName);
 		
-		GameObject Indian = (GameObject)Instantiate( pref_Indian,SpawnPoint_Indian[temp].position, Quaternion.identity );	// 원 인스턴스화
-		Indian.GetComponent<MonsterAiCtrl>().setGenPositionName(tempStr);
+		GameObject Indian = (GameObject)Instantiate( pref_Indian,SpawnPoint_Indian[pointIdx].position, Quaternion.identity );	// 원 인스턴스화
+		Indian.GetComponent<MonsterAiCtrl>().setGenPositionName(pointName);
 	}
 	
 	void spwanMole()	// 두더지 스폰
 	{
-		int temp = Random.Range(0,SpawnPoint_Mole.Length);
-		string tempStr = SpawnPoint_Mole[temp].name;
-		if(tempStr.Equals("SpawnPoint") || tempStr.Equals("MoleSpawnPoints")) {
+		int pointIdx = Random.Range(0,SpawnPoint_Mole.Length);
+		string pointName = SpawnPoint_Mole[pointIdx].name;
+		if(pointName.Equals("SpawnPoint") || pointName.Equals("MoleSpawnPoints")) {
 			return;
 		}
-		if(spwanList.Contains(tempStr)) {
+		if(spwanList.Contains(pointName)) {
 			return;
 		}
-		spwanList.Add(tempStr);
-		GameObject Mole = (GameObject)Instantiate( pref_Mole,SpawnPoint_Mole[temp].position, Quaternion.identity );	// 원 인스턴스화
-		Mole.GetComponent<MonsterAiCtrl>().setGenPositionName(tempStr);
+		spwanList.Add(pointName);
+		GameObject Mole = (GameObject)Instantiate( pref_Mole,SpawnPoint_Mole[pointIdx].position, Quaternion.identity );	// 원 인스턴스화
+		Mole.GetComponent<MonsterAiCtrl>().setGenPositionName(pointName);
 	}
 
 	
@@ -421,9 +421,9 @@ public class GameManagerCtrl : MonoBehaviour {
 	void spwanBoss()	// 보스 스폰
 	{
 		// Clears every regular monster before the boss appears.
-		GameObject[] temp = GameObject.FindGameObjectsWithTag("MONSTER");
-		foreach(GameObject attackParent in temp) {
-			Destroy(attackParent);
+		GameObject[] monsters = GameObject.FindGameObjectsWithTag("MONSTER");
+		foreach(GameObject monster in monsters) {
+			Destroy(monster);
 		}
 		audio.Stop();
 		audio.clip = bossBg;
@@ -490,7 +490,7 @@ public class GameManagerCtrl : MonoBehaviour {
 		}
 	}
 	
-	public void getGold(int c, GameObject coin)	// 코인 획득 
+	public void getGold(int amount, GameObject coin)	// 코인 획득 
 	{
 		Hashtable moveparam = new Hashtable();
 		if(coin != null)
@@ -504,7 +504,7 @@ public class GameManagerCtrl : MonoBehaviour {
 			coin.GetComponent<Rigidbody>().isKinematic = true;
 			Destroy(coin, 0.8f);
 		}
-		goldCount = goldCount + c;	// 획득 코인량 갱신
+		goldCount = goldCount + amount;	// 획득 코인량 갱신
 		goldLabel.text = goldCount.ToString()+ string.Empty;	// 레이블 코인 텍스트 갱신
 		goldLabel.GetComponent<GoldLabelCtrl>().playGettingEffect();	// 이펙트 실행
 	}
@@ -543,27 +543,27 @@ public class GameManagerCtrl : MonoBehaviour {
 	
 	void stageReset() {
 		Utils.Log("reset start");
-		GameObject[] temp1 = GameObject.FindGameObjectsWithTag("COIN");
-		GameObject[] temp2 = GameObject.FindGameObjectsWithTag("MOB_BULLET_PARENT");
-		GameObject[] temp3 = GameObject.FindGameObjectsWithTag("MONSTER");
+		GameObject[] coins = GameObject.FindGameObjectsWithTag("COIN");
+		GameObject[] bulletParents = GameObject.FindGameObjectsWithTag("MOB_BULLET_PARENT");
+		GameObject[] monsters = GameObject.FindGameObjectsWithTag("MONSTER");
 
-		if(temp2.Length >= 1) {
-			foreach(GameObject attackParent in temp2) {
-				Destroy(attackParent);
+		if(bulletParents.Length >= 1) {
+			foreach(GameObject bulletParent in bulletParents) {
+				Destroy(bulletParent);
 			}
 		}
-		if(temp1.Length >= 1) {
-			foreach(GameObject attackParent in temp1) {
-				Destroy(attackParent);
+		if(coins.Length >= 1) {
+			foreach(GameObject coin in coins) {
+				Destroy(coin);
 			}
 		}
 
 		
-		if(temp3.Length >= 1) {
-			foreach(GameObject attackParent in temp3) {
+		if(monsters.Length >= 1) {
+			foreach(GameObject monster in monsters) {
 				// Objects named "BossCollider" are skipped, so they are not cleaned up here.
-				if(!attackParent.name.Equals("BossCollider"))
-				attackParent.GetComponentInChildren<MonsterCtrl>().DestoryObject();
+				if(!monster.name.Equals("BossCollider"))
+				monster.GetComponentInChildren<MonsterCtrl>().DestoryObject();
 			}
 		}
 	}

@@ -259,18 +259,18 @@ public class GameManagerCtrl2 : MonoBehaviour {
 
       // The support arrays are indexed with the same idx, so they need at least as many entries as
       // SpawnPoint_Ninja_Plus.
-      GameObject Projectile1 = (GameObject)Instantiate(pref_BlueNinja, SpawnPoint_Ninja_Suport_Red[idx].position, Quaternion.identity);
-      Projectile1.GetComponent<MonsterAiCtrl>().setGenPositionName("Point" + nextPoint1);
-      GameObject Projectile2 = (GameObject)Instantiate(pref_BlueNinja, SpawnPoint_Ninja_Suport_Blue[idx].position, Quaternion.identity);
-      Projectile2.GetComponent<MonsterAiCtrl>().setGenPositionName("Point" + nextPoint2);
+      GameObject supportRed = (GameObject)Instantiate(pref_BlueNinja, SpawnPoint_Ninja_Suport_Red[idx].position, Quaternion.identity);
+      supportRed.GetComponent<MonsterAiCtrl>().setGenPositionName("Point" + nextPoint1);
+      GameObject supportBlue = (GameObject)Instantiate(pref_BlueNinja, SpawnPoint_Ninja_Suport_Blue[idx].position, Quaternion.identity);
+      supportBlue.GetComponent<MonsterAiCtrl>().setGenPositionName("Point" + nextPoint2);
     }
 
-    GameObject Projectile = (GameObject)Instantiate(pref_Ninja, SpawnPoint_Ninja_Plus[idx].position, Quaternion.identity);
-    Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
+    GameObject monster = (GameObject)Instantiate(pref_Ninja, SpawnPoint_Ninja_Plus[idx].position, Quaternion.identity);
+    monster.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
   }
 
-  void spwanNinja(bool mc) {
-    if (!mc) {
+  void spwanNinja(bool mapChanged) {
+    if (!mapChanged) {
       int idx = Random.Range(0, SpawnPoint_Ninja.Length);
       string name = SpawnPoint_Ninja[idx].name;
       if (name.Equals("SpawnPoint")) return;
@@ -278,8 +278,8 @@ public class GameManagerCtrl2 : MonoBehaviour {
 
       spwanList.Add(name);
 
-      GameObject Projectile = (GameObject)Instantiate(pref_Ninja, SpawnPoint_Ninja[idx].position, Quaternion.identity);
-      Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
+      GameObject monster = (GameObject)Instantiate(pref_Ninja, SpawnPoint_Ninja[idx].position, Quaternion.identity);
+      monster.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
 
     } else {
 
@@ -290,13 +290,13 @@ public class GameManagerCtrl2 : MonoBehaviour {
 
       spwanList.Add(name);
 
-      GameObject Projectile = (GameObject)Instantiate(pref_Ninja, SpawnPoint_NinjaMap2[idx].position, Quaternion.identity);
-      Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
+      GameObject monster = (GameObject)Instantiate(pref_Ninja, SpawnPoint_NinjaMap2[idx].position, Quaternion.identity);
+      monster.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
     }
   }
 
-  void spwanBlueNinja(bool mc) {
-    if (!mc) {
+  void spwanBlueNinja(bool mapChanged) {
+    if (!mapChanged) {
       int idx = Random.Range(0, SpawnPoint_BlueNinja.Length);
       string name = SpawnPoint_BlueNinja[idx].name;
       if (name.Equals("SpawnPoint")) return;
@@ -304,8 +304,8 @@ public class GameManagerCtrl2 : MonoBehaviour {
 
       spwanList.Add(name);
 
-      GameObject Projectile = (GameObject)Instantiate(pref_BlueNinja, SpawnPoint_BlueNinja[idx].position, Quaternion.identity);
-      Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
+      GameObject monster = (GameObject)Instantiate(pref_BlueNinja, SpawnPoint_BlueNinja[idx].position, Quaternion.identity);
+      monster.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
 
     } else {
       int idx = Random.Range(0, SpawnPoint_NinjaMap2.Length);
@@ -314,21 +314,21 @@ public class GameManagerCtrl2 : MonoBehaviour {
       if (spwanList.Contains(name)) return;
 
       spwanList.Add(name);
-      GameObject Projectile = (GameObject)Instantiate(pref_BlueNinja, SpawnPoint_NinjaMap2[idx].position, Quaternion.identity);
-      Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
+      GameObject monster = (GameObject)Instantiate(pref_BlueNinja, SpawnPoint_NinjaMap2[idx].position, Quaternion.identity);
+      monster.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
     }
   }
 
-  void spwanBlade(bool mc) {
-    if (!mc) {
+  void spwanBlade(bool mapChanged) {
+    if (!mapChanged) {
       int idx = Random.Range(0, SpawnPoint_BladeMan.Length);
       string name = SpawnPoint_BladeMan[idx].name;
       if (name.Equals("SpawnPoint")) return;
       if (spwanList.Contains(name)) return;
 
       spwanList.Add(name);
-      GameObject Projectile = (GameObject)Instantiate(pref_BladeMan, SpawnPoint_BladeMan[idx].position, Quaternion.identity);
-      Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
+      GameObject monster = (GameObject)Instantiate(pref_BladeMan, SpawnPoint_BladeMan[idx].position, Quaternion.identity);
+      monster.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
 
     } else {
       int idx = Random.Range(0, SpawnPoint_BladeManMap2.Length);
@@ -337,49 +337,49 @@ public class GameManagerCtrl2 : MonoBehaviour {
       if (spwanList.Contains(name)) return;
 
       spwanList.Add(name);
-      GameObject Projectile = (GameObject)Instantiate(pref_BladeMan, SpawnPoint_BladeManMap2[idx].position, Quaternion.identity);
-      Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
+      GameObject monster = (GameObject)Instantiate(pref_BladeMan, SpawnPoint_BladeManMap2[idx].position, Quaternion.identity);
+      monster.GetComponent<MonsterAiCtrl>().setGenPositionName(name);
     }
   }
 
   /// <summary>
   /// Fish are not recorded in spwanList, so they are never blocked by an occupied point.
   /// </summary>
-  void spwanFish(bool mc) {
-    if (!mc) {
-      GameObject Projectile = (GameObject)Instantiate(pref_Fish, SpawnPoint_Fish.position, Quaternion.identity);
-      Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(SpawnPoint_Fish.name);
+  void spwanFish(bool mapChanged) {
+    if (!mapChanged) {
+      GameObject monster = (GameObject)Instantiate(pref_Fish, SpawnPoint_Fish.position, Quaternion.identity);
+      monster.GetComponent<MonsterAiCtrl>().setGenPositionName(SpawnPoint_Fish.name);
     }
   }
 
-  void spwanBoat(bool mc) {
-    if (!mc) {
+  void spwanBoat(bool mapChanged) {
+    if (!mapChanged) {
       string name = SpawnPoint_Boat.name;
       if (name.Equals("SpawnPoint")) return;
       if (spwanList.Contains(name)) return;
 
       spwanList.Add(name);
-      GameObject Projectile = (GameObject)Instantiate(pref_Boat, SpawnPoint_Boat.position, Quaternion.identity);
-      Projectile.GetComponent<MonsterAiCtrl>().setGenPositionName(SpawnPoint_Boat.name);
+      GameObject monster = (GameObject)Instantiate(pref_Boat, SpawnPoint_Boat.position, Quaternion.identity);
+      monster.GetComponent<MonsterAiCtrl>().setGenPositionName(SpawnPoint_Boat.name);
     }
   }
 
   void spwanCloud() {
-    GameObject Projectile = (GameObject)Instantiate(pref_Cloud, SpawnPoint_Cloud.position, Quaternion.identity);
-    Destroy(Projectile, 50);
+    GameObject cloud = (GameObject)Instantiate(pref_Cloud, SpawnPoint_Cloud.position, Quaternion.identity);
+    Destroy(cloud, 50);
   }
 
   void spwanMidBoss() {
     // Clears every regular monster and MONSTER_BODY object so only the boss pair is left on
     // screen.
     GameObject[] objs = GameObject.FindGameObjectsWithTag("MONSTER");
-    GameObject[] objs_bullet = GameObject.FindGameObjectsWithTag("MONSTER_BODY");
+    GameObject[] monsterBodies = GameObject.FindGameObjectsWithTag("MONSTER_BODY");
 
-    foreach (GameObject gg in objs) {
-      Destroy(gg);
+    foreach (GameObject obj in objs) {
+      Destroy(obj);
     }
-    foreach (GameObject gg in objs_bullet) {
-      Destroy(gg);
+    foreach (GameObject obj in monsterBodies) {
+      Destroy(obj);
     }
     audio.Stop();
     audio.clip = this.bossBg;
@@ -434,7 +434,7 @@ public class GameManagerCtrl2 : MonoBehaviour {
   /// A null coin just adds to the count and redraws the label, which Start and Update use to
   /// refresh the display.
   /// </summary>
-  public void getGold(int c, GameObject coin) {
+  public void getGold(int amount, GameObject coin) {
     Hashtable coinH = new Hashtable();
     if (coin != null) {
       // The coin flies to a fixed world point over 1 s but is destroyed at 0.8 s, before the tween
@@ -446,7 +446,7 @@ public class GameManagerCtrl2 : MonoBehaviour {
       coin.GetComponent<Rigidbody>().isKinematic = true;
       Destroy(coin, 0.8f);
     }
-    goldCount += c;
+    goldCount += amount;
     goldLabel.text = goldCount.ToString() + string.Empty;
     goldLabel.GetComponent<GoldLabelCtrl>().playGettingEffect();
   }
@@ -524,23 +524,23 @@ public class GameManagerCtrl2 : MonoBehaviour {
 
   void stageReset() {
     Utils.Log("reset start");
-    GameObject[] objs = GameObject.FindGameObjectsWithTag("COIN");
+    GameObject[] coins = GameObject.FindGameObjectsWithTag("COIN");
     GameObject[] objs_bullet = GameObject.FindGameObjectsWithTag("MOB_BULLET_PARENT");
     GameObject[] objs_monster = GameObject.FindGameObjectsWithTag("MONSTER");
 
     if (objs_bullet.Length >= 1) {
-      foreach (GameObject gg in objs_bullet) {
-        Destroy(gg);
+      foreach (GameObject obj in objs_bullet) {
+        Destroy(obj);
       }
     }
-    if (objs.Length >= 1) {
-      foreach (GameObject gg in objs) Destroy(gg);
+    if (coins.Length >= 1) {
+      foreach (GameObject obj in coins) Destroy(obj);
     }
     if (objs_monster.Length >= 1) {
-      foreach (GameObject gg in objs_monster) {
+      foreach (GameObject obj in objs_monster) {
         // Monsters are removed through their own DestoryObject rather than Destroy, so their
         // cleanup runs.
-        gg.GetComponentInChildren<MonsterCtrlSt2>().DestoryObject();
+        obj.GetComponentInChildren<MonsterCtrlSt2>().DestoryObject();
       }
     }
   }

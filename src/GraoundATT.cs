@@ -23,21 +23,21 @@ public class GraoundATT : MonoBehaviour {
 		StartCoroutine(startATT(0));
 	}
 
-	void animationStart(int t){
+	void animationStart(int index){
 		if(!dmg){
 			// A random clip from BoneAttack01 to BoneAttack03 is played, since the upper bound 4
 			// is excluded.
-			int a =  Random.Range(1,4);	
-			ATT[t].SetActive (true);
-			ATT[t].GetComponentInChildren<BulletDmgCtrl>().bulletDmg = damge;
-			ATT[t].GetComponent<EffectController>().playAnimation("BoneAttack0"+a);
+			int clipNo =  Random.Range(1,4);	
+			ATT[index].SetActive (true);
+			ATT[index].GetComponentInChildren<BulletDmgCtrl>().bulletDmg = damge;
+			ATT[index].GetComponent<EffectController>().playAnimation("BoneAttack0"+clipNo);
 			
 		}else{
-			ATT[t].SetActive (true);
+			ATT[index].SetActive (true);
 		}
 		// Each piece is removed 3.1 s after it is shown. The whole object is destroyed after 5 s,
 		// which limits how long the chain can run.
-		Destroy (ATT[t],3.1f);	
+		Destroy (ATT[index],3.1f);	
 	}
 
 	IEnumerator startATT(float time){

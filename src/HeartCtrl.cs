@@ -29,19 +29,19 @@ public class HeartCtrl : MonoBehaviour {
 
 		// The target keeps the pickup's own x and sits 1 unit nearer in z; an x beyond ±1.2 is
 		// mirrored to ∓1.0 so it lands on the lane.
-		Vector3 aim = player.transform.position;
-		aim.x = myTr.position.x;
-		aim.z += -1f;
+		Vector3 target = player.transform.position;
+		target.x = myTr.position.x;
+		target.z += -1f;
 
-		if(aim.x < -1.2f) {
-			aim.x = 1.0f;
+		if(target.x < -1.2f) {
+			target.x = 1.0f;
 		}
 
-		if(aim.x > 1.2f) {
-			aim.x = -1.0f;
+		if(target.x > 1.2f) {
+			target.x = -1.0f;
 		}
 
-		rigidbody.velocity = BallisticVel(aim, 45);
+		rigidbody.velocity = BallisticVel(target, 45);
 
 
 		pos = GameObject.Find("HpPoint").transform.position;

@@ -87,8 +87,8 @@ public class HpBarCtrl : MonoBehaviour {
 
 	}
 
-	void activeHpBar( bool a ) {
-		if( a ) {
+	void activeHpBar( bool show ) {
+		if( show ) {
 			// stage picks which monster component supplies the name; it must match the component
 			// on charactor.
 			if(stage == 1 && charactor.tag == "MONSTER_BODY")

@@ -41,15 +41,15 @@ public class InviteSendMsg : MonoBehaviour
     {
         // Moves the matching stranger into the friend list, then refreshes ranking and the invite
         // pages; the break is needed because the list is changed inside the foreach.
-        foreach (var list in Constants.StrangerRankList)
+        foreach (var stranger in Constants.StrangerRankList)
         {
-            if (list.Idx.ToString() == gameObject.transform.parent.gameObject.name)
+            if (stranger.Idx.ToString() == gameObject.transform.parent.gameObject.name)
             {
-                Constants.StrangerRankList.Remove(list);
+                Constants.StrangerRankList.Remove(stranger);
                 // A new friend can be sent a heart; the server leaves the invited one out of its strangers.
-                list.GiveLife = true;
-                Constants.friendRankList.Add(list);
-                ClientController.callWebServiceSendInviteScore(Constants.user.Idx, list.Idx);
+                stranger.GiveLife = true;
+                Constants.friendRankList.Add(stranger);
+                ClientController.callWebServiceSendInviteScore(Constants.user.Idx, stranger.Idx);
                 Constants.user.InviteCount++;
                 Constants.user.FriendScore += (byte)WildShotConstController.constValueArray[(int)WildShotConstController._ConstValueType.CONST_VALUE_TYPE_FRIENDLY_COUNT_FOR_INVITE];
                 UserLocalStorage.setUserInfo();
@@ -102,10 +102,10 @@ public class InviteSendMsg : MonoBehaviour
         LabelEnabled(true);
     }
 
-    private void LabelEnabled(bool b)
+    private void LabelEnabled(bool enabled)
     {
-        CountLabel1.enabled = b;
-        CountLabel2.enabled = b;
-        CountLabel3.enabled = b;
+        CountLabel1.enabled = enabled;
+        CountLabel2.enabled = enabled;
+        CountLabel3.enabled = enabled;
     }
 }

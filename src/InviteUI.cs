@@ -27,7 +27,7 @@ public class InviteUI : MonoBehaviour
 
     private List<GameObject> InviteOBJList = new List<GameObject>();
 
-    private Texture texture1 = new  Texture();
+    private Texture blankTexture = new  Texture();
 
     private List<string> UserId = new List<string>();
 
@@ -42,7 +42,7 @@ public class InviteUI : MonoBehaviour
 
     public void InviteInit()
     {
-        texture1 = Resources.Load("ico_blank image") as Texture;
+        blankTexture = Resources.Load("ico_blank image") as Texture;
       
         SetInviteInfo();
 
@@ -80,11 +80,11 @@ public class InviteUI : MonoBehaviour
         
         InviteOBJList.Clear();
 
-        foreach (var list in Constants.StrangerRankList)
+        foreach (var stranger in Constants.StrangerRankList)
         {
 
-            UserId.Add(list.Idx.ToString());
-            Constants.DicKakaoFriends.Add(list.Idx.ToString(), list.name);
+            UserId.Add(stranger.Idx.ToString());
+            Constants.DicKakaoFriends.Add(stranger.Idx.ToString(), stranger.name);
 
         }
 
@@ -121,7 +121,7 @@ public class InviteUI : MonoBehaviour
 
             InviteOBJList[i].transform.localPosition = new Vector3(0, -75 * i, 0);
 
-            InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = texture1;
+            InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = blankTexture;
 
             if (i + index >= UserId.Count)
             {
@@ -168,7 +168,7 @@ public class InviteUI : MonoBehaviour
                     }
                     else
                     {
-                        InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = texture1;
+                        InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = blankTexture;
 
                         
                         inviteName(i);
@@ -176,7 +176,7 @@ public class InviteUI : MonoBehaviour
                         InviteOBJList[i].name = UserId[i + index];
                     }
 
-                    InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = texture1;
+                    InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = blankTexture;
 
                     inviteName(i);
 
@@ -184,7 +184,7 @@ public class InviteUI : MonoBehaviour
 
                 }
 
-                InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = texture1;
+                InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = blankTexture;
 
                 
                 inviteName(i);
@@ -193,7 +193,7 @@ public class InviteUI : MonoBehaviour
 
             }
 
-            InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = texture1;
+            InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = blankTexture;
 
             
             inviteName(i);
@@ -220,7 +220,7 @@ public class InviteUI : MonoBehaviour
             // Every earlier page is full, so all five rows are shown again.
             InviteOBJList[i].SetActive(true);
 
-            InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = texture1;
+            InviteOBJList[i].transform.FindChild("Profile").gameObject.GetComponent<UITexture>().mainTexture = blankTexture;
 
             
             inviteName(i);

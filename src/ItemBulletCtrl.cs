@@ -24,20 +24,20 @@ public class ItemBulletCtrl : MonoBehaviour {
 
 		// Same target rule as the heart: the pickup's own x, 1 unit nearer in z, and an
 		// out-of-range x mirrored to ±1.0.
-		Vector3 aim = player.transform.position;
-		aim.x = myTr.position.x;
-		aim.z += -1f;
+		Vector3 target = player.transform.position;
+		target.x = myTr.position.x;
+		target.z += -1f;
 
-		if(aim.x < -1.2f) {
-			aim.x = 1.0f;
+		if(target.x < -1.2f) {
+			target.x = 1.0f;
 		}
 		
-		if(aim.x > 1.2f) {
-			aim.x = -1.0f;
+		if(target.x > 1.2f) {
+			target.x = -1.0f;
 		}
 
 
-		rigidbody.velocity = BallisticVel(aim, 45);
+		rigidbody.velocity = BallisticVel(target, 45);
 
 		playerCtrl = GameObject.Find("Player").GetComponentInChildren<PlayerCtrl_Button>();
 

@@ -339,26 +339,26 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
 
         // An exp cap of 0 gives NaN for 0/0, which is shown as 0; a non-zero exp over a zero cap
         // would be infinity and is not caught here.
-        float TempNum = Constants.itemList[Constants.itemList.Count - 1].Exp / (float)prevMaxExp;
+        float expRatio = Constants.itemList[Constants.itemList.Count - 1].Exp / (float)prevMaxExp;
 
-        if (float.IsNaN(TempNum))
+        if (float.IsNaN(expRatio))
         {
-            TempNum = 0;
+            expRatio = 0;
         }
 
-        UIManager.PopUpMgr.ExpGauge.sliderValue = TempNum;
+        UIManager.PopUpMgr.ExpGauge.sliderValue = expRatio;
 
         // A ratio of 1 or more is shown minus one, for example 1.25 shows as 0.25.
-        if (TempNum >= 1)
+        if (expRatio >= 1)
         {
-            UIManager.PopUpMgr.ExpGauge.sliderValue = TempNum - 1;
+            UIManager.PopUpMgr.ExpGauge.sliderValue = expRatio - 1;
         }
 
         UIManager.PopUpMgr.SucessPopupIcon.spriteName = constitem.ImageString;
 
-        ushort typeNum = (ushort)constitem.NameStringIdx;
+        ushort nameStringIdx = (ushort)constitem.NameStringIdx;
 
-        UIManager.PopUpMgr.sucessItemName.text = string.Format(WildShotConstController.getText(typeNum)) + "+" + Constants.itemList[Constants.itemList.Count - 1].ItemLevel; 
+        UIManager.PopUpMgr.sucessItemName.text = string.Format(WildShotConstController.getText(nameStringIdx)) + "+" + Constants.itemList[Constants.itemList.Count - 1].ItemLevel; 
         UIManager.PopUpMgr.SucessPopupFrame.spriteName = UIManager.frameName[constitem.Grade - 1];
 
         UIManager.PopUpMgr.sucessAtk.text = string.Format(WildShotConstController.getText(14027), 
@@ -374,7 +374,7 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
         UIManager.PopUpMgr.Gold.text = Constants.user.Gold.ToString();
         UserLocalStorage.setUserInfo();
 
-        UIManager.itemStr.MainItemName.text = string.Format(WildShotConstController.getText(typeNum)) + "+" + Constants.getItem(Constants.StrItemIdx).ItemLevel; ;
+        UIManager.itemStr.MainItemName.text = string.Format(WildShotConstController.getText(nameStringIdx)) + "+" + Constants.getItem(Constants.StrItemIdx).ItemLevel; ;
         UIManager.itemStr.MainItemFrame.spriteName = UIManager.frameName[constitem.Grade - 1];
         UIManager.itemStr.MainOptionAtk.text = UIManager.PopUpMgr.sucessAtk.text;
         UIManager.itemStr.MainOptionSpeed.text = UIManager.PopUpMgr.sucessSpeed.text;
@@ -421,23 +421,23 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
 
         UIManager.PopUpMgr.SucessPopupFrame.spriteName = UIManager.frameName[constitem.Grade - 1];
         
-        ushort typeNum = (ushort)constitem.NameStringIdx;
+        ushort nameStringIdx = (ushort)constitem.NameStringIdx;
 
         UIManager.itemStr.MainItemIcon.spriteName = constitem.ImageString;
             UIManager.itemStr.MainItemFrame.spriteName = UIManager.frameName[constitem.Grade - 1];
 
         if (Constants.getItem(Constants.itemList[Constants.itemList.Count - 1].Idx).ItemLevel > 0)
         {
-			UIManager.PopUpMgr.sucessItemName.text = string.Format(WildShotConstController.getText(typeNum)) + "+" + Constants.getItem(Constants.itemList[Constants.itemList.Count - 1].Idx).ItemLevel; 
+			UIManager.PopUpMgr.sucessItemName.text = string.Format(WildShotConstController.getText(nameStringIdx)) + "+" + Constants.getItem(Constants.itemList[Constants.itemList.Count - 1].Idx).ItemLevel; 
 
 
-            UIManager.itemStr.MainItemName.text = string.Format(WildShotConstController.getText(typeNum)) + "+" + Constants.getItem(Constants.itemList[Constants.itemList.Count - 1].Idx).ItemLevel; 
+            UIManager.itemStr.MainItemName.text = string.Format(WildShotConstController.getText(nameStringIdx)) + "+" + Constants.getItem(Constants.itemList[Constants.itemList.Count - 1].Idx).ItemLevel; 
         }
         else
         {
-            UIManager.PopUpMgr.sucessItemName.text = string.Format(WildShotConstController.getText(typeNum));
+            UIManager.PopUpMgr.sucessItemName.text = string.Format(WildShotConstController.getText(nameStringIdx));
             
-            UIManager.itemStr.MainItemName.text = string.Format(WildShotConstController.getText(typeNum)); 
+            UIManager.itemStr.MainItemName.text = string.Format(WildShotConstController.getText(nameStringIdx)); 
         }
 
         UIManager.PopUpMgr.sucessOption.text = string.Format(WildShotConstController.getText((ushort)constitem.DescStringIdx));

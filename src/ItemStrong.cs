@@ -118,24 +118,24 @@ public class ItemStrong : MonoBehaviour {
 			}
 		}
 		//메인 아이템 설정 
-		ConstItem itemIdx = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(Constants.StrItemIdx).ItemIdx);
+		ConstItem mainItem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Constants.getItem(Constants.StrItemIdx).ItemIdx);
 		// Stats are read from the next level's row, ItemLevel+1, so a level 0 item uses row 1.
-		ConstLevelUp levelIdx = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Constants.getItem(Constants.StrItemIdx).ItemLevel+1);
+		ConstLevelUp levelUp = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, Constants.getItem(Constants.StrItemIdx).ItemLevel+1);
 		
 		// Attack is Value1 scaled by ItemPowerUp per mille; Value1 200 with ItemPowerUp 150 shows
 		// (int)(200*1.15) = 230.
-		MainOptionAtk.text = string.Format(WildShotConstController.getText(14027), (int)((itemIdx.Value1)*(1.0f+(levelIdx.ItemPowerUp*1.0f/1000.0f))));
+		MainOptionAtk.text = string.Format(WildShotConstController.getText(14027), (int)((mainItem.Value1)*(1.0f+(levelUp.ItemPowerUp*1.0f/1000.0f))));
 		// Integer division: (2000 - Value2)/1000 gives 1 for Value2 from 1 to 1000 and 2 for
 		// Value2 of 0 or below.
-		MainOptionSpeed.text = string.Format(WildShotConstController.getText(15008), (1000 - itemIdx.Value2 + 1000)/1000);
-		MainOptionSpecial.text = string.Format(WildShotConstController.getText(14036), itemIdx.Value3);
+		MainOptionSpeed.text = string.Format(WildShotConstController.getText(15008), (1000 - mainItem.Value2 + 1000)/1000);
+		MainOptionSpecial.text = string.Format(WildShotConstController.getText(14036), mainItem.Value3);
 		
-		MainItemIcon.spriteName = itemIdx.ImageString;
-		MainItemFrame.spriteName = UIManager.frameName[itemIdx.Grade-1];
+		MainItemIcon.spriteName = mainItem.ImageString;
+		MainItemFrame.spriteName = UIManager.frameName[mainItem.Grade-1];
 		
 		// StartObjList must hold at least Grade entries; stars are only turned on here,
 		// InfoSetting clears them first.
-		for(int i = 0; i<itemIdx.Grade; i++){
+		for(int i = 0; i<mainItem.Grade; i++){
 			StartObjList[i].SetActive(true);
 		}
 	}

@@ -25,11 +25,11 @@ public class LoadnigPlayer : MonoBehaviour {
 	/// Showing skips null entries, but hiding does not and also resets fever. A null array falls to
 	/// the hide branch.
 	/// </summary>
-	public void setActiveSwitch(bool s) {
+	public void setActiveSwitch(bool active) {
 		
 		Utils.Log("playerOBJ.Length : " + playerOBJ.Length);
 		
-		if(s && playerOBJ != null) {
+		if(active && playerOBJ != null) {
 			foreach (GameObject pOBJ in playerOBJ)	{
 				
 				if(pOBJ != null) {
