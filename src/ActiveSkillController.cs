@@ -45,8 +45,7 @@ public class ActiveSkillController : MonoBehaviour {
 			coolTime -= Time.deltaTime;
 			// The slider shows the remaining share of the cooldown. With coolTimeMax 30 and
 			// coolTime 15 it reads 0.5, falling from 1 to 0.
-			float cooltimeImageValue = 1.0f - coolTime / coolTimeMax;
-			skillCoolTimer.sliderValue = 1 - cooltimeImageValue;
+			skillCoolTimer.sliderValue = 1 - (1.0f - coolTime / coolTimeMax);
 		}
 	}
 

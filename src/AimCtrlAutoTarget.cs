@@ -167,9 +167,7 @@ public class AimCtrlAutoTarget : MonoBehaviour {
 			
 			// Critical when the roll is below bulletCriticalRate, so a rate of 0.2 gives about a
 			// 20% chance.
-			float f = UnityEngine.Random.Range(0f,_RATE_100_MAX);
-			
-			if(f < Constants.bulletCriticalRate) {
+			if(UnityEngine.Random.Range(0f,_RATE_100_MAX) < Constants.bulletCriticalRate) {
 				bulletDmg = UnityEngine.Random.Range(Constants.bulletCriticalDmgMin, Constants.bulletCriticalDmgMax);
 				isCritical = true;
 			} else {

@@ -26,7 +26,6 @@ public class BlueNinjabulletRotate : MonoBehaviour
      // Arguments are swapped (x, y), so 0 degrees is straight up and the angle grows clockwise; a
      // target directly right gives 90.
      float rad = Mathf.Atan2(deltaX, deltaY);
-     float deg = rad * 180 / Mathf.PI;
-     return deg;
+     return rad * 180 / Mathf.PI;
 	}
 }

@@ -279,8 +279,7 @@ public class BossCtrl : MonoBehaviour {
 			// degrees.
 			if(bigCannonIsOpenedFlag && !bigCannonLockOn)
 			{
-				Vector3 aimPos = playerTr.position;
-				cannon_body.transform.rotation = Quaternion.Euler(0f, 0f, aimPos.x * 6.12f);
+				cannon_body.transform.rotation = Quaternion.Euler(0f, 0f, playerTr.position.x * 6.12f);
 			}
 			// bigCannonShootCall blocks a second shot until setBigCannonLockOff clears it; the
 			// idle animation is paused while aiming.

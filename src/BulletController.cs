@@ -7,8 +7,7 @@ public class BulletController : MonoBehaviour {
 	public Transform myDust;
 
 	void Start () {
-		GameObject aim = GameObject.Find("AimPos");
-		Vector3 targetV = aim.transform.position;
+		Vector3 targetV = GameObject.Find("AimPos").transform.position;
 		// The force grows with the distance to AimPos, so a farther aim point gives a faster
 		// bullet.
 		Vector3 fireV = new Vector3(targetV.x, targetV.y, targetV.z) - transform.position;

@@ -322,8 +322,7 @@ public class ChangeRole : MonoBehaviour {
 	{
 		// Stored values 1-4 map to ff 0-3. A missing key reads as 0, and 0 or any other value
 		// keeps the current ff.
-		int selc = PlayerPrefs.GetInt("LastPlayedChar");
-		switch(selc)
+		switch(PlayerPrefs.GetInt("LastPlayedChar"))
 		{
 		case 1:
 			ff = 0;

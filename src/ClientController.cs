@@ -1012,8 +1012,7 @@ public class ClientController : MonoBehaviour {
                 break;
             case RootController._ResultCode.RESULT_CODE_TIME_OVER:
                 Utils.Log("RESULT_CODE_TIME_OVER");
-                string message = WildShotConstController.getText(14096);
-                UIManager.MessgePopUp((int)ETC_POPUP_TYPE.ETC_POPUP_TYPE_CTRLS, message);
+                UIManager.MessgePopUp((int)ETC_POPUP_TYPE.ETC_POPUP_TYPE_CTRLS, WildShotConstController.getText(14096));
                 break;
             case RootController._ResultCode.RESULT_CODE_UPDATE_NON:
                 Utils.Log("RESULT_CODE_UPDATE_NON");

@@ -24,8 +24,7 @@ public class FrameRate : MonoBehaviour {
 		if( timeleft <= 0.0 ) {
 			// display two fractional digits (f2 format)
 			float fps = accum/frames;
-			string format = System.String.Format("{0:F2} FPS",fps);
-			myGuiText.text = format;
+			myGuiText.text = System.String.Format("{0:F2} FPS",fps);
 			
 			// Below 30 shows red, 30 to 49.99 yellow, and 50 or more green.
 			if(fps < 30)

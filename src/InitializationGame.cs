@@ -83,9 +83,7 @@ public class InitializationGame : MonoBehaviour {
 		WebServiceLogin();
 		StartCoroutine( StartGame() );
 		// A missing key reads as 0; only a pending server-side delete sends a request here.
-		Constants._USER_DELETE_STATES state = (Constants._USER_DELETE_STATES)PlayerPrefs.GetInt("DELETE_USER_STATE");
-		
-		switch (state) {
+		switch ((Constants._USER_DELETE_STATES)PlayerPrefs.GetInt("DELETE_USER_STATE")) {
 		case Constants._USER_DELETE_STATES._DELETE_NONE:
 			break;
 		case Constants._USER_DELETE_STATES._KAKAO_DELETE_SEND:

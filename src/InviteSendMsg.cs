@@ -22,10 +22,9 @@ public class InviteSendMsg : MonoBehaviour
     {
         // Count labels stay hidden while the confirm popup is up and come back on cancel or error.
         LabelEnabled(false);
-        string NoticeMsg = string.Format(WildShotConstController.getText(14089), Constants.DicKakaoFriends[gameObject.transform.parent.name]);
 
         // Type 0 popup: SendMessge runs on agree and SendCancel on cancel.
-        UIManager.MessgePopUp(0, NoticeMsg, SendMessge, SendCancel);
+        UIManager.MessgePopUp(0, string.Format(WildShotConstController.getText(14089), Constants.DicKakaoFriends[gameObject.transform.parent.name]), SendMessge, SendCancel);
     }
 
     void SendCancel()
@@ -71,8 +70,7 @@ public class InviteSendMsg : MonoBehaviour
 
     private void InviteSendMessageComplete()
     {
-        string NoticeMsg = string.Format(WildShotConstController.getText(14090), Constants.DicKakaoFriends[gameObject.transform.parent.name]);    
-        UIManager.MessgePopUp(1, NoticeMsg, InviteOK, null);
+        UIManager.MessgePopUp(1, string.Format(WildShotConstController.getText(14090), Constants.DicKakaoFriends[gameObject.transform.parent.name]), InviteOK, null);
 
     }
 

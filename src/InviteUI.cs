@@ -52,9 +52,7 @@ public class InviteUI : MonoBehaviour
     {
         // The result code is only logged; the list rebuild below runs whether or not the call
         // succeeded.
-        RootController._ResultCode RC = ClientController.callWebServiceStrangerCtrls(Constants.user.Idx);
-
-        if (RC == RootController._ResultCode.RESULT_CODE_SUCCESS)
+        if (ClientController.callWebServiceStrangerCtrls(Constants.user.Idx) == RootController._ResultCode.RESULT_CODE_SUCCESS)
         {
             Debug.Log("WildShotConstController._ResultCode.RESULT_CODE_SUCCESS");
             

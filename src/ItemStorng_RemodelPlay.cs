@@ -30,10 +30,9 @@ public class ItemStorng_RemodelPlay : MonoBehaviour {
 
         if (type == 1)
         {
-            long TempIdx = Constants.getItem(Constants.StrItemIdx).Idx;
             // The stored item is a comma-separated record of ten fields in Idx, UserIdx, ItemIdx,
             // Type, four values, Exp, ItemLevel order; a missing or malformed record throws here.
-            string[] args = PlayerPrefs.GetString("item" + TempIdx.ToString()).Split(new char[]{ ',' });
+            string[] args = PlayerPrefs.GetString("item" + Constants.getItem(Constants.StrItemIdx).Idx.ToString()).Split(new char[]{ ',' });
 
             Item TempItem = new Item(){
                 Idx = long.Parse(args[0]),
