@@ -128,7 +128,7 @@ public class MapObjectCtrl : MonoBehaviour {
 		}
 	}
 
-	public void onTrigger(bool a){
+	public void onTrigger(bool enable){
 		for (int i = 0; i < myChildRender.Length; i++)
 		{
 			// Exact match on "scStage04", unlike the prefix checks in switchRender.
@@ -136,7 +136,7 @@ public class MapObjectCtrl : MonoBehaviour {
 				if(!myChildRender[i].tag.Equals("Map")){
 					// Every child needs a BoxCollider here, or GetComponent returns null and this
 					// throws.
-					myChildRender[i].GetComponent<BoxCollider>().enabled = a;
+					myChildRender[i].GetComponent<BoxCollider>().enabled = enable;
 				}else{
 					myChildRender[i].GetComponent<BoxCollider>().enabled = false;
 				}
@@ -144,7 +144,7 @@ public class MapObjectCtrl : MonoBehaviour {
 			// Runs on every stage other than stage 04, where the block above has already set
 			// each collider.
 			else if(myChildRender[i].name != "Low"){
-				myChildRender[i].GetComponent<BoxCollider>().enabled = a;
+				myChildRender[i].GetComponent<BoxCollider>().enabled = enable;
 			}
 		}
 	}

@@ -45,9 +45,9 @@ public class MaterialCheck : MonoBehaviour
         }
     }
 
-	void selectItem( bool b )
+	void selectItem( bool isChecked )
 	{
-		if( b ) 
+		if( isChecked ) 
 		{	
 			if( CheckIcon.gameObject != null ) CheckIcon.enabled = true; 
 

@@ -41,7 +41,7 @@ public class MessageUI : MonoBehaviour {
 
         index = 0;
 
-        foreach (var list in Constants.messageList)
+        foreach (var message in Constants.messageList)
         {
             // index grows alongside the list, so messageObjList[index] is always the row just
             // added.
@@ -54,20 +54,20 @@ public class MessageUI : MonoBehaviour {
             // Rows stack downward 80 units apart.
             messageObjList[index].transform.localPosition = new Vector3(0, -80 * index, -10);
 
-            if (list.isKakakoMessage)
+            if (message.isKakakoMessage)
             {
                 // Only Kakao messages load a remote icon; the coroutine keeps the row index to
                 // find its row later.
-                StartCoroutine(callWWWForTexture(list.ImageUrl, index));
+                StartCoroutine(callWWWForTexture(message.ImageUrl, index));
                 
                 
                 // Kakao messages are named by KakaoMessageID and others by Idx, so names from the
                 // two groups come from different id spaces.
-                messageObjList[index].name = list.KakaoMessageID;
+                messageObjList[index].name = message.KakaoMessageID;
             }
             else
             {
-                messageObjList[index].name = list.Idx.ToString();
+                messageObjList[index].name = message.Idx.ToString();
             }
 
             messageObjList[index].SetActive(true);
@@ -77,42 +77,42 @@ public class MessageUI : MonoBehaviour {
             int item_count = 0;
             // For every reward type, TypeIdx holds the count; an unlisted type shows an empty name
             // with count 0.
-            switch((WildShotConstController._ItemType)list.MessageType) {
+            switch((WildShotConstController._ItemType)message.MessageType) {
 
                 case WildShotConstController._ItemType.ITEM_TYPE_GOLD:
                     item_name = "金币";
-                    item_count = list.TypeIdx;
+                    item_count = message.TypeIdx;
                     break;
 
                 case WildShotConstController._ItemType.ITEM_TYPE_RUBY:
                     item_name = "红宝石";
-                    item_count = list.TypeIdx;
+                    item_count = message.TypeIdx;
                     break;
 
                 case WildShotConstController._ItemType.ITEM_TYPE_LIFE:
                     item_name = "生命";
-                    item_count = list.TypeIdx;
+                    item_count = message.TypeIdx;
                     break;
 
                
                 case WildShotConstController._ItemType.ITEM_TYPE_ITEM_BASIC_COUPON:
                     item_name = string.Format(WildShotConstController.getText(10018));
-                    item_count = list.TypeIdx;
+                    item_count = message.TypeIdx;
                     break;
 
                 case WildShotConstController._ItemType.ITEM_TYPE_ITEM_EXPERT_COUPON:
                     item_name = string.Format(WildShotConstController.getText(10017));
-                    item_count = list.TypeIdx;
+                    item_count = message.TypeIdx;
                     break;
 
                 case WildShotConstController._ItemType.ITEM_TYPE_PET_BASIC_COUPON:
                     item_name = string.Format(WildShotConstController.getText(10020));
-                    item_count = list.TypeIdx;
+                    item_count = message.TypeIdx;
                     break;
                 case WildShotConstController._ItemType.ITEM_TYPE_PET_EXPERT_COUPON:
 
                     item_name = string.Format(WildShotConstController.getText(10019));
-                    item_count = list.TypeIdx;
+                    item_count = message.TypeIdx;
                     break;
 
             }

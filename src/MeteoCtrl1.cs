@@ -7,15 +7,15 @@ public class MeteoCtrl1 : MonoBehaviour {
 	public GameObject cloud;
 	private string mType="front"; //methodで変えたやつ入ってくる
 
-	private float cTime;
+	private float lastCloudTime;
 
 	private bool bodyGone;
 
 
 	void Start () {
 
-		// cTime is the last time a cloud was spawned, not the game start.
-		cTime=Time.time; //ゲーム開始時間
+		// lastCloudTime is the last time a cloud was spawned, not the game start.
+		lastCloudTime=Time.time; //ゲーム開始時間
 
 		StartCoroutine (shotMeteo());
         // The object lives 2 s, so the explosion fires at 0.95 s and the clouds spawn only before
@@ -25,11 +25,11 @@ public class MeteoCtrl1 : MonoBehaviour {
 
 	void Update () {
 		//速すぎる所を防止するもの
-		if (Time.time>cTime+0.1f&&!bodyGone) {
-			cTime=Time.time;
+		if (Time.time>lastCloudTime+0.1f&&!bodyGone) {
+			lastCloudTime=Time.time;
 
-			int ct = Random.Range (0, 60);
-			GameObject go = (GameObject)Instantiate (cloud, body.transform.position, Quaternion.Euler (0, 0, 6 * ct));
+			int angleStep = Random.Range (0, 60);
+			GameObject go = (GameObject)Instantiate (cloud, body.transform.position, Quaternion.Euler (0, 0, 6 * angleStep));
 
 			if(mType=="back"){
 				go.transform.localScale = go.transform.localScale *2/3; //3分2にしますってこと

@@ -33,7 +33,7 @@ public class MidBossCtrl : MonoBehaviour {
 	private float[] scaleOfPoint 			= new float[] {0.9f, 0.9f, 0.8f, 0.8f, 0.5f};
 	private float[] scaleOfPoint2 			= new float[] {0.5f, 0.6f, 0.7f, 0.8f};
 	
-	private iTween.EaseType t 				= iTween.EaseType.linear;
+	private iTween.EaseType easeType 				= iTween.EaseType.linear;
 	
 	private CameraCtrl playerCamera 		= null;
 	private Transform player				= null;
@@ -51,7 +51,7 @@ public class MidBossCtrl : MonoBehaviour {
 	
 	private GameManager01 gameMgr;
 	
-	private bool dataFlag				= false;
+	private bool deathHandled				= false;
 	
 	void Start () {
 		gameMgr 	= GameObject.Find("GameManager").GetComponent<GameManager01>();
@@ -105,9 +105,9 @@ public class MidBossCtrl : MonoBehaviour {
 				}
 			}
 		} else {
-			// dataFlag makes the death handling run once. The first mid-boss to die only sets
+			// deathHandled makes the death handling run once. The first mid-boss to die only sets
 			// midbossDead, and the second one clears the stage.
-			if(!dataFlag) {
+			if(!deathHandled) {
 				if(!gameMgr.midbossDead) {
 					gameMgr.midbossDead = true;
 				} else {
@@ -115,7 +115,7 @@ public class MidBossCtrl : MonoBehaviour {
 				}
 				// The one-second delay lets the death play out before the object is removed.
 				Destroy(gameObject, 1f);
-				dataFlag = true;
+				deathHandled = true;
 			}
 		}
 	}
@@ -128,7 +128,7 @@ public class MidBossCtrl : MonoBehaviour {
 		
 		// Arcs up through a raised midpoint to point 0, and the camera shake fires when the arc
 		// lands.
-		iTween.MoveTo(gameObject, iTween.Hash( "path", pathNode, "time", 2.0f, "easetype", t, "oncomplete", "shakeCamera"));
+		iTween.MoveTo(gameObject, iTween.Hash( "path", pathNode, "time", 2.0f, "easetype", easeType, "oncomplete", "shakeCamera"));
 		
 		if(type == "BOSS1") {
 			Hashtable param1 = new Hashtable();
@@ -164,7 +164,7 @@ public class MidBossCtrl : MonoBehaviour {
 		pathNode[1] = movePoint[ranum].position;
 		
 		// The 0.15 s delay matches disableShadow, so the shadow hides just as the leap starts.
-		iTween.MoveTo(gameObject, iTween.Hash( "path", pathNode, "time", 1.85f, "easetype", t, "delay", 0.15f, "oncomplete", "shakeCamera"));
+		iTween.MoveTo(gameObject, iTween.Hash( "path", pathNode, "time", 1.85f, "easetype", easeType, "delay", 0.15f, "oncomplete", "shakeCamera"));
 		
 		Hashtable param = new Hashtable();
 		if(type == "BOSS1") {
@@ -193,12 +193,12 @@ public class MidBossCtrl : MonoBehaviour {
 		pathNode[0] = getPathPoint(transform.position, player.position);
 		// Lands slightly above and in depth in front of the player, rather than on the player's
 		// exact position.
-		Vector3 offset = player.position;
-		offset.y += 0.5f;
-		offset.z += 2.6f;
-		pathNode[1] = offset;
+		Vector3 landPos = player.position;
+		landPos.y += 0.5f;
+		landPos.z += 2.6f;
+		pathNode[1] = landPos;
 		
-		iTween.MoveTo(gameObject, iTween.Hash( "path", pathNode, "time", 1.85f, "easetype", t, "delay", 0.15f, "oncomplete", "shakeCamera"));
+		iTween.MoveTo(gameObject, iTween.Hash( "path", pathNode, "time", 1.85f, "easetype", easeType, "delay", 0.15f, "oncomplete", "shakeCamera"));
 		
 		Hashtable param = new Hashtable();
 		param.Add("scale", new Vector3(1.0f, 1.0f, 1.0f));

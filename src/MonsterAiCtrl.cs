@@ -402,20 +402,20 @@ public class MonsterAiCtrl : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// A positive a parents door OBJ_a_Door to this enemy; a negative a returns that door to OBJ_a
-	/// and clears the tag.
+	/// A positive doorNum parents door OBJ_doorNum_Door to this enemy; a negative doorNum returns that
+	/// door to OBJ_doorNum and clears the tag.
 	/// </summary>
-	public void LiftRide(int a)
+	public void LiftRide(int doorNum)
 	{
-		if(a>0) //라이더에 올라재
+		if(doorNum>0) //라이더에 올라재
 		{
-			objDoor=GameObject.Find("OBJ_"+a+"_Door");
+			objDoor=GameObject.Find("OBJ_"+doorNum+"_Door");
 			transform.tag = "MONSTER_NOTREADY";
 			objDoor.transform.parent = transform;
 		}else{ //라이더에서 내려재
-			a *= -1;
-			objDoor=GameObject.Find("OBJ_"+a+"_Door");
-			objDoorMain=GameObject.Find("OBJ_"+a);
+			doorNum *= -1;
+			objDoor=GameObject.Find("OBJ_"+doorNum+"_Door");
+			objDoorMain=GameObject.Find("OBJ_"+doorNum);
 			transform.tag = "Untagged";
 			objDoor.transform.parent = objDoorMain.transform;
 		}
@@ -453,14 +453,14 @@ public class MonsterAiCtrl : MonoBehaviour
 	/// A negative index mirrors that lift on x before it is shown; -2 activates otherOBJ[2]
 	/// flipped.
 	/// </summary>
-	public void CreatLift(int a)
+	public void CreatLift(int liftIndex)
 	{
-		if(a<0)
+		if(liftIndex<0)
 		{
-			a *= -1;
-			gameObject.GetComponentInChildren<MonsterCtrl>().otherOBJ[a].transform.localScale = new Vector3(-1.45f,1.45f,1);
+			liftIndex *= -1;
+			gameObject.GetComponentInChildren<MonsterCtrl>().otherOBJ[liftIndex].transform.localScale = new Vector3(-1.45f,1.45f,1);
 		}
-		gameObject.GetComponentInChildren<MonsterCtrl>().otherOBJ[a].SetActive(true);		
+		gameObject.GetComponentInChildren<MonsterCtrl>().otherOBJ[liftIndex].SetActive(true);		
 	}
 	
 	/// <summary>

@@ -138,7 +138,7 @@ public class MonsterCtrl : MonoBehaviour
 	private float colorChangedTime;
 	private bool criticalDamegedFlag = false;
 	private bool scaleFlag = false;
-	private float damage;
+	private float lostHpRate;
 	private float tlife;
 	private float life;
 	private GameObject dropItem;
@@ -894,15 +894,15 @@ public class MonsterCtrl : MonoBehaviour
 		} else {
 			hp = hp - dmg;
 		}
-		// damage is the fraction of hp lost. For example, totalhp 1000 and hp 350 give 0.65, which
+		// lostHpRate is the fraction of hp lost. For example, totalhp 1000 and hp 350 give 0.65, which
 		// selects pattern 2 on level value 0 and pattern 3 otherwise. Over 0.3 selects 1 or 2.
 		// Once pattern 3 is set it is never lowered here.
 		if(MONSTER_TYPE.Equals("DRAGON")) {
 			tlife = totalhp;
 			life = hp;
-			damage = (tlife-life) / tlife;
+			lostHpRate = (tlife-life) / tlife;
 			
-			if(damage > 0.6f) {
+			if(lostHpRate > 0.6f) {
 				if(bossCtrl.myPatternValue != 3) 
 				{
 					if(monSE.levelValue == 0 ) {
@@ -911,7 +911,7 @@ public class MonsterCtrl : MonoBehaviour
 						bossCtrl.myPatternValue = 3;
 					}
 				}
-			} else if(damage > 0.3f) {
+			} else if(lostHpRate > 0.3f) {
 				if(bossCtrl.myPatternValue != 3) 
 				{
 					if(monSE.levelValue == 0 ) {
@@ -989,32 +989,32 @@ public class MonsterCtrl : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// i = 0 rolls a heart or a bullet item; i = 1 drops gold.
+	/// dropKind = 0 rolls a heart or a bullet item; dropKind = 1 drops gold.
 	/// </summary>
-	void DropItem(int i) 
+	void DropItem(int dropKind) 
 	{
 		Vector3 p = firePos.position;
 		// Drops spawn at the muzzle's x and y but on the gold line's depth.
 		p.z = goldLine.position.z;
 		
-		if(i == 0) {
+		if(dropKind == 0) {
 			
 			// The roll spans [0, dropHpRate + dropBulletRate). Below dropHpRate gives a heart,
 			// above it gives bullets. For example, rates 0.2 and 0.3 give a 40% heart chance and a
 			// 60% bullet chance.
-			float total = UnityEngine.Random.Range(0.0F, dropHpRate+dropBulletRate);
-			if(total < dropHpRate) 
+			float roll = UnityEngine.Random.Range(0.0F, dropHpRate+dropBulletRate);
+			if(roll < dropHpRate) 
 			{
 				this.dropItem = heartPrefab;
 			} 
-			else if(dropHpRate < total  && total < (dropHpRate+dropBulletRate)) 
+			else if(dropHpRate < roll  && roll < (dropHpRate+dropBulletRate)) 
 			{
 				this.dropItem = itemBulletPrefab;
 			}
 			if(this.dropItem != null ) {
 				Instantiate(this.dropItem, p, Quaternion.identity); 
 			}
-		} else if(i == 1) {
+		} else if(dropKind == 1) {
 			// dropItem is a field, so gold is only chosen when no prefab was picked before for
 			// this monster.
 			if(dropItem == null) {
@@ -1233,7 +1233,7 @@ public class MonsterCtrl : MonoBehaviour
 	private bool moleFireFlag = false;
 	private GameObject Clone;
 	private bool isRunning;
-	private float temp = 0f;
+	private float movedX = 0f;
 	
 	public void fire() 
 	{
@@ -1312,15 +1312,15 @@ public class MonsterCtrl : MonoBehaviour
 	
 	
 	/// <summary>
-	/// temp is this frame's x movement. Exactly zero means the monster is standing still, so it
+	/// movedX is this frame's x movement. Exactly zero means the monster is standing still, so it
 	/// idles and shoots. Any movement switches to the run animation once until it stops again.
 	/// </summary>
 	void running() 
 	{
-		temp = tr.position.x - firstPosition_X;
+		movedX = tr.position.x - firstPosition_X;
 		firstPosition_X = tr.position.x;
 		
-		if(temp == 0) 
+		if(movedX == 0) 
 		{
 			if(!this.BossMopFlag) {
 				// The first shot comes 1 s after the monster first stands still; later timing
@@ -1815,21 +1815,21 @@ public class MonsterCtrl : MonoBehaviour
 	
 	#region 몹 샷딜레이 모음 
 	/// <summary>
-	/// Wagon fan volley: each step waits 0.6 s and moves shotCount by a. Going up it fires while
+	/// Wagon fan volley: each step waits 0.6 s and moves shotCount by step. Going up it fires while
 	/// shotCount ≤ 3 (ShootRota 0, 1, 2). Going down it fires while shotCount ≥ 1. shotCount is
 	/// shared with the boss missile routine.
 	/// </summary>
-	private IEnumerator ShotWagonDelay(int a) 
+	private IEnumerator ShotWagonDelay(int step) 
 	{
 		yield return new WaitForSeconds(0.6f);
 		
-		shotCount = shotCount + a;
+		shotCount = shotCount + step;
 		bulletPosition = firePos.position;
 		bulletPosition.z = 0.5314498f;
 		
 		if(!isDie) 
 		{
-			if(a > 0) 
+			if(step > 0) 
 			{
 				if(shotCount <= 3) 
 				{
@@ -1873,22 +1873,22 @@ public class MonsterCtrl : MonoBehaviour
 	
 	/// <summary>
 	/// Fires one missile per step, 0.6 s apart, walking through the launch points in otherOBJ.
-	/// shotCount accumulates start plus direction each step. Rising (a = 1, start 0) it goes 1, 2,
-	/// 3 and fires from otherOBJ[0..2] with ShootRota 0..2, then stops at 4. Falling (a = -1, start
+	/// shotCount accumulates start plus direction each step. Rising (dir = 1, start 0) it goes 1, 2,
+	/// 3 and fires from otherOBJ[0..2] with ShootRota 0..2, then stops at 4. Falling (dir = -1, start
 	/// 3) it goes 2, 1, 0 and fires from otherOBJ[2..0], then stops at -1. Both ends reset
 	/// shotCount to 0 for the next volley.
 	/// </summary>
-	private IEnumerator ShotBossMissileDelay(int start, int a) 
+	private IEnumerator ShotBossMissileDelay(int start, int dir) 
 	{
 		yield return new WaitForSeconds(0.6f);
 		
 		// Any start that does not land the count between 0 and 3 indexes otherOBJ out of range,
 		// because the stop checks only catch exactly -1 and 4.
-		shotCount = shotCount + start + a;
+		shotCount = shotCount + start + dir;
 		
 		if(!isDie) 
 		{
-			if(a < 0) 
+			if(dir < 0) 
 			{
 				if(shotCount != -1) 
 				{

@@ -103,7 +103,7 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 	
 	private bool dropFlag=false;
 	private bool selectFlag=false;
-	private bool retrunFlag;
+	private bool alwaysDropFlag;
 	
 	private bool boatShotFlag = false;
 	public bool isDie=false;
@@ -280,8 +280,8 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 				{
 					if (transform.position.y <= (myDeadTransform.y - 0.22f))
 					{
-						GameObject w = (GameObject)Instantiate(waterPong, new Vector3(transform.position.x, transform.position.y, transform.position.z - 1f), transform.rotation);
-						Destroy(w, 1.5f);
+						GameObject splash = (GameObject)Instantiate(waterPong, new Vector3(transform.position.x, transform.position.y, transform.position.z - 1f), transform.rotation);
+						Destroy(splash, 1.5f);
 						gameObject.GetComponent<Rigidbody>().isKinematic = true;
 						transform.position += new Vector3(-0.005f, 0.0f, -0.5f);
 						
@@ -398,46 +398,46 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 		if(dmgNum != null)
 		{
 			
-			Vector3 dmgTemp = gameObject.transform.position;
+			Vector3 dmgPos = gameObject.transform.position;
 			
 			if (MONSTER_TYPE.Equals("MIDBOSS"))
 			{
-				dmgTemp.y += 0.6f;
+				dmgPos.y += 0.6f;
 			}else if (MONSTER_TYPE.Equals("CATFISH"))
 			{
-				dmgTemp.y += 0.3f;
+				dmgPos.y += 0.3f;
 			}
 			
-			GameObject t = (GameObject)Instantiate(dmgNum, dmgTemp, Quaternion.identity);
-			t.GetComponent<DmgNumCtrl>().setNum(dmg);
+			GameObject dmgText = (GameObject)Instantiate(dmgNum, dmgPos, Quaternion.identity);
+			dmgText.GetComponent<DmgNumCtrl>().setNum(dmg);
 			
 			if (isActiveSkill)
 			{
-				t.GetComponent<DmgNumCtrl>().text.color = new Color(1, 0, 0, 1.0f);
+				dmgText.GetComponent<DmgNumCtrl>().text.color = new Color(1, 0, 0, 1.0f);
 				if (isCritical)
 				{
-					t.GetComponent<DmgNumCtrl>().transform.localScale = new Vector3(t.GetComponent<DmgNumCtrl>().transform.localScale.x * 1.5f, t.GetComponent<DmgNumCtrl>().transform.localScale.y * 1.5f, t.GetComponent<DmgNumCtrl>().transform.localScale.z * 1.5f);
+					dmgText.GetComponent<DmgNumCtrl>().transform.localScale = new Vector3(dmgText.GetComponent<DmgNumCtrl>().transform.localScale.x * 1.5f, dmgText.GetComponent<DmgNumCtrl>().transform.localScale.y * 1.5f, dmgText.GetComponent<DmgNumCtrl>().transform.localScale.z * 1.5f);
 				}
 				else
 				{
-					t.GetComponent<DmgNumCtrl>().transform.localScale = new Vector3(t.GetComponent<DmgNumCtrl>().transform.localScale.x * 1.2f, t.GetComponent<DmgNumCtrl>().transform.localScale.y * 1.2f, t.GetComponent<DmgNumCtrl>().transform.localScale.z * 1.2f);
+					dmgText.GetComponent<DmgNumCtrl>().transform.localScale = new Vector3(dmgText.GetComponent<DmgNumCtrl>().transform.localScale.x * 1.2f, dmgText.GetComponent<DmgNumCtrl>().transform.localScale.y * 1.2f, dmgText.GetComponent<DmgNumCtrl>().transform.localScale.z * 1.2f);
 				}
 			}else if (isCritical)
 			{
-				t.GetComponent<DmgNumCtrl>().text.color = new Color(1, 0.8f, 0, 1.0f);
-				t.GetComponent<DmgNumCtrl>().transform.localScale = new Vector3(t.GetComponent<DmgNumCtrl>().transform.localScale.x * 1.2f, t.GetComponent<DmgNumCtrl>().transform.localScale.y * 1.2f, t.GetComponent<DmgNumCtrl>().transform.localScale.z * 1.2f);
+				dmgText.GetComponent<DmgNumCtrl>().text.color = new Color(1, 0.8f, 0, 1.0f);
+				dmgText.GetComponent<DmgNumCtrl>().transform.localScale = new Vector3(dmgText.GetComponent<DmgNumCtrl>().transform.localScale.x * 1.2f, dmgText.GetComponent<DmgNumCtrl>().transform.localScale.y * 1.2f, dmgText.GetComponent<DmgNumCtrl>().transform.localScale.z * 1.2f);
 			}
 			else
 			{
-				t.GetComponent<DmgNumCtrl>().text.color = new Color(1, 1, 1, 1.0f);
+				dmgText.GetComponent<DmgNumCtrl>().text.color = new Color(1, 1, 1, 1.0f);
 		    }
 			
-			Destroy(t, 0.5f);
+			Destroy(dmgText, 0.5f);
 		}
 	}
 
 
-	private void DropItem(int i)
+	private void DropItem(int dropKind)
 	{
 
 		// Drops spawn at the fire point but on the gold line's depth, so all pickups share one z
@@ -445,16 +445,16 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 		Vector3 dropitemPos = firePos.position;
 		dropitemPos.z = goldLine.position.z;
 		
-		if (i == 0)
+		if (dropKind == 0)
 		{
 			if(selectFlag == false)
 			{
 				// When dropItemRate is exactly 1, an item is always produced: if neither roll
 				// picks one, the fallback below picks a heart or, failing that, a bullet item.
 				if(dropItemRate ==1)
-					retrunFlag = true;
+					alwaysDropFlag = true;
 				else 
-					retrunFlag = false;
+					alwaysDropFlag = false;
 
 				// Heart is tried before bullet, and each pick happens only while dropItem is still
 				// empty, so the first successful roll wins.
@@ -470,7 +470,7 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 
 			if (dropItem == null)
 			{
-				if(retrunFlag == true){
+				if(alwaysDropFlag == true){
 					if(dropItem==null && Random.Range(0f,1f) <= dropHpRate){
 						dropItem=heartPrefab;
 					}
@@ -490,7 +490,7 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 			
 	
 		
-		if (i == 1)
+		if (dropKind == 1)
 		{
 			if (dropItem == null)
 			{
@@ -513,8 +513,8 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 			
 			if (dropItem != null)
 			{
-				GameObject t= (GameObject)Instantiate(dropItem, dropitemPos, Quaternion.identity);
-				t.GetComponent<CoinCtrl>().coinValue=myGold;
+				GameObject coin= (GameObject)Instantiate(dropItem, dropitemPos, Quaternion.identity);
+				coin.GetComponent<CoinCtrl>().coinValue=myGold;
 				dropFlag = true;
 			}
 
@@ -637,32 +637,32 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 					boatOBJ[1].GetComponent<Rigidbody>().AddForce(new Vector3(0.5f,0.8f,0.0f)*200);
 					boatOBJ[1].GetComponent<Rigidbody>().useGravity = true;
 					
-					GameObject t = (GameObject)Instantiate(bigExplosion, new Vector3(transform.position.x, transform.position.y - 0.15f, transform.position.z-0.09f), transform.rotation);
+					GameObject explosion = (GameObject)Instantiate(bigExplosion, new Vector3(transform.position.x, transform.position.y - 0.15f, transform.position.z-0.09f), transform.rotation);
 					GameObject.Find("PlayerMainCamera").GetComponent<CameraCtrl>().shakeCamera(CameraCtrl._SHAKE_TYPE.NORMAL, 1);
-					Destroy(t, 1.1f);
+					Destroy(explosion, 1.1f);
 					
 					
-					GameObject d = (GameObject)Instantiate(boatDie, new Vector3(transform.position.x+0.18f, transform.position.y - 0.15f, transform.position.z), transform.rotation);
-					Destroy(d, 1.1f);
+					GameObject wreck = (GameObject)Instantiate(boatDie, new Vector3(transform.position.x+0.18f, transform.position.y - 0.15f, transform.position.z), transform.rotation);
+					Destroy(wreck, 1.1f);
 					
 				}else if (MONSTER_TYPE == ("RUMBLEBOOM"))
 				{
 					targetPossible = false;
 					bulletPrefab.SetActive(false);
 					
-					GameObject t;
+					GameObject explosion;
 					Vector3 bang = transform.position;
 					
 					bang.y+=0.1f;
 					bang.z-=0.3f;
 					
 					
-					t = (GameObject)Instantiate(bigExplosion, bang, Quaternion.identity);
+					explosion = (GameObject)Instantiate(bigExplosion, bang, Quaternion.identity);
 					
 					// The explosion carries this monster's bullet damage so it can hurt on its own
 					// after the body is hidden.
-					t.GetComponent<RumbleBoomDie>().dmg=myBulletDmg;
-					Destroy(t, 2.0f);
+					explosion.GetComponent<RumbleBoomDie>().dmg=myBulletDmg;
+					Destroy(explosion, 2.0f);
 					
 					gameObject.GetComponent<MeshRenderer>().enabled = false;
 				}

@@ -6,13 +6,13 @@ using UnityEngine;
 /// </summary>
 public class MonsterRumbleLand : MonoBehaviour
 {
-  float time;
+  float fadeEndTime;
   bool timeflag;
   public tk2dSprite shadowOBJ;
   public Transform motherOBJ;
   Vector3 movingOBJ;
   public bool type;
-  float speed = 0.8f;
+  float fadeTime = 0.8f;
 
 	void Start () 
 	{
@@ -32,10 +32,10 @@ public class MonsterRumbleLand : MonoBehaviour
           if (!timeflag)
           {
               // Sets the fade window to end 0.8 seconds from now.
-              time = Time.time + speed;
+              fadeEndTime = Time.time + fadeTime;
               timeflag = true;
           }
-          if (timeflag && time >= Time.time)
+          if (timeflag && fadeEndTime >= Time.time)
           {
               // Lowers shadow alpha by 0.1 per frame inside the window, so the speed depends on
               // frame rate.

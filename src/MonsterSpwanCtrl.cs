@@ -12,7 +12,7 @@ public class MonsterSpwanCtrl : MonoBehaviour {
 	/// </summary>
 	public int monsterCount = 0;
 	public float phaseTime = 0;
-	private bool tempFlag = false;
+	private bool spwanStarted = false;
 	public float newStartDealy = 2f;
 	private bool phaseStartFlag = false;
 	private bool bossFlag = false;
@@ -62,7 +62,7 @@ public class MonsterSpwanCtrl : MonoBehaviour {
 		reflashphaseV();
 		
 		// Update does nothing until this is set.
-		tempFlag = true;
+		spwanStarted = true;
 		
 		spwanMonster();
 		
@@ -108,7 +108,7 @@ public class MonsterSpwanCtrl : MonoBehaviour {
 		 if(monsterCount == 0 || phaseTime < 0f){
 			// Flags are checked here because this branch also runs in the idle gap between move
 			// groups.
-			if(tempFlag && !bossFlag){
+			if(spwanStarted && !bossFlag){
 			if(monsterExp.patternValue == 2)
 			{
 				monsterExp.patternValue =0;
@@ -127,7 +127,7 @@ public class MonsterSpwanCtrl : MonoBehaviour {
 			}
 			
 			
-		}else if(!tempFlag && bossFlag && monsterCount <= 0 && !clearFlag){
+		}else if(!spwanStarted && bossFlag && monsterCount <= 0 && !clearFlag){
 			
 			Debug.Log("Clear!!!");
             gameMgr._StageClear();
@@ -135,7 +135,7 @@ public class MonsterSpwanCtrl : MonoBehaviour {
 		}
 		
 		
-		if(tempFlag){
+		if(spwanStarted){
 		
 		// Marks that the last pattern of the final phase was reached, which the boss spawn needs.
 		if(monsterExp.moveValue == 1 && monsterExp.phaseValue == 4 && monsterExp.patternValue == 2 && !spwanClear){
@@ -182,7 +182,7 @@ public class MonsterSpwanCtrl : MonoBehaviour {
 					gameMgr.spwanBoss( gameMgr.pref_Enemy.Length , 1); 
 				}
 				bossFlag = true;
-				tempFlag = false;
+				spwanStarted = false;
 				
 				
 				
@@ -206,7 +206,7 @@ public class MonsterSpwanCtrl : MonoBehaviour {
 				
 				
 				// Stops phase updates until startSpwn turns them back on.
-				tempFlag = false;
+				spwanStarted = false;
 				
 				phaseStartFlag = true;
 				

@@ -34,7 +34,7 @@ public class MonsterSt3BossCtrl : MonoBehaviour
 	private bool eyePosFlag;
 	private bool eyeshot;
 	
-	private GameObject razortemp;
+	private GameObject mouseRazorObj;
 	private GameObject razortemp2;
 
 	private float saveAlphaValue;
@@ -72,27 +72,27 @@ public class MonsterSt3BossCtrl : MonoBehaviour
 	}
 	
 	
-	IEnumerator eyeDelay(float t, float a)
+	IEnumerator eyeDelay(float delay, float alpha)
 	{
-		yield return new WaitForSeconds(t);
-		saveAlphaValue = a;
+		yield return new WaitForSeconds(delay);
+		saveAlphaValue = alpha;
 		eyeChangeFlag = true;
 	}
 	
 	/// <summary>
-	/// Fades every eye sprite 0.03 alpha per frame toward a/255, e.g. 150 gives a target of about
+	/// Fades every eye sprite 0.03 alpha per frame toward alpha/255, e.g. 150 gives a target of about
 	/// 0.59. eyeChangeFlag drops once any sprite passes the target.
 	/// </summary>
-	void eyeAlphaChage(float a)
+	void eyeAlphaChage(float alpha)
 	{
-		a/=255f;
+		alpha/=255f;
 		// Direction is chosen from eyeSprite[0] alone, so the array must not be empty and the
 		// sprites are expected to share one alpha.
-		if(eyeSprite[0].color.a <= a)
+		if(eyeSprite[0].color.a <= alpha)
 		{
 			foreach(tk2dSprite sprite in eyeSprite)
 			{
-				if(sprite.color.a <= a)
+				if(sprite.color.a <= alpha)
 				sprite.color += new Color(0,0,0,0.03f);
 				else
 				eyeChangeFlag = false;
@@ -102,7 +102,7 @@ public class MonsterSt3BossCtrl : MonoBehaviour
 		{
 			foreach(tk2dSprite sprite in eyeSprite)
 			{
-				if(sprite.color.a >= a)
+				if(sprite.color.a >= alpha)
 				sprite.color -= new Color(0,0,0,0.03f);
 				else
 				eyeChangeFlag = false;
@@ -165,9 +165,9 @@ public class MonsterSt3BossCtrl : MonoBehaviour
 			{
 				mouse.animation.Play("MouseClose");
 			}
-			if(razortemp != null)
+			if(mouseRazorObj != null)
 			{
-				Destroy (razortemp);
+				Destroy (mouseRazorObj);
 			}
 			if(razortemp2 != null)
 			{
@@ -247,19 +247,19 @@ public class MonsterSt3BossCtrl : MonoBehaviour
 	{
 		if(!deadFlag)
 		{
-			float tempf;
+			float aimX;
 			foreach(Transform pos in eyeRazorPos)
 			{
 				if(missil[0] == null &&
 					missil[1] == null)
 				{
-					tempf = Random.Range(-0.8f,0.8f);
+					aimX = Random.Range(-0.8f,0.8f);
 				}
 				else
 				{
-					tempf = Random.Range(-1.5f,1.5f);
+					aimX = Random.Range(-1.5f,1.5f);
 				}
-				pos.position = new Vector3(tempf, -1, -3.431436f);
+				pos.position = new Vector3(aimX, -1, -3.431436f);
 			}
 			StartCoroutine(eyeRazorAim());
 		}
@@ -393,7 +393,7 @@ public class MonsterSt3BossCtrl : MonoBehaviour
 		GameObject clone = (GameObject)Instantiate(mouserazor
 			, firePos[2].position, Quaternion.identity);
 		// Kept so a hit or death can destroy the laser early.
-		razortemp = clone;
+		mouseRazorObj = clone;
 		clone. transform.parent = firePos[2];
 		clone.transform.localScale = new Vector3(0.002f,0.002f,0.001f);
 		StartCoroutine(razorBom(4f));
@@ -403,9 +403,9 @@ public class MonsterSt3BossCtrl : MonoBehaviour
 	/// <summary>
 	/// Index into razorBomb for the explosion chain. razorBomb needs at least five entries.
 	/// </summary>
-	int i = 0;
+	int bombIndex = 0;
 	/// <summary>
-	/// Spawns five explosions 0.2 seconds apart with a camera shake each, then resets i.
+	/// Spawns five explosions 0.2 seconds apart with a camera shake each, then resets bombIndex.
 	/// </summary>
 	IEnumerator razorBom(float time)
 	{
@@ -416,19 +416,19 @@ public class MonsterSt3BossCtrl : MonoBehaviour
 		if(!hitFlag)
 		{
 		StartCoroutine(eyeDelay(0.001f, 150f));
-		if(i != 5)
+		if(bombIndex != 5)
 		{
 		GameObject.Find ("PlayerMainCamera").GetComponent<CameraCtrl>().shakeCamera(CameraCtrl._SHAKE_TYPE.NORMAL,0.5f);
 		GameObject clone = (GameObject)Instantiate(bigExplosion
-			, razorBomb[i].position, Quaternion.identity);
+			, razorBomb[bombIndex].position, Quaternion.identity);
 		clone.transform.localScale = new Vector3(1f,1f,1f);
 		Destroy(clone, 1f);
-		i++;
+		bombIndex++;
 		StartCoroutine(razorBom(0.2f));
 		}
 		else
 		{
-			i=0;
+			bombIndex=0;
 		}
 		}
 		}

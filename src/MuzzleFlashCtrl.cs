@@ -15,8 +15,8 @@ public class MuzzleFlashCtrl : MonoBehaviour {
 	/// </summary>
 	void Start () {
 		
-		float k = GameObject.FindGameObjectWithTag("PLAYER").GetComponent<PlayerCtrl_Button>().getMuzzleZAngle();
-		transform.rotation = Quaternion.Euler(0,0,k);
+		float muzzleAngle = GameObject.FindGameObjectWithTag("PLAYER").GetComponent<PlayerCtrl_Button>().getMuzzleZAngle();
+		transform.rotation = Quaternion.Euler(0,0,muzzleAngle);
 		
 		sprite = GetComponent<tk2dSprite>();
 		int rand = Random.Range(0, 2);

@@ -28,9 +28,9 @@ public class NotAutoTargetting : MonoBehaviour
         if (Input.touches.Length > 0)
         {
             // Only the newest touch is tested; earlier simultaneous touches are ignored.
-            Touch TouchPos = Input.touches[Input.touches.Length - 1];
+            Touch touch = Input.touches[Input.touches.Length - 1];
 
-            Ray TouchRay = MyCamera.ScreenPointToRay(TouchPos.position);
+            Ray TouchRay = MyCamera.ScreenPointToRay(touch.position);
 
             if (Physics.Raycast(TouchRay, out hit))
             {
@@ -81,9 +81,9 @@ public class NotAutoTargetting : MonoBehaviour
         }
         else if (Input.GetMouseButton(0))
         {
-            Ray cupRay = MyCamera.ScreenPointToRay(Input.mousePosition);
+            Ray mouseRay = MyCamera.ScreenPointToRay(Input.mousePosition);
 
-            if (Physics.Raycast(cupRay, out hit))
+            if (Physics.Raycast(mouseRay, out hit))
             {
                 if (hit.transform.tag == "MONSTER" || hit.transform.tag == "RUMBLE_MONSTER")
                 {

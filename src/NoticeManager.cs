@@ -175,7 +175,7 @@ public class NoticeManager : MonoBehaviour
 
             int idx = 0;
 
-            foreach (Notice list in Constants.NoticeList)
+            foreach (Notice notice in Constants.NoticeList)
             {
                 NoticeList.Add((GameObject)Instantiate(NoticeObj));
                 NoticeList[idx].transform.parent = gameObject.transform;
@@ -183,11 +183,11 @@ public class NoticeManager : MonoBehaviour
                 // ones.
                 NoticeList[idx].transform.localPosition = new Vector3(0, 0, idx - Constants.NoticeList.Count);
                 NoticeList[idx].transform.localScale = Vector3.one;
-                NoticeList[idx].transform.FindChild("Notice").gameObject.GetComponent<UITexture>().mainTexture = Constants.Dicnotice[list.IDX];
+                NoticeList[idx].transform.FindChild("Notice").gameObject.GetComponent<UITexture>().mainTexture = Constants.Dicnotice[notice.IDX];
                 
                 UIEventListener.Get(NoticeList[idx].transform.FindChild("Notice").gameObject).onClick += Event_Notice;
                 UIEventListener.Get(NoticeList[idx].transform.FindChild("Btn_Close").gameObject).onClick += Event_Close;
-                NoticeList[idx].name = list.IDX.ToString();
+                NoticeList[idx].name = notice.IDX.ToString();
                 NoticeList[idx].SetActive(true);
                 idx++;
             }
@@ -198,13 +198,13 @@ public class NoticeManager : MonoBehaviour
 
     public void Event_Notice(GameObject obj)
     {
-        foreach (Notice list in Constants.NoticeList)
+        foreach (Notice notice in Constants.NoticeList)
         {
-            Debug.LogError(list.IDX.ToString());
+            Debug.LogError(notice.IDX.ToString());
             
-            if (obj.transform.parent.name == list.IDX.ToString())
+            if (obj.transform.parent.name == notice.IDX.ToString())
             {
-                Application.OpenURL(list.LinkURL);
+                Application.OpenURL(notice.LinkURL);
             }
         }
 
@@ -217,13 +217,13 @@ public class NoticeManager : MonoBehaviour
         if (NoticeList.Count == 0)
             return;
 
-        foreach (Notice list in Constants.NoticeList)
+        foreach (Notice notice in Constants.NoticeList)
         {
-            if (obj.transform.parent.name == list.IDX.ToString())
+            if (obj.transform.parent.name == notice.IDX.ToString())
             {
                 // Saves today's day of the month under the notice IDX so loadNoticeTexture can
                 // check it later.
-                PlayerPrefs.SetInt(list.IDX.ToString(), System.DateTime.Now.Day);
+                PlayerPrefs.SetInt(notice.IDX.ToString(), System.DateTime.Now.Day);
             }
         }
 

@@ -41,7 +41,7 @@ public class Option : MonoBehaviour {
     public UILabel IdLabel; //ID 출력
     public OptionAtive OptionAtc;
 
-    bool bTemp;
+    bool bClickSound;
     bool saveAlrim; //alram 닫기 체크
     bool bBgm;
 
@@ -176,7 +176,7 @@ public class Option : MonoBehaviour {
     /// </summary>
     public void OptionInit()
     {
-        bTemp = false;
+        bClickSound = false;
 
         // Missing keys fall back to the current in-memory values.
         Constants.Option.EffectOn_Off = PlayerPrefs.GetInt("optionEffect", Constants.Option.EffectOn_Off);
@@ -226,7 +226,7 @@ public class Option : MonoBehaviour {
     {        
         if (!Open1.activeSelf)
         {
-            bTemp = true;
+            bClickSound = true;
             Constants.Option.EffectOn_Off = TouchEffectOn;
             Open1.SetActive(true);
         }
@@ -243,7 +243,7 @@ public class Option : MonoBehaviour {
     /// </summary>
     void BtnEvent_EffectOff(GameObject obj)
     {
-        bTemp = true;        
+        bClickSound = true;        
         Constants.Option.EffectOn_Off = TouchEffectOff;        
         ChangeImg(EffectOffSprite, EffectOnSprite,  EffectOnFont,  EffectOffFont, false);
         Open1.SetActive(false);
@@ -251,7 +251,7 @@ public class Option : MonoBehaviour {
 
     void BtnEvent_MusicOn(GameObject obj)
     {
-        bTemp = true;        
+        bClickSound = true;        
 
         if (!Open2.activeSelf)
         {
@@ -269,7 +269,7 @@ public class Option : MonoBehaviour {
     }
     void BtnEvent_MusicOff(GameObject obj)
     {
-        bTemp = true;
+        bClickSound = true;
         Constants.Option.MusicOn_Off = BgmOff;
         ChangeImg(MusicOffSprite, MusicOnSprite, MusicOnFont, MusicOffFont, false);
         BGMController.Instance.StopBGM();
@@ -278,7 +278,7 @@ public class Option : MonoBehaviour {
     }
     void BtnEvent_VibeOn(GameObject obj)
     {
-        bTemp = true;
+        bClickSound = true;
             
         if (!Open3.activeSelf)
         {
@@ -290,26 +290,26 @@ public class Option : MonoBehaviour {
         {            
             Constants.Option.VibeOn_Off = VibrationOff;
             Open3.SetActive(false);
-            bTemp = true;
+            bClickSound = true;
         }
         ChangeImg(VibeOnSprite, VibeOffSprite, VibeOnFont, VibeOffFont, true);
     }
     void BtnEvent_VibeOff(GameObject obj)
     {
-        bTemp = true;
+        bClickSound = true;
         Constants.Option.VibeOn_Off = VibrationOff;
         ChangeImg(VibeOffSprite, VibeOnSprite,  VibeOnFont,  VibeOffFont, false);
         Open3.SetActive(false);
     }
 
     /// <summary>
-    /// Gives _on the btn_on sprite and _off the btn_off sprite. b picks font_35/font_34 when true
+    /// Gives _on the btn_on sprite and _off the btn_off sprite. isOn picks font_35/font_34 when true
     /// and font_57/font_58 when false.
     /// </summary>
-    void ChangeImg(UISprite _on, UISprite _off, UISprite _fonton, UISprite _fontoff, bool b)
+    void ChangeImg(UISprite _on, UISprite _off, UISprite _fonton, UISprite _fontoff, bool isOn)
     {
-        // Clicks sound only after bTemp is set. OptionInit clears it.
-        if(bTemp)
+        // Clicks sound only after bClickSound is set. OptionInit clears it.
+        if(bClickSound)
         {
             SoundController.playSound(SoundController._SoundType.System_Click_1);
         }
@@ -325,7 +325,7 @@ public class Option : MonoBehaviour {
                 _off.spriteName = BtnName[i];
             }
         }
-        if (b)
+        if (isOn)
         {
             _fonton.spriteName = FontName[0];
             _fontoff.spriteName = FontName[1];

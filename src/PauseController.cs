@@ -21,7 +21,7 @@ public class PauseController : MonoBehaviour
 	
 	static float SystemTime = 4f;
 	static bool bTimeCount;
-	static float timeCount;
+	static float countStartTime;
 	public UILabel TimeSecond;
 	static float second;
 	
@@ -147,7 +147,7 @@ public class PauseController : MonoBehaviour
 	/// </summary>
 	public void gameContinue()
 	{
-		timeCount = Time.realtimeSinceStartup;
+		countStartTime = Time.realtimeSinceStartup;
 		bTimeCount = true;
 		TimeSecond.gameObject.SetActive(true);
 	}
@@ -175,19 +175,19 @@ public class PauseController : MonoBehaviour
 		{
 			// The limits are strict, so a frame landing exactly on a whole second shows no new
 			// digit; after 3 seconds play resumes and the countdown is stopped.
-			if(Time.realtimeSinceStartup - timeCount > 0 && Time.realtimeSinceStartup - timeCount < 1)
+			if(Time.realtimeSinceStartup - countStartTime > 0 && Time.realtimeSinceStartup - countStartTime < 1)
 			{
 				TimeSecond.text = "3";
 			}
-			if(Time.realtimeSinceStartup - timeCount > 1 && Time.realtimeSinceStartup - timeCount < 2)
+			if(Time.realtimeSinceStartup - countStartTime > 1 && Time.realtimeSinceStartup - countStartTime < 2)
 			{
 				TimeSecond.text = "2";
 			}
-			if(Time.realtimeSinceStartup - timeCount > 2 && Time.realtimeSinceStartup - timeCount < 3)
+			if(Time.realtimeSinceStartup - countStartTime > 2 && Time.realtimeSinceStartup - countStartTime < 3)
 			{
 				TimeSecond.text = "1";
 			}
-			if(Time.realtimeSinceStartup - timeCount > 3)
+			if(Time.realtimeSinceStartup - countStartTime > 3)
 			{
 				Constants.isPause = false;
 				setDisable();

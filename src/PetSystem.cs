@@ -72,27 +72,27 @@ public class PetSystem : MonoBehaviour
 	/// </summary>
 	StateType checkState () {
 
-		GameObject g1 = GameObject.FindGameObjectWithTag("COIN");
-		if(g1 != null) {
-			if(g1.transform.position.x - animationRigidBody.transform.position.x > 0) {
+		GameObject coin = GameObject.FindGameObjectWithTag("COIN");
+		if(coin != null) {
+			if(coin.transform.position.x - animationRigidBody.transform.position.x > 0) {
 				return StateType.RUN_RIGHT;
 			} else {
 				return StateType.RUN_LEFT;
 			}
 		}
 
-		GameObject g2 = GameObject.FindGameObjectWithTag("HEART");
-		if(g2 != null) {
-			if(g2.transform.position.x - animationRigidBody.transform.position.x > 0) {
+		GameObject heart = GameObject.FindGameObjectWithTag("HEART");
+		if(heart != null) {
+			if(heart.transform.position.x - animationRigidBody.transform.position.x > 0) {
 				return StateType.RUN_RIGHT;
 			} else {
 				return StateType.RUN_LEFT;
 			}
 		}
 
-		GameObject g3 = GameObject.FindGameObjectWithTag("STAMINA");
-		if(g3 != null) {
-			if(g3.transform.position.x - animationRigidBody.transform.position.x > 0) {
+		GameObject stamina = GameObject.FindGameObjectWithTag("STAMINA");
+		if(stamina != null) {
+			if(stamina.transform.position.x - animationRigidBody.transform.position.x > 0) {
 				return StateType.RUN_RIGHT;
 			} else {
 				return StateType.RUN_LEFT;

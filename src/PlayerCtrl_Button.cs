@@ -403,13 +403,13 @@ public class PlayerCtrl_Button : MonoBehaviour
 			pos.x += 0.8f * meteoCnt;
 		}
 
-		GameObject p = (GameObject)Instantiate(
+		GameObject meteo = (GameObject)Instantiate(
 			MassSkillPrefab1,
 			pos,
 			MassSkillPrefab1.transform.rotation);
 		if (backFlag)
 		{
-			p.GetComponent<MeteoCtrl1>().setObjectSize("back");
+			meteo.GetComponent<MeteoCtrl1>().setObjectSize("back");
 		}
 		// This captures the monsters present at this moment. addMeteoDmg hits this array a second
 		// later.
@@ -425,7 +425,7 @@ public class PlayerCtrl_Button : MonoBehaviour
 		{
 			meteoCnt = 0;
 		}
-		Destroy(p, 1);
+		Destroy(meteo, 1);
 	}
 
 	private IEnumerator addMeteoDmg()
@@ -471,12 +471,12 @@ public class PlayerCtrl_Button : MonoBehaviour
 	private IEnumerator destroyMobBullets(float delay)
 	{
 		yield return new WaitForSeconds(delay);
-		GameObject[] mobs = GameObject.FindGameObjectsWithTag("MOB_BULLET_PARENT");
-		if (mobs.Length > 0)
+		GameObject[] mobBullets = GameObject.FindGameObjectsWithTag("MOB_BULLET_PARENT");
+		if (mobBullets.Length > 0)
 		{
-			foreach (var mc in mobs)
+			foreach (var bullet in mobBullets)
 			{
-				Destroy(mc);
+				Destroy(bullet);
 			}
 		}
 		if (destroyMobBulletsCnt < 3)
@@ -699,9 +699,9 @@ public class PlayerCtrl_Button : MonoBehaviour
 	private IEnumerator showRollingEffect(Vector3 pos)
 	{
 		yield return new WaitForSeconds(0.1f);
-		GameObject m = (GameObject)Instantiate(RollingEffectPrefab, pos, Quaternion.identity);
-		m.transform.localScale = new Vector3(-direction, 1, 1);
-		Destroy(m, 0.3f);
+		GameObject rollingEffect = (GameObject)Instantiate(RollingEffectPrefab, pos, Quaternion.identity);
+		rollingEffect.transform.localScale = new Vector3(-direction, 1, 1);
+		Destroy(rollingEffect, 0.3f);
 	}
 
 	private void _RosyRolling()
@@ -1048,7 +1048,7 @@ public class PlayerCtrl_Button : MonoBehaviour
 
 	private IEnumerator baseFireMax(float duration, float angle)
 	{
-		Vector3 localFirePosition = Vector3.zero;
+		Vector3 firePosition = Vector3.zero;
 
 		if (angle > -15 && angle <= 15)
 		{
@@ -1083,15 +1083,15 @@ public class PlayerCtrl_Button : MonoBehaviour
 
 		flashPos = firePos;
 		Vector3 position = Vector3.zero;
-		localFirePosition = firePos.position;
+		firePosition = firePos.position;
 		float fireAngle = getAngle(firePos.position.x, firePos.position.y, aimTr.position.x, aimTr.position.y);
 		if (!Constants.feverFlag)
 		{
 			position = firePos.position;
 			Instantiate(bulletPrefab[Constants.constWeapon.Grade - 1], position, firePos.rotation);
 
-			Debug.Log("localFirePosition =" + localFirePosition);
-			playEffect(_EffectType.BASIC, "MaxShot", localFirePosition, Quaternion.Euler(0, 0, -fireAngle), 0.004f);
+			Debug.Log("localFirePosition =" + firePosition);
+			playEffect(_EffectType.BASIC, "MaxShot", firePosition, Quaternion.Euler(0, 0, -fireAngle), 0.004f);
 		}
 		else
 		{
@@ -1266,7 +1266,7 @@ public class PlayerCtrl_Button : MonoBehaviour
 			// nothing spawns. The cooldowns are still pushed forward.
 			aimCtrl.fireCount++;
 
-			Vector3 p = Vector3.zero;
+			Vector3 smokePos = Vector3.zero;
 			int smokenum = 0;
 			switch (Constants.selectedCharacterType)
 			{
@@ -1304,16 +1304,16 @@ public class PlayerCtrl_Button : MonoBehaviour
 						muzzleZAngle *= -1;
 					}
 
-					p = new Vector3(firePos.position.x, firePos.position.y, firePos.position.z - 0.1f);
+					smokePos = new Vector3(firePos.position.x, firePos.position.y, firePos.position.z - 0.1f);
 					if (Time.time > smoke1SpawnTime + smokeDelay)
 					{
-						Destroy((GameObject)Instantiate(muzzleSmoke[smokenum], p, Quaternion.Euler(0, 0, muzzleZAngle)), smokeDelay);
+						Destroy((GameObject)Instantiate(muzzleSmoke[smokenum], smokePos, Quaternion.Euler(0, 0, muzzleZAngle)), smokeDelay);
 						smoke1SpawnTime = Time.time;
 					}
 
 					// This second smoke spawns on every shot. The one above is limited to one
 					// every smokeDelay seconds, so at most two smokes appear per shot.
-					Destroy((GameObject)Instantiate(muzzleSmoke[smokenum], p, Quaternion.Euler(0, 0, muzzleZAngle)), smokeDelay);
+					Destroy((GameObject)Instantiate(muzzleSmoke[smokenum], smokePos, Quaternion.Euler(0, 0, muzzleZAngle)), smokeDelay);
 
 					// The Delay coroutine fires a left-side shot now and a right-side shot half a
 					// fire delay later, giving a two-gun volley.
@@ -1368,9 +1368,9 @@ public class PlayerCtrl_Button : MonoBehaviour
 
 						// Smoke uses the pre-flip muzzleZAngle and is mirrored through its x scale
 						// instead.
-						p = flashPos.position;
+						smokePos = flashPos.position;
 						smokenum = Random.Range(0, 3);
-						GameObject smoke = (GameObject)Instantiate(muzzleSmoke[smokenum], p, Quaternion.Euler(0, 0, muzzleZAngle));
+						GameObject smoke = (GameObject)Instantiate(muzzleSmoke[smokenum], smokePos, Quaternion.Euler(0, 0, muzzleZAngle));
 						smoke.transform.localScale = new Vector3(agl < 0 ? -1 : 1, 1, 1);
 						Destroy(smoke, smokeDelay);
 
@@ -1690,8 +1690,8 @@ public class PlayerCtrl_Button : MonoBehaviour
 	{
 		float diffX = x2 - x1;
 		float diffY = y2 - y1;
-		float val1 = Mathf.Atan2(diffX, diffY);
-		float val2 = val1 * 180 / Mathf.PI;
+		float radians = Mathf.Atan2(diffX, diffY);
+		float val2 = radians * 180 / Mathf.PI;
 		return val2;
 	}
 }

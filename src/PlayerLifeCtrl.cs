@@ -77,25 +77,25 @@ public class PlayerLifeCtrl : MonoBehaviour
     /// </summary>
     void setBuff()
     {
-        System.Collections.ArrayList buffs = new System.Collections.ArrayList();
+        System.Collections.ArrayList activeBuffNames = new System.Collections.ArrayList();
         if (Constants.buff[1] > 0)
         {
-            buffs.Add(buffName[0]);
+            activeBuffNames.Add(buffName[0]);
         }
         if (Constants.buff[0] > 0)
         {
-            buffs.Add(buffName[1]);
+            activeBuffNames.Add(buffName[1]);
         }
         if (Constants.buff[2] > 0)
         {
-            buffs.Add(buffName[2]);
+            activeBuffNames.Add(buffName[2]);
         }
-        buffCnt = buffs.Count;
+        buffCnt = activeBuffNames.Count;
         // Needs at least as many slots in buffs as active bonuses, up to three.
         for (int i = 0; i < buffCnt; i++)
         {
             this.buffs[i].SetActive(true);
-            this.buffs[i].GetComponent<UISprite>().spriteName = (string)buffs[i];
+            this.buffs[i].GetComponent<UISprite>().spriteName = (string)activeBuffNames[i];
 
         }
     }

@@ -21,10 +21,10 @@ public class PopUpEvent : MonoBehaviour {
 
     }
 
-    public static void Method(Action a, Action b)
+    public static void Method(Action agree, Action cancel)
     {
-        Agree = a;
-        Cancle = b;
+        Agree = agree;
+        Cancle = cancel;
     }
 
     void OnClick()

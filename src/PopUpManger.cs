@@ -85,7 +85,7 @@ public class PopUpManger : MonoBehaviour
 	
 	public GameObject inviteobj;
 
-	bool b;
+	bool bExpGauge;
 	float exp ;
 	int[] characterExp;
 
@@ -455,12 +455,12 @@ public class PopUpManger : MonoBehaviour
 	
 	private float fAngleZ = 0;
 	/// <summary>
-	/// While b is set, the gauge moves 0.01 per frame and wraps to 0 at 1, until exp runs out.
+	/// While bExpGauge is set, the gauge moves 0.01 per frame and wraps to 0 at 1, until exp runs out.
 	/// While bShine is set, the shine rotates 5 degrees per frame.
 	/// </summary>
 	void Update () 
 	{
-		if(b)
+		if(bExpGauge)
 		{
 			if( exp > 0)
 			{
@@ -468,7 +468,7 @@ public class PopUpManger : MonoBehaviour
 				exp -= .01f;;
 				if(ClearExpGauge.sliderValue >= 1.0f) { ClearExpGauge.sliderValue = 0; }
 			}
-			else { b = false; }
+			else { bExpGauge = false; }
 		}
 		
 		if(bShine)
