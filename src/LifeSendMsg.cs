@@ -23,9 +23,8 @@ public class LifeSendMsg : MonoBehaviour {
     void OnClick()
     {
         
-        string NoticeMsg = string.Format(WildShotConstController.getText(14084), nickName);        
        
-        UIManager.MessgePopUp(0, NoticeMsg, SendMessge,null);
+        UIManager.MessgePopUp(0, string.Format(WildShotConstController.getText(14084), nickName), SendMessge,null);
     }
 
     void SendMessge()

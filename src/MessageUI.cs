@@ -160,9 +160,7 @@ public class MessageUI : MonoBehaviour {
        }
        else
        {
-                Texture texture1 = Resources.Load("ico_blank image") as Texture;
-
-                messageObjList[index].transform.FindChild("IconCheck").gameObject.GetComponent<UITexture>().mainTexture = texture1;
+                messageObjList[index].transform.FindChild("IconCheck").gameObject.GetComponent<UITexture>().mainTexture = Resources.Load("ico_blank image") as Texture;
            Debug.LogError("Texture Load Error");
        }       
     }

@@ -216,11 +216,9 @@ public class MidBossCtrl : MonoBehaviour {
 	/// Midpoint raised 5 units. For example, from (0,0,0) to (4,0,2) it returns (2,5,1).
 	/// </summary>
 	private Vector3 getPathPoint(Vector3 fromP, Vector3 toP) {
-		Vector3 temp;
 		Vector3 center = (fromP+toP) / 2;
-		temp = center;
-		temp.y = center.y + 5.0f;
-		return temp;
+		center.y += 5.0f;
+		return center;
 	}
 	
 	/// <summary>

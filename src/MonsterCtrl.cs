@@ -173,8 +173,7 @@ public class MonsterCtrl : MonoBehaviour
 			ConstMonster constMonster = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(constMonster);
 			
-			MonsterGuner mGuner = new MonsterGuner(sprite);
-			mInterface = mGuner;
+			mInterface = new MonsterGuner(sprite);
 			
 			mInterface.playIdle ();
 			
@@ -184,8 +183,7 @@ public class MonsterCtrl : MonoBehaviour
 			ConstMonster constMonster = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(constMonster);
 			
-			MonsterIndian mIndian = new MonsterIndian(sprite);
-			mInterface = mIndian;
+			mInterface = new MonsterIndian(sprite);
 			
 			mInterface.playJump ();
 		}
@@ -194,8 +192,7 @@ public class MonsterCtrl : MonoBehaviour
 			ConstMonster constMonster = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(constMonster);
 			
-			MonsterBird mBird = new MonsterBird(sprite);
-			mInterface = mBird;
+			mInterface = new MonsterBird(sprite);
 			
 			mInterface.playRun ();
 		} 
@@ -204,8 +201,7 @@ public class MonsterCtrl : MonoBehaviour
 			ConstMonster constMonster = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(constMonster);
 			
-			MonsterLady mLady = new MonsterLady(sprite);
-			mInterface = mLady;
+			mInterface = new MonsterLady(sprite);
 			
 			mInterface.playRun ();
 		} 
@@ -214,8 +210,7 @@ public class MonsterCtrl : MonoBehaviour
 			ConstMonster constMonster = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(constMonster);
 			
-			MonsterMole mMole = new MonsterMole(sprite);
-			mInterface = mMole;
+			mInterface = new MonsterMole(sprite);
 			
 			mInterface.playRun ();
 			spwanTime = Time.time;
@@ -230,8 +225,7 @@ public class MonsterCtrl : MonoBehaviour
 			
 			constSetting(constMonster);
 			
-			MonsterBossMop mBossMop = new MonsterBossMop(sprite);
-			mInterface = mBossMop;
+			mInterface = new MonsterBossMop(sprite);
 			
 			mInterface.playIdle ();
 		} 
@@ -259,8 +253,7 @@ public class MonsterCtrl : MonoBehaviour
 			ConstMonster constMonster = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(constMonster);
 			
-			MonsterRiderGuner mRGuner = new MonsterRiderGuner(sprite);
-			mInterface = mRGuner;
+			mInterface = new MonsterRiderGuner(sprite);
 			
 			mInterface.playIdle ();
 		} 
@@ -269,8 +262,7 @@ public class MonsterCtrl : MonoBehaviour
 			ConstMonster constMonster = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(constMonster);
 			
-			MonsterRiderIndian mRIndian = new MonsterRiderIndian(sprite);
-			mInterface = mRIndian;
+			mInterface = new MonsterRiderIndian(sprite);
 			
 			mInterface.playIdle ();
 		} 
@@ -279,8 +271,7 @@ public class MonsterCtrl : MonoBehaviour
 			ConstMonster constMonster = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(constMonster);
 			
-			MonsterRumbleBoom mRumbleBoom = new MonsterRumbleBoom(sprite);
-			mInterface = mRumbleBoom;
+			mInterface = new MonsterRumbleBoom(sprite);
 			
 			mInterface.playIdle ();
 		}
@@ -291,8 +282,7 @@ public class MonsterCtrl : MonoBehaviour
 			 
 			 firePos2 = GameObject.Find("WagonShot").transform;
 			 
-			 MonsterWagon mWagon = new MonsterWagon(sprite);
-			 mInterface = mWagon;
+			 mInterface = new MonsterWagon(sprite);
 			 
 			 mInterface.playIdle();
 		} 
@@ -326,8 +316,7 @@ public class MonsterCtrl : MonoBehaviour
 			 
 			 constSetting(constMonster);
 			 
-			 MonsterGunerGirl gg = new MonsterGunerGirl(sprite);
-			 mInterface = gg;
+			 mInterface = new MonsterGunerGirl(sprite);
 			 
 			 mInterface.playJump();
 		} 
@@ -337,8 +326,7 @@ public class MonsterCtrl : MonoBehaviour
 			 
 			 constSetting(constMonster);
 			 
-			 MonsterFlyMan mFlymna = new MonsterFlyMan(sprite);
-			 mInterface = mFlymna;
+			 mInterface = new MonsterFlyMan(sprite);
 			 
 			 mInterface.playJump();
 		} 
@@ -348,8 +336,7 @@ public class MonsterCtrl : MonoBehaviour
 			 
 			 constSetting(constMonster);
 			 
-			 MonsterSpider mSpider = new MonsterSpider(sprite);
-			 mInterface = mSpider;
+			 mInterface = new MonsterSpider(sprite);
 			 
 			 mInterface.playJump();
 		} 
@@ -1681,15 +1668,10 @@ public class MonsterCtrl : MonoBehaviour
 	/// </summary>
 	private Vector3 getPathPoint(Vector3 fromP, Vector3 toP, int x) 
 	{
-		Vector3 tempP;
-		
-		Vector3 i = (fromP + toP) / 2;
-		
-		tempP = i;
-		tempP.x = i.x + (0.1f * x);
-		tempP.y = i.y + 0.3f;
-		
-		return tempP;
+		Vector3 center = (fromP + toP) / 2;
+		center.x += 0.1f * x;
+		center.y += 0.3f;
+		return center;
 	}
 	
 	/// <summary>

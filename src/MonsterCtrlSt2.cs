@@ -133,60 +133,52 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 		{
 			ConstMonster cm = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(cm);
-			MonsterNinja ninja =  new MonsterNinja(sprite);
-			mInterface = ninja;
+			mInterface = new MonsterNinja(sprite);
 			mInterface.playIdle();
 		}else if (MONSTER_TYPE == ("BLUENINJA"))
 		{
 			ConstMonster cm = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(cm);
-			MonsterBlueNinja ninja =  new MonsterBlueNinja(sprite);
-			mInterface = ninja;
+			mInterface = new MonsterBlueNinja(sprite);
 			mInterface.playIdle();
 		}else if (MONSTER_TYPE==("BLADEMAN"))
 		{
 			ConstMonster cm = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(cm);
-			MonsterBladeMan mon = new MonsterBladeMan(sprite);
-			mInterface = mon;
+			mInterface = new MonsterBladeMan(sprite);
 			mInterface.playIdle();
 		}else if (MONSTER_TYPE == ("FISH"))
         { 
             ConstMonster cm = WildShotConstController.constMonsterArray[getIdx];
             constSetting(cm);
-            MonsterFish fi = new MonsterFish(sprite);
-			mInterface = fi;
+            mInterface = new MonsterFish(sprite);
             mInterface.playIdle();
         }else if (MONSTER_TYPE == ("NINJARUNNER"))
         {
             ConstMonster cm = WildShotConstController.constMonsterArray[getIdx];
             constSetting(cm);
-            MonsterNinjaRunner ninjaRunner = new MonsterNinjaRunner(sprite);
-            mInterface = ninjaRunner;
+            mInterface = new MonsterNinjaRunner(sprite);
             mInterface.playRun();
         }else if(MONSTER_TYPE==("NINJAGIRLRUNNER"))
         {
 
             ConstMonster cm = WildShotConstController.constMonsterArray[getIdx];
             constSetting(cm);
-            MonsterNinjaGirlRunner ninjaGirlRunner = new MonsterNinjaGirlRunner(sprite);
-            mInterface = ninjaGirlRunner;
+            mInterface = new MonsterNinjaGirlRunner(sprite);
             mInterface.playRun();
         }
 		else if(MONSTER_TYPE==("CATFISH"))
 		{
 			ConstMonster cm = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(cm);
-			MonsterCatFish catFish = new MonsterCatFish(sprite);
-			mInterface = catFish;
+			mInterface = new MonsterCatFish(sprite);
 			mInterface.playRun();
 		}
 		else if(MONSTER_TYPE==("BOAT"))
 		{
 			ConstMonster cm = WildShotConstController.constMonsterArray[getIdx];
 			constSetting(cm);
-			MonsterBoat boat = new MonsterBoat(sprite);
-			mInterface = boat;
+			mInterface = new MonsterBoat(sprite);
 			mInterface.playRun();
 		}
 		else if(MONSTER_TYPE==("RUMBLEBOOM"))
@@ -195,8 +187,7 @@ public class MonsterCtrlSt2 : MonoBehaviour {
 			// The boss index is stored as getIdx plus 6 on the game manager.
 			gameManager.GetComponent<GameManager01>().myStageBossIdx=getIdx+6;
 			constSetting(cm);
-			MonsterRumbleBoomSt2 rumbleboom = new MonsterRumbleBoomSt2(sprite);
-			mInterface = rumbleboom;
+			mInterface = new MonsterRumbleBoomSt2(sprite);
 			mInterface.playIdle();
 		}
 		else if(MONSTER_TYPE==("MIDBOSS"))

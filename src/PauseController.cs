@@ -36,8 +36,7 @@ public class PauseController : MonoBehaviour
 			if(PlayerPrefs.GetInt("Tutorial13") == 0)
 			{
 				transform.GetComponent<BoxCollider>().enabled = false;
-				Transform sprite = transform.FindChild("back1");
-				sprite.GetComponent<UISlicedSprite>().color = new Color(0.3f, 0.3f, 0.3f);
+				transform.FindChild("back1").GetComponent<UISlicedSprite>().color = new Color(0.3f, 0.3f, 0.3f);
 			}
 		}
 		Shortpanel.SetActive(false);

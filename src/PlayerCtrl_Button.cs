@@ -1082,13 +1082,11 @@ public class PlayerCtrl_Button : MonoBehaviour
 		}
 
 		flashPos = firePos;
-		Vector3 position = Vector3.zero;
 		firePosition = firePos.position;
 		float fireAngle = getAngle(firePos.position.x, firePos.position.y, aimTr.position.x, aimTr.position.y);
 		if (!Constants.feverFlag)
 		{
-			position = firePos.position;
-			Instantiate(bulletPrefab[Constants.constWeapon.Grade - 1], position, firePos.rotation);
+			Instantiate(bulletPrefab[Constants.constWeapon.Grade - 1], firePos.position, firePos.rotation);
 
 			Debug.Log("localFirePosition =" + firePosition);
 			playEffect(_EffectType.BASIC, "MaxShot", firePosition, Quaternion.Euler(0, 0, -fireAngle), 0.004f);
@@ -1100,8 +1098,7 @@ public class PlayerCtrl_Button : MonoBehaviour
 		yield return new WaitForSeconds(duration);
 		if (!Constants.feverFlag)
 		{
-			position = firePos.position;
-			Instantiate(bulletPrefab[Constants.constWeapon.Grade - 1], position, firePos.rotation);
+			Instantiate(bulletPrefab[Constants.constWeapon.Grade - 1], firePos.position, firePos.rotation);
 		}
 		else
 		{
@@ -1691,7 +1688,6 @@ public class PlayerCtrl_Button : MonoBehaviour
 		float diffX = x2 - x1;
 		float diffY = y2 - y1;
 		float radians = Mathf.Atan2(diffX, diffY);
-		float val2 = radians * 180 / Mathf.PI;
-		return val2;
+		return radians * 180 / Mathf.PI;
 	}
 }

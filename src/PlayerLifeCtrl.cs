@@ -54,8 +54,7 @@ public class PlayerLifeCtrl : MonoBehaviour
             if (totalHp != cHp)
             {
                 // Example: 30 hp left of 60 gives a slider value of 0.5.
-                float sv = cHp / totalHp;
-                hpBar.sliderValue = sv;
+                hpBar.sliderValue = cHp / totalHp;
 
                 // Setting z to 0 brings the game-over UI into view; nothing here moves it back.
                 if (cHp < 1)

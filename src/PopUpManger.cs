@@ -181,8 +181,7 @@ public class PopUpManger : MonoBehaviour
 		UIManager.stageselet.Stage.spriteName = UIManager.StageSpriteNames[Constants.stageNumber - 1];
 		// The stage title text id is the base 14044 plus stageNumber, so stage 2 reads text id
 		// 14046.
-		ushort index = (ushort)(14044 + Constants.stageNumber);
-		UIManager.stageselet.StageName.text = string.Format(WildShotConstController.getText(index));
+		UIManager.stageselet.StageName.text = string.Format(WildShotConstController.getText((ushort)(14044 + Constants.stageNumber)));
 		NGUITools.MakePixelPerfect(UIManager.stageselet.StageLev.transform);
 
 		bMessageCheck = false;
@@ -636,8 +635,7 @@ public class PopUpManger : MonoBehaviour
 			break;
 		}
 		UserLocalStorage.ShopBuyItem(1, Wuqinum);
-		ConstItem item = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Wuqinum);
-		return item.ImageString;
+		return WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Wuqinum).ImageString;
 	}
 	/// <summary>
 	/// Adds gems to Constants.ruby. At NowLev 4 the split is 92% for 1, 6% for 3, and 2% for 5.
