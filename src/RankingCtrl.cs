@@ -316,7 +316,7 @@ public class RankingCtrl : MonoBehaviour
 
 		#region 레벨 셋팅
 		int[] _cahrExp = WildShotConstController.getConstList<ConstLevelUp>(WildShotConstController._ListType.LevelUp).Select(t => t.CharacterExp).ToArray();
-		int _lv = (int)((float)Constants.selectedCharacter.Exp / _cahrExp[Constants.selectedCharacter.CharLevel] * 100);
+		int _expPercent = (int)((float)Constants.selectedCharacter.Exp / _cahrExp[Constants.selectedCharacter.CharLevel] * 100);
 
 		Constants.sb.Length= 0;
 		Constants.sb.AppendFormat("{0}{1}", "Lvl. ", Constants.selectedCharacter.CharLevel);
@@ -394,27 +394,27 @@ public class RankingCtrl : MonoBehaviour
 
     public void UpdateBadges()
     {
-        int coslif;
+        int lifeCount;
         if (SystemInfo.deviceType == DeviceType.Handheld)
         {
-            coslif = Constants.user.Life;
+            lifeCount = Constants.user.Life;
         }
 		else
 		{
-			 coslif = Constants.user.Life;
+			 lifeCount = Constants.user.Life;
 		}
 
 
 
-		if (coslif > 5)
+		if (lifeCount > 5)
 		{
-			life.text = coslif.ToString();
+			life.text = lifeCount.ToString();
 			life.transform.localScale = new Vector3(30, 30, 1);
 			Counttimelab.SetActive(false);
 			GameUpdate.Instance.StopTimeUpdate();
 			Constants.updateLifeTime = Constants.LastUseLifeTime.AddMinutes(WildShotConstController.constValueArray[24]);
 		}
-		else if(coslif == 5)
+		else if(lifeCount == 5)
 		{
 			life.text = "MAX";
 			life.transform.localScale = new Vector3(25, 25, 1);
@@ -426,7 +426,7 @@ public class RankingCtrl : MonoBehaviour
 		{
 			Counttimelab.SetActive(true);
             GameUpdate.Instance.StartTimerUpdate();
-			life.text = coslif.ToString();
+			life.text = lifeCount.ToString();
 			life.transform.localScale = new Vector3(30, 30, 1);
 
         }

@@ -18,9 +18,9 @@ public class RynScarCtrl : MonoBehaviour {
         int t = Random.Range(0, 2);
         trail.GetComponent<tk2dAnimatedSprite>().Play(name_Trail[t]);
 
-        // s selects the muk and pp clips together; the offsets line up each pair's art.
-        int s = Random.Range(0, 3);
-        if (s == 1)
+        // pairIndex selects the muk and pp clips together; the offsets line up each pair's art.
+        int pairIndex = Random.Range(0, 3);
+        if (pairIndex == 1)
         {
             Vector3 mukPos = muk.transform.position;
             mukPos.y -= 0.03651989f;
@@ -31,16 +31,16 @@ public class RynScarCtrl : MonoBehaviour {
             ppPos.y -= 0.1156462f;
             pp.transform.position = ppPos;
         }
-        else if (s == 2)
+        else if (pairIndex == 2)
         {
             Vector3 ppPos = pp.transform.position;
             ppPos.x += 0.02637546f;
             ppPos.y -= 0.02434652f;
             pp.transform.position = ppPos;
         }
-        // Index s is 0 to 2, matching the three-entry arrays.
-        muk.GetComponent<tk2dAnimatedSprite>().Play(name_Muk[s]);
-        pp.GetComponent<tk2dAnimatedSprite>().Play(name_PP[s]);
+        // Index pairIndex is 0 to 2, matching the three-entry arrays.
+        muk.GetComponent<tk2dAnimatedSprite>().Play(name_Muk[pairIndex]);
+        pp.GetComponent<tk2dAnimatedSprite>().Play(name_PP[pairIndex]);
     }
 	
 	// Update is called once per frame

@@ -154,10 +154,10 @@ public class ShopCharSelBtnManager : MonoBehaviour {
 		// The preview only fills while the level-up panel is open. Base stats are captured before
 		// the level is raised temporarily.
 		if(lev_message.activeSelf){
-			var a =Constants.getHP();
-			var b =Constants.getAttackPower();
-			var c =(int)Constants.getDisplayAttackSpeed();
-			var d = Constants.getMagazine();
+			var baseHp =Constants.getHP();
+			var baseAt =Constants.getAttackPower();
+			var baseAts =(int)Constants.getDisplayAttackSpeed();
+			var baseMaz = Constants.getMagazine();
 			
 			// BuyBtn being active means the character is not owned, so the stats panel is swapped
 			// for the role message instead.
@@ -173,10 +173,10 @@ public class ShopCharSelBtnManager : MonoBehaviour {
 				// must be lowered again right after, or the character keeps the extra level.
 				Constants.selectedCharacter.CharLevel++;
 			
-				nexthp.text = (Constants.getHP()-a).ToString();
-				nextat.text= (Constants.getAttackPower()-b).ToString();
-				nextats.text=((int)Constants.getDisplayAttackSpeed()-c).ToString();
-				nextmaz.text=(Constants.getMagazine()-d).ToString();
+				nexthp.text = (Constants.getHP()-baseHp).ToString();
+				nextat.text= (Constants.getAttackPower()-baseAt).ToString();
+				nextats.text=((int)Constants.getDisplayAttackSpeed()-baseAts).ToString();
+				nextmaz.text=(Constants.getMagazine()-baseMaz).ToString();
 
 				Constants.selectedCharacter.CharLevel--;
 		

@@ -97,17 +97,17 @@ public class ShopItemBtnMansger : MonoBehaviour {
 					}
 					
 					
-					ConstItem itemIdx = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx);
+					ConstItem itemInfo = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, curItem.ItemIdx);
 					// Like the strengthen view, the detail stats read the next level's row,
 					// ItemLevel+1.
-					ConstLevelUp levelIdx = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, curItem.ItemLevel+1);
+					ConstLevelUp levelUp = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, curItem.ItemLevel+1);
 					
-					itemObjList[iCount].GetComponent<ShopItemInfo>().attAck.text = string.Format(WildShotConstController.getText(14027), (int)((itemIdx.Value1)*(1.0f+(levelIdx.ItemPowerUp*1.0f/1000.0f))));
-					itemObjList[iCount].GetComponent<ShopItemInfo>().shotSpeed.text = string.Format(WildShotConstController.getText(15008), (1000 - itemIdx.Value2 + 1000)/1000);
-					itemObjList[iCount].GetComponent<ShopItemInfo>().speCial.text = string.Format(WildShotConstController.getText(14036), itemIdx.Value3);
-					itemObjList[iCount].GetComponent<ShopItemInfo>().option.text = string.Format(WildShotConstController.getText((ushort)itemIdx.DescStringIdx));
+					itemObjList[iCount].GetComponent<ShopItemInfo>().attAck.text = string.Format(WildShotConstController.getText(14027), (int)((itemInfo.Value1)*(1.0f+(levelUp.ItemPowerUp*1.0f/1000.0f))));
+					itemObjList[iCount].GetComponent<ShopItemInfo>().shotSpeed.text = string.Format(WildShotConstController.getText(15008), (1000 - itemInfo.Value2 + 1000)/1000);
+					itemObjList[iCount].GetComponent<ShopItemInfo>().speCial.text = string.Format(WildShotConstController.getText(14036), itemInfo.Value3);
+					itemObjList[iCount].GetComponent<ShopItemInfo>().option.text = string.Format(WildShotConstController.getText((ushort)itemInfo.DescStringIdx));
 					
-					itemObjList[iCount].GetComponent<ShopItemInfo>().MainIcon.spriteName = itemIdx.ImageString;
+					itemObjList[iCount].GetComponent<ShopItemInfo>().MainIcon.spriteName = itemInfo.ImageString;
 					NGUITools.MakePixelPerfect(itemObjList[iCount].GetComponent<ShopItemInfo>().MainIcon.transform);
 					
 					// Clears all six stars first so a lower grade does not inherit stars from a

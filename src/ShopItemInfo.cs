@@ -107,25 +107,25 @@ public class ShopItemInfo : MonoBehaviour
                         itemName.text = string.Format(WildShotConstController.getText(itemNameStr));
                     }
 
-                    ConstItem resultRow = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx);
+                    ConstItem itemRow = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, item.ItemIdx);
                     // The LevelUp row is keyed by level + 1, so a level 0 item reads row 1.
-                    ConstLevelUp Row = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, item.ItemLevel + 1);
+                    ConstLevelUp levelUpRow = WildShotConstController.info<ConstLevelUp>(WildShotConstController._ListType.LevelUp, item.ItemLevel + 1);
                     // ItemPowerUp is in thousandths: Value1 100 with ItemPowerUp 150 gives 100 *
                     // 1.15 = 115, truncated to int.
-                    attAck.text = string.Format(WildShotConstController.getText(14027), ((int)(resultRow.Value1 * (1 + ((float)Row.ItemPowerUp / 1000)))));
+                    attAck.text = string.Format(WildShotConstController.getText(14027), ((int)(itemRow.Value1 * (1 + ((float)levelUpRow.ItemPowerUp / 1000)))));
                     // Integer math: Value2 500 gives (500 + 1000) / 1000 = 1, so any Value2 from 1
                     // to 1000 shows 1.
-                    shotSpeed.text = string.Format(WildShotConstController.getText(15008), ((1000 - resultRow.Value2) + 1000) / 1000);
-                    speCial.text = string.Format(WildShotConstController.getText(14036), resultRow.Value3);
-                    option.text = string.Format(WildShotConstController.getText((ushort)resultRow.DescStringIdx));
+                    shotSpeed.text = string.Format(WildShotConstController.getText(15008), ((1000 - itemRow.Value2) + 1000) / 1000);
+                    speCial.text = string.Format(WildShotConstController.getText(14036), itemRow.Value3);
+                    option.text = string.Format(WildShotConstController.getText((ushort)itemRow.DescStringIdx));
  
-                    MainIcon.spriteName = resultRow.ImageString;
+                    MainIcon.spriteName = itemRow.ImageString;
                     // frameName is indexed by Grade - 1, so Grade must be at least 1 and no more
                     // than the frame count; StarList likewise needs at least Grade entries.
-                    GradeFrame.spriteName = UIManager.frameName[resultRow.Grade - 1];
+                    GradeFrame.spriteName = UIManager.frameName[itemRow.Grade - 1];
 
                     //星수
-                    for (int i = 0; i < resultRow.Grade; i++)
+                    for (int i = 0; i < itemRow.Grade; i++)
                         StarList[i].SetActive(true);
                 }
             }

@@ -145,28 +145,28 @@ public class ShopItemPluckBtnManager : MonoBehaviour {
 		}
 		else if(type == TYPE_TREASURE)
 		{
-			// Range with int bounds excludes the maximum, so rod is 0 to 3 and each gem has a one
+			// Range with int bounds excludes the maximum, so gem is 0 to 3 and each gem has a one
 			// in four chance.
-			int rod =  UnityEngine.Random.Range(0, 4);
-			if(rod == 0)
+			int gem =  UnityEngine.Random.Range(0, 4);
+			if(gem == 0)
 			{
 				UIManager.PopUpMgr.PluckPopUpIcon.GetComponent<UISprite>().spriteName = "bg_xz1";
 				UIManager.PopUpMgr.PluckLabel.text = "绿宝石";
 				Constants.user.StageMedal2 ++;
 			}
-			else if(rod == 1)
+			else if(gem == 1)
 			{
 				UIManager.PopUpMgr.PluckPopUpIcon.GetComponent<UISprite>().spriteName = "bg_xz2";
 				UIManager.PopUpMgr.PluckLabel.text = "黄宝石";
 				Constants.user.StageMedal3 ++;
 			}
-			else if(rod == 2)
+			else if(gem == 2)
 			{
 				UIManager.PopUpMgr.PluckPopUpIcon.GetComponent<UISprite>().spriteName = "bg_xz3";
 				UIManager.PopUpMgr.PluckLabel.text = "蓝宝石";
 				Constants.user.StageMedal4 ++;
 			}
-			else if(rod == 3)
+			else if(gem == 3)
 			{
 				UIManager.PopUpMgr.PluckPopUpIcon.GetComponent<UISprite>().spriteName = "bg_xz4";
 				UIManager.PopUpMgr.PluckLabel.text = "红宝石";

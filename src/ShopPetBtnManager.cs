@@ -126,9 +126,9 @@ public class ShopPetBtnManager : MonoBehaviour
 		if( idx == 0 ) { return; }
 		
 		//장착전처리
-		foreach( Character item in Constants.characterList )
+		foreach( Character charitem in Constants.characterList )
 		{
-			if( item.PetIdx == idx ) 
+			if( charitem.PetIdx == idx ) 
             {
                 Debug.Log("不能选择已经装备了的宠物00");
                 return;

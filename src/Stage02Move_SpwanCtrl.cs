@@ -147,16 +147,16 @@ public class Stage02Move_SpwanCtrl : MonoBehaviour {
 			// ones come every 30 s and 20 s, because the delay is added both when the timer is
 			// stored and when it is checked.
 			if(gameManagerCtrl.pref_Enemy[4] != null && Time.time > enemyS_spawnTime + enemyS_spawnDelay) {
-				GameObject tmp_object;
-				tmp_object = (GameObject)Instantiate(gameManagerCtrl.pref_Enemy[4], gameManagerCtrl.SpawnPoint_Enemy[5].position, Quaternion.identity);
-				tmp_object.GetComponent<MonsterAiCtrl>().setGenPositionName(gameManagerCtrl.SpawnPoint_Enemy[5].name);
+				GameObject enemy;
+				enemy = (GameObject)Instantiate(gameManagerCtrl.pref_Enemy[4], gameManagerCtrl.SpawnPoint_Enemy[5].position, Quaternion.identity);
+				enemy.GetComponent<MonsterAiCtrl>().setGenPositionName(gameManagerCtrl.SpawnPoint_Enemy[5].name);
 				enemyS_spawnTime = Time.time + enemyS_spawnDelay;
 			}
 			
 			if(gameManagerCtrl.pref_Enemy[5] != null && Time.time > enemyR_spawnTime + enemyR_spawnDelay) {
-				GameObject tmp_object;
-				tmp_object = (GameObject)Instantiate(gameManagerCtrl.pref_Enemy[5], gameManagerCtrl.SpawnPoint_Enemy[10].position, Quaternion.identity);
-				tmp_object.GetComponent<MonsterAiCtrl>().setGenPositionName(gameManagerCtrl.SpawnPoint_Enemy[10].name);
+				GameObject enemy;
+				enemy = (GameObject)Instantiate(gameManagerCtrl.pref_Enemy[5], gameManagerCtrl.SpawnPoint_Enemy[10].position, Quaternion.identity);
+				enemy.GetComponent<MonsterAiCtrl>().setGenPositionName(gameManagerCtrl.SpawnPoint_Enemy[10].name);
 				enemyR_spawnTime = Time.time + enemyR_spawnDelay;
 			}
 		}

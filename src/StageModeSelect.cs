@@ -100,9 +100,9 @@ public class StageModeSelect : MonoBehaviour {
 		
 	}
 	
-	void modeSelect( bool b )
+	void modeSelect( bool isNormal )
 	{
-		if( b )
+		if( isNormal )
 		{
 			this.MainImage.enabled = true;
 			this.MainImage2.enabled = false;

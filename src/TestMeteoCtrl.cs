@@ -22,17 +22,17 @@ public class TestMeteoCtrl : MonoBehaviour {
 		if(type == "back")
 		{
 			exploDelay = 0.35f;
-			ParticleSystem[] bb = this.gameObject.GetComponentsInChildren<ParticleSystem>();
-			foreach(ParticleSystem b in bb)
+			ParticleSystem[] particles = this.gameObject.GetComponentsInChildren<ParticleSystem>();
+			foreach(ParticleSystem particle in particles)
 			{
 				// "back" meteors draw smaller: particles at a quarter size, trail and body at
 				// half, and the explosion at 0.35 s instead of 0.5 s.
-				b.startSize = b.startSize * 1.0f/4.0f;
+				particle.startSize = particle.startSize * 1.0f/4.0f;
 			}
 			
-			TrailRenderer a = this.gameObject.GetComponentInChildren<TrailRenderer>();
-			a.startWidth = a.startWidth * 1.0f/2.0f;
-			a.endWidth = a.endWidth * 1.0f/2.0f;
+			TrailRenderer trail = this.gameObject.GetComponentInChildren<TrailRenderer>();
+			trail.startWidth = trail.startWidth * 1.0f/2.0f;
+			trail.endWidth = trail.endWidth * 1.0f/2.0f;
 			
 			
 			Transform c = meteoBody.transform;

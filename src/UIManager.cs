@@ -247,13 +247,13 @@ public class UIManager : MonoBehaviour
 	
 	
 	/// <summary>
-	/// When b is true, loads from index 0; otherwise continues after the Idx of the last loaded
+	/// When fromStart is true, loads from index 0; otherwise continues after the Idx of the last loaded
 	/// message, which requires messageList to be non-empty or indexing Count - 1 throws.
 	/// </summary>
-	public static void LoadMessage(bool b)
+	public static void LoadMessage(bool fromStart)
 	{
 		long idx = 0;
-		if (b) 
+		if (fromStart) 
 		{
 			idx = 0;
 		} else {

@@ -20,13 +20,13 @@ public class WantedPosterCtrl : MonoBehaviour
 	
 	void Start ()
 	{
-		string str_forbfore = Constants.LAST_STAGE_NAME;
-		string str_forcur = Constants.SELECTED_STAGE_NAME;
+		string str_last = Constants.LAST_STAGE_NAME;
+		string str_selected = Constants.SELECTED_STAGE_NAME;
 		
 		// Level index clamped to 0..3, so the case 4 branches below are never reached from Start.
-		int i = Constants.gameLevel-1;
-		if(i>=4)
-			i=3;
+		int levelIdx = Constants.gameLevel-1;
+		if(levelIdx>=4)
+			levelIdx=3;
 	
 		// DropStar must hold at least four entries.
 		for (int k = 0; k < 4; k++)
@@ -36,7 +36,7 @@ public class WantedPosterCtrl : MonoBehaviour
 			
 			main_img1.spriteId = main_img1.GetSpriteIdByName("wanted_boss0" + Constants.stageNumber);
 			
-			switch(i)
+			switch(levelIdx)
 			{
 			// With Random.Range(0,100) over 0..99: 10% one reward, 40% two, exactly 1% three, the
 			// remaining 49% none.
@@ -153,7 +153,7 @@ public class WantedPosterCtrl : MonoBehaviour
 				DropStar[1].gameObject.SetActive (true);
 				DropStar[2].gameObject.SetActive (true);
 				RandomHuizhang();
-				DropStar[2].transform.GetComponent<UISprite>().spriteName = RandomWuqi(i);
+				DropStar[2].transform.GetComponent<UISprite>().spriteName = RandomWuqi(levelIdx);
 				
 				break;
 			case 3:
@@ -162,7 +162,7 @@ public class WantedPosterCtrl : MonoBehaviour
 				DropStar[2].gameObject.SetActive (true);
 				DropStar[3].gameObject.SetActive (true);
 				RandomHuizhang();
-				DropStar[2].transform.GetComponent<UISprite>().spriteName = RandomWuqi(i);
+				DropStar[2].transform.GetComponent<UISprite>().spriteName = RandomWuqi(levelIdx);
 				break;
 			}
 			StartCoroutine(moveComplete());
@@ -173,7 +173,7 @@ public class WantedPosterCtrl : MonoBehaviour
 			switch (Constants.stageNumber)
 			{
 			case 1:
-				Debug.LogError("Constants.gameLevel=" + Constants.gameLevel + "/" + i);
+				Debug.LogError("Constants.gameLevel=" + Constants.gameLevel + "/" + levelIdx);
 				if(Constants.gameLevel > 1)
 				{
 					// Only bSkipCheck1 is set in this branch, so the check depends on the other
@@ -191,11 +191,11 @@ public class WantedPosterCtrl : MonoBehaviour
 					{
 						main_img1.spriteId = main_img1.GetSpriteIdByName("wanted_boss04");
 						main_img2.spriteId = main_img2.GetSpriteIdByName("wanted_boss01");
-						i=Constants.gameLevel < 4 ? i-1 : i;
+						levelIdx=Constants.gameLevel < 4 ? levelIdx-1 : levelIdx;
 						
 					}
 					
-					Debug.LogError("preGameLevel=" + i);
+					Debug.LogError("preGameLevel=" + levelIdx);
 				}
 				else
 				{
@@ -222,10 +222,10 @@ public class WantedPosterCtrl : MonoBehaviour
 			}
 			// Substring(0,9) throws if either stage name is shorter than nine characters; a change
 			// in this prefix plays the clear animation.
-			string str_back = str_forbfore.Substring(0,9);                    
-			string str_cur =  str_forcur.Substring(0,9);                        
-			Debug.Log(str_back + " // " + str_cur);
-			if(str_back != str_cur)
+			string str_lastPrefix = str_last.Substring(0,9);                    
+			string str_selectedPrefix =  str_selected.Substring(0,9);                        
+			Debug.Log(str_lastPrefix + " // " + str_selectedPrefix);
+			if(str_lastPrefix != str_selectedPrefix)
 			{
 				StartCoroutine(setClear());
 			}
@@ -286,17 +286,17 @@ public class WantedPosterCtrl : MonoBehaviour
 	void RandomHuizhang()
 	{
 		// Random.Range(0,4) returns 0..3, giving each badge a 25% chance.
-		int tr = Random.Range(0,4);
+		int roll = Random.Range(0,4);
 		
-		if(tr == 0)
+		if(roll == 0)
 		{
 			huizhangtype.GetComponent<UISprite>().spriteName = "bg_xz1";
 		}
-		else if(tr == 1)
+		else if(roll == 1)
 		{
 			huizhangtype.GetComponent<UISprite>().spriteName = "bg_xz2";
 		}
-		else if(tr == 2)
+		else if(roll == 2)
 		{
 			huizhangtype.GetComponent<UISprite>().spriteName = "bg_xz3";
 		}
@@ -312,69 +312,69 @@ public class WantedPosterCtrl : MonoBehaviour
 	/// </summary>
 	string RandomWuqi(int Pregamelevel) 
 	{
-		int Random00 = Random.Range(0,100);
-		int Random11 = 0;
+		int roll = Random.Range(0,100);
+		int itemIdx = 0;
 		switch(Pregamelevel)
 		{
 			case 0:
-			Random11 = Random.Range(1,6);
+			itemIdx = Random.Range(1,6);
 				break;
 				
 			case 1:
-			if(Random00 < 20)
+			if(roll < 20)
 			{
-				Random11 = Random.Range(6,46);
+				itemIdx = Random.Range(6,46);
 			}
 			else
 			{
-				Random11 = Random.Range(1,6);
+				itemIdx = Random.Range(1,6);
 			}
 			
 				break;
 			case 2:
-			if(Random00 < 20)
+			if(roll < 20)
 			{
-				Random11 = Random.Range(6,46);
+				itemIdx = Random.Range(6,46);
 			}
 			else
 			{
-				Random11 = Random.Range(1,6);
+				itemIdx = Random.Range(1,6);
 			}
 			
 				break;
 			case 3:
-			if(Random00 < 10)
+			if(roll < 10)
 			{
-				Random11 = Random.Range(46,86);
+				itemIdx = Random.Range(46,86);
 			}
-			else if(Random00 >= 10 && Random00 < 50)
+			else if(roll >= 10 && roll < 50)
 			{
-				Random11 = Random.Range(6,46);
+				itemIdx = Random.Range(6,46);
 			}
 			else
 			{
-				Random11 = Random.Range(1,6);
+				itemIdx = Random.Range(1,6);
 			}
 			
 				break;
 			case 4:
-			if(Random00 < 80)
+			if(roll < 80)
 			{
-				Random11 = Random.Range(6,46);
+				itemIdx = Random.Range(6,46);
 			}
-			else if(Random00 == 80)
+			else if(roll == 80)
 			{
-				Random11 = Random.Range(86,126);
+				itemIdx = Random.Range(86,126);
 			}
 			else
 			{
-				Random11 = Random.Range(46,86);
+				itemIdx = Random.Range(46,86);
 			}
 			
 				break;
 		}
 		
-		ConstItem constItem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, Random11);
+		ConstItem constItem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, itemIdx);
 
 		return constItem.ImageString;
 	}

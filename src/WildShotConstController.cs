@@ -447,7 +447,7 @@ public class WildShotConstController : RootController {
 
             string[] separator = { ":",",",":"};
             string[] strs;
-            string tempStr2;
+            string stringKR;
 
             foreach (var m in allJson.Split(separators, System.StringSplitOptions.None)) {
 
@@ -460,11 +460,11 @@ public class WildShotConstController : RootController {
                 // characters) and drops the final character after trimming any closing brace; with
                 // no spaces, "StringKR":"abc"} yields abc. Any whitespace layout would shift this.
                 tempStr = tempStr.TrimEnd().TrimEnd('}');
-                tempStr2 = tempStr.Substring(tempStr.IndexOf("StringKR") + 11, tempStr.Length - tempStr.IndexOf("StringKR") - 11 - 1);
+                stringKR = tempStr.Substring(tempStr.IndexOf("StringKR") + 11, tempStr.Length - tempStr.IndexOf("StringKR") - 11 - 1);
 
                 // Int16.Parse throws on a value above 32767 or on anything that isn't a number,
                 // and that ends the whole file load at that row.
-                constStringList.Add(new ConstString() {StringIdx = Int16.Parse(strs[1]), StringKR = tempStr2});
+                constStringList.Add(new ConstString() {StringIdx = Int16.Parse(strs[1]), StringKR = stringKR});
                 idx++;
             }
 

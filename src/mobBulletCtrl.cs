@@ -16,7 +16,7 @@ public class MobBulletCtrl : MonoBehaviour {
 	private int bulletPowerSave;
 	private bool aDestroy;
 	private tk2dSprite bone;
-	private Color a;
+	private Color boneColor;
 	
 	/// <summary>
 	/// Plays one firing sound per matching mode; modes not listed here, such as BONE, BREATH and
@@ -383,11 +383,11 @@ public class MobBulletCtrl : MonoBehaviour {
 			tmpHash.Add("easetype",iTween.EaseType.linear);
 			targetDir.z+=3.0f;
 			targetDir.y+=0.8f;
-			Hashtable hashRotate=new Hashtable();
+			Hashtable hashScale=new Hashtable();
 			// This table has no ease or speed; the speed added to tmpHash never reaches iTween.
-			hashRotate.Add("amount",new Vector3(2.5f,2.5f,2.5f));
+			hashScale.Add("amount",new Vector3(2.5f,2.5f,2.5f));
 			tmpHash.Add("speed",bulletspeed);
-			iTween.ScaleBy(gameObject,hashRotate);
+			iTween.ScaleBy(gameObject,hashScale);
 			// Lifted 0.8 and pushed 3 in z before the 75-degree arc, then slowed by 3.
 			rigidbody.velocity=BallisticVel(targetDir,75)/3.0f;
 		}else if(mode.Equals("BOSS_SMALL")){
@@ -402,31 +402,31 @@ public class MobBulletCtrl : MonoBehaviour {
 	void destory(){
 		if(bulletChip!=null){
 			if(mode.Equals("ST3BOSSEYE")){
-				Vector3 a=targetDir;
-				a.x+=0.2f;
-				GameObject tmpChip=(GameObject)Instantiate(bulletChip,a,Quaternion.identity);
+				Vector3 chipPos=targetDir;
+				chipPos.x+=0.2f;
+				GameObject tmpChip=(GameObject)Instantiate(bulletChip,chipPos,Quaternion.identity);
 				tmpChip.transform.localScale=new Vector3(1f,1f,1f);
 				GameObject.Find("PlayerMainCamera").GetComponent<CameraCtrl>().shakeCamera(CameraCtrl._SHAKE_TYPE.NORMAL,0.3f);
 				Destroy(tmpChip,0.8f);
 			}else if(mode.Equals("GHOSTFIRE")){
-				Vector3 a=transform.position;
-				GameObject tmpChip=(GameObject)Instantiate(bulletChip,a,Quaternion.identity);
+				Vector3 chipPos=transform.position;
+				GameObject tmpChip=(GameObject)Instantiate(bulletChip,chipPos,Quaternion.identity);
 				tmpChip.transform.localScale=new Vector3(1f,1f,1f);
 				GameObject.Find("PlayerMainCamera").GetComponent<CameraCtrl>().shakeCamera(CameraCtrl._SHAKE_TYPE.NORMAL,0.3f);
 				Destroy(tmpChip,1.5f);
 			}else if(mode.Equals("BREATH")){
-				Vector3 a=transform.position;
-				GameObject tmpChip=(GameObject)Instantiate(bulletChip,a,Quaternion.identity);
+				Vector3 chipPos=transform.position;
+				GameObject tmpChip=(GameObject)Instantiate(bulletChip,chipPos,Quaternion.identity);
 				// The impact object needs an st04BossBoom component or this throws.
 				tmpChip.GetComponent<st04BossBoom>().bulletDmg=bulletPowerSave;
 				tmpChip.transform.localScale=new Vector3(1f,1f,1f);
 				GameObject.Find("PlayerMainCamera").GetComponent<CameraCtrl>().shakeCamera(CameraCtrl._SHAKE_TYPE.NORMAL,1.5f);
 				Destroy(tmpChip,1.9f);
 			}else{
-				Vector3 a=myTr.position;
+				Vector3 chipPos=myTr.position;
 				// Impact chips for the remaining modes are placed at this fixed depth.
-				a.z=-3.666212f;
-				GameObject tmpChip=(GameObject)Instantiate(bulletChip,a,Quaternion.identity);
+				chipPos.z=-3.666212f;
+				GameObject tmpChip=(GameObject)Instantiate(bulletChip,chipPos,Quaternion.identity);
 				
 				Destroy(tmpChip,0.2f);
 			}
@@ -438,7 +438,7 @@ public class MobBulletCtrl : MonoBehaviour {
 			explosionEffect.SetActive(false);
 		bulletChip.SetActive(true);
 		bone=bulletChip.GetComponent<tk2dSprite>();
-		a=bone.color;
+		boneColor=bone.color;
 		// Waits 2 seconds, then Update fades for the 1.5 seconds before removal.
 		StartCoroutine(dleay(2));
 	}
@@ -460,8 +460,8 @@ public class MobBulletCtrl : MonoBehaviour {
 		if(aDestroy){
 			// Alpha drops 0.09 per frame, so it reaches 0 after about 12 frames whatever the frame
 			// rate.
-			a.a-=0.09f;
-			bone.color=a;
+			boneColor.a-=0.09f;
+			bone.color=boneColor;
 		}
 		if(mode.Equals("BOSS_SMALL")){
 			if(!destoryFlag){

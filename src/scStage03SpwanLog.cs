@@ -2,29 +2,29 @@ using UnityEngine;
 
 public class scStage03SpwanLog : MonoBehaviour {
 	
-	MonsterSpwanExport m;
+	MonsterSpwanExport spawnExport;
 	
 	void Start () {
 		
 		Constants.SELECTED_STAGE_NAME = "scStage01";
 		
-		m = GetComponent<MonsterSpwanExport>();
+		spawnExport = GetComponent<MonsterSpwanExport>();
 		// A
-		m.importPattornV(0,0,1,1,r(2,3),r(4,5));	// stage 1a
-		m.importPattornV(0,0,2,1,r(2,3),r(4,5));		// stage 2a
-		m.importPattornV(0,0,3,1,r(2,3),r(4,5));		// stage 3a
-		m.importPattornV(0,0,4,1,r(2,3),r(4,5));
-		m.importPattornV(0,0,5,1,r(2,4),5);		// ending
-		m.importPattornV(0,1,1,1,r(2,3),r(4,5));		// stage 1a
-		m.importPattornV(0,1,2,1,r(2,3),r(4,5));		// stage 2a
-		m.importPattornV(0,1,3,1,r(2,3),r(4,5));		// stage 3a
-		m.importPattornV(0,1,4,1,r(2,3),r(4,5));
-		m.importPattornV(0,1,5,1,1,1);	// ending
+		spawnExport.importPattornV(0,0,1,1,r(2,3),r(4,5));	// stage 1a
+		spawnExport.importPattornV(0,0,2,1,r(2,3),r(4,5));		// stage 2a
+		spawnExport.importPattornV(0,0,3,1,r(2,3),r(4,5));		// stage 3a
+		spawnExport.importPattornV(0,0,4,1,r(2,3),r(4,5));
+		spawnExport.importPattornV(0,0,5,1,r(2,4),5);		// ending
+		spawnExport.importPattornV(0,1,1,1,r(2,3),r(4,5));		// stage 1a
+		spawnExport.importPattornV(0,1,2,1,r(2,3),r(4,5));		// stage 2a
+		spawnExport.importPattornV(0,1,3,1,r(2,3),r(4,5));		// stage 3a
+		spawnExport.importPattornV(0,1,4,1,r(2,3),r(4,5));
+		spawnExport.importPattornV(0,1,5,1,1,1);	// ending
 		
 	}
-	int r(int a,int b){
-		// b+1 is needed because the int overload of Random.Range excludes its upper bound.
-		int c = Random.Range(a,b+1);
+	int r(int min,int max){
+		// max+1 is needed because the int overload of Random.Range excludes its upper bound.
+		int c = Random.Range(min,max+1);
 		return c;
 	}
 }

@@ -63,7 +63,7 @@ public class st4BossCtrl : MonoBehaviour {
 	Vector3 targetDir;
 	int attCount;
 	
-	int playingP,tempP;
+	int playingP,nextP;
 	bool groundATTFlag =false;
 	// Use this for initialization
 	void Start () {
@@ -262,22 +262,22 @@ public class st4BossCtrl : MonoBehaviour {
 	}
 
 
-	void dummyShot(GameObject a, int t)
+	void dummyShot(GameObject dummy, int slot)
 	{
 		Hashtable hash = new Hashtable();
         hash.Add("islocal", true);
         hash.Add("easetype", iTween.EaseType.easeInOutQuad);
-        hash.Add("position", boneBulletPosition[t].position);
+        hash.Add("position", boneBulletPosition[slot].position);
         hash.Add("speed", 3f);
 
-        iTween.MoveTo(a,hash);
+        iTween.MoveTo(dummy,hash);
 		
 		
         // getAngle uses Atan2(dx, dy), so 0° points along +y. Negating and adding 180 turns the
         // dummy to face its target.
-        float angle = (-getAngle(a.transform.position.x, a.transform.position.y, boneBulletPosition[t].position.x, boneBulletPosition[t].position.y)+180);
-		a.transform.rotation = Quaternion.Euler(0,0,angle);
-		Destroy(a, 3.0f);
+        float angle = (-getAngle(dummy.transform.position.x, dummy.transform.position.y, boneBulletPosition[slot].position.x, boneBulletPosition[slot].position.y)+180);
+		dummy.transform.rotation = Quaternion.Euler(0,0,angle);
+		Destroy(dummy, 3.0f);
 		// Each dummy queues a real bullet 2 s later from the slot shotBoneReal tracks in sCount.
 		StartCoroutine(shotBoneReal(2));
 			
@@ -396,21 +396,21 @@ public class st4BossCtrl : MonoBehaviour {
 		
 	}
 	
-	IEnumerator handColienderOn(int a)
+	IEnumerator handColienderOn(int hand)
 	{
 		yield return new WaitForSeconds(0.7f);
-		Utils.Log("On the Hand : " + a);
+		Utils.Log("On the Hand : " + hand);
 		// Damage is set 0.7 s after the collider is turned on, and the collider turns off 0.5 s
 		// later.
-		handColiender[a].GetComponent<BulletDmgCtrl>().bulletDmg = mymonsterCtrl.myBulletDmg;
-		StartCoroutine(handColienderOff(a));
+		handColiender[hand].GetComponent<BulletDmgCtrl>().bulletDmg = mymonsterCtrl.myBulletDmg;
+		StartCoroutine(handColienderOff(hand));
 	}
 	
-	IEnumerator handColienderOff(int a)
+	IEnumerator handColienderOff(int hand)
 	{
-		Utils.Log("Off the Hand : " + a);
+		Utils.Log("Off the Hand : " + hand);
 		yield return new WaitForSeconds(0.5f);
-		handColiender[a].SetActive(false);
+		handColiender[hand].SetActive(false);
 	}
 
 	IEnumerator breathDelay(float delay)
@@ -490,17 +490,17 @@ public class st4BossCtrl : MonoBehaviour {
 		
 	}
 
-	public void mypatternChahe(int a)
+	public void mypatternChahe(int pattern)
 	{
-		myPatternValue = a;
+		myPatternValue = pattern;
 	}
 
-	public void patternChange(int a)
+	public void patternChange(int pattern)
 	{
 		// Stop and then CrossFade to Stand so every pattern starts from a known pose.
 		boneAni.Stop();
 		boneAni.CrossFade("Stand");
-		switch(a)
+		switch(pattern)
 		{
 			case 0:
 				startPlayIdle();
@@ -532,7 +532,7 @@ public class st4BossCtrl : MonoBehaviour {
 		mymonsterCtrl.setTargetPossible(false);
 	}
 
-	IEnumerator patternReader(float delay, int n)
+	IEnumerator patternReader(float delay, int pattern)
 	{
 		yield return new WaitForSeconds(delay);
 		if(!deadFlag)
@@ -544,7 +544,7 @@ public class st4BossCtrl : MonoBehaviour {
 				StartCoroutine(groundATT(20));
 				groundATTFlag = true;
 			}
-			switch (n)
+			switch (pattern)
 			{
 				case 0:
 					nextpatternDelay = 2;
@@ -563,36 +563,36 @@ public class st4BossCtrl : MonoBehaviour {
 				break;
 			}
 			
-			patternChange(n);
-			playingP = n;
-			// tempP holds the pattern scheduled next, so only the reader that was queued continues
+			patternChange(pattern);
+			playingP = pattern;
+			// nextP holds the pattern scheduled next, so only the reader that was queued continues
 			// the chain; a stray reader runs its pattern once and ends.
-			if(tempP == playingP)
+			if(nextP == playingP)
 			{
 				// pCount is 1-based: it runs 1 to Length, then wraps to index 0 and clears
 				// boneAttackFlag so the next idle fires another volley.
 				if(patternV[myPatternValue].patterNum.Length >= pCount )
 				{
-					tempP = patternV[myPatternValue].patterNum[pCount -1];
+					nextP = patternV[myPatternValue].patterNum[pCount -1];
 					// The wait before the next pattern depends on the current one: 2 s for idle, 5
 					// s for breath or scream, 7 s for the claw attack.
 					StartCoroutine(patternReader(nextpatternDelay, patternV[myPatternValue].patterNum[pCount -1]));
 					pCount++;
-					Utils.Log("Pattern Next! : "+ n);
+					Utils.Log("Pattern Next! : "+ pattern);
 				}
 				else
 				{
 					pCount = 1;
-					tempP = patternV[myPatternValue].patterNum[pCount -1];
+					nextP = patternV[myPatternValue].patterNum[pCount -1];
 					StartCoroutine(patternReader(nextpatternDelay, patternV[myPatternValue].patterNum[pCount -1]));
 					pCount++;
 					boneAttackFlag = false;
-					Utils.Log("Pattern Reset! : "+ n);
+					Utils.Log("Pattern Reset! : "+ pattern);
 				}
 			}
 			else
 			{
-				Utils.Log("Skip!!!! : "+ n);
+				Utils.Log("Skip!!!! : "+ pattern);
 			}
 		}
 	}

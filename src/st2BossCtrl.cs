@@ -16,7 +16,7 @@ public class st2BossCtrl : MonoBehaviour {
 
 	private Vector3 tempscale;
 	private Transform player;
-	private float t1,t2,t3,temp;
+	private float dist1,dist2,dist3,temp;
 	private Vector3 v;
 	private bool jumpFlag,moveFlag;
 	public int tempPosition;
@@ -43,7 +43,7 @@ public class st2BossCtrl : MonoBehaviour {
 
 		}
 	}
-	void moveBoss(Vector3 d){
+	void moveBoss(Vector3 dest){
 		// Only acts when idle and the nearest point differs from the current one. When already
 		// there and not rolling, moveEnd starts the attack cycle instead.
 		if (!moveFlag && nowPosition != tempPosition) {
@@ -52,14 +52,14 @@ public class st2BossCtrl : MonoBehaviour {
 				Hashtable table = new Hashtable();
 				table.Add("islocal",true);
 				table.Add("easetype" ,iTween.EaseType.linear);
-				table.Add("position",d);
+				table.Add("position",dest);
 				table.Add("speed",0.5f);
 				table.Add("oncomplete","moveEnd");
 				iTween.MoveTo(gameObject,table);			
 			}else if(!jumpFlag){
 				Utils.Log("Jump!!! Up");
 				boneAni.CrossFade("Jump");
-				StartCoroutine(JumpUp(d));
+				StartCoroutine(JumpUp(dest));
 				jumpFlag = true;
 			}else{
 				// Animation clip names are built as "from_to", for example "1_3" when moving from
@@ -70,14 +70,14 @@ public class st2BossCtrl : MonoBehaviour {
 		}else if(rolingFlag){
 			Utils.Log("Jump!!! Down");
 			boneAni.CrossFade("Jump");
-			StartCoroutine(JumpUp(d));
+			StartCoroutine(JumpUp(dest));
 			jumpFlag = true;
 			rolingFlag = false;
 		}else{
 			moveEnd();
 		}
 	}
-	IEnumerator JumpUp(Vector3 x){
+	IEnumerator JumpUp(Vector3 target){
 		yield return new WaitForSeconds(0.8f);
 
 		// The jump rises straight up to a fixed height, keeping the current x and z.
@@ -90,20 +90,20 @@ public class st2BossCtrl : MonoBehaviour {
 		table.Add("speed",1.5f);
 		iTween.MoveTo(gameObject,table);	
 
-		StartCoroutine(JumpEnd(x));
+		StartCoroutine(JumpEnd(target));
 	}
 
-	IEnumerator JumpEnd(Vector3 x){
+	IEnumerator JumpEnd(Vector3 target){
 		yield return new WaitForSeconds(3.2f);
 		// While the boss is up, it is placed directly over the target x and z so that the fall
 		// lands on the target point.
-		Vector3 p = new Vector3(x.x,transform.position.y,x.z);
+		Vector3 p = new Vector3(target.x,transform.position.y,target.z);
 		transform.position = p;
 
 		Hashtable table = new Hashtable();
 		table.Add("islocal",true);
 		table.Add("easetype" ,iTween.EaseType.easeInQuart);
-		table.Add("position",x);
+		table.Add("position",target);
 		table.Add("speed",1.5f);
 		iTween.MoveTo(gameObject,table);	
 		StartCoroutine(JumpEndAni());
@@ -131,36 +131,36 @@ public class st2BossCtrl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// t is 0 for a plain move to the nearest point; any other value starts or ends a roll.
+	/// mode is 0 for a plain move to the nearest point; any other value starts or ends a roll.
 	/// </summary>
-	void playerScan(int t){
-		Utils.Log ("ATT : "+t);
+	void playerScan(int mode){
+		Utils.Log ("ATT : "+mode);
 		if (!type) {
 			// 연산 이동
 			v = new Vector3(myPoint[0].position.x,myPoint[0].position.y,0);
-			t1 = Vector3.Distance(player.position,v);
+			dist1 = Vector3.Distance(player.position,v);
 			v = new Vector3(myPoint[1].position.x,myPoint[1].position.y,0);
-			t2 = Vector3.Distance(player.position,v);
+			dist2 = Vector3.Distance(player.position,v);
 			v = new Vector3(myPoint[2].position.x,myPoint[2].position.y,0);
-			t3 = Vector3.Distance(player.position,v);
+			dist3 = Vector3.Distance(player.position,v);
 			// Ties go to the lower-numbered point, since <= is used. tempPosition is 1-based and
 			// indexes myPoint as tempPosition-1.
-			if(t1 <= t2){
-				if(t1 <= t3){
+			if(dist1 <= dist2){
+				if(dist1 <= dist3){
 					Utils.Log ("short is t1");
 					tempPosition = 1;
 				}else{
 					Utils.Log ("short is t3");
 					tempPosition = 3;
 				}
-			}else if(t2 <= t3){
+			}else if(dist2 <= dist3){
 				Utils.Log ("short is t2");
 				tempPosition = 2;
 			}else{
 				Utils.Log ("short is t3");
 				tempPosition = 3;
 			}
-			if(t==0){
+			if(mode==0){
 				moveBoss(myPoint[tempPosition-1].position);
 			}else{
 				if(nowPosition != tempPosition){
@@ -233,12 +233,12 @@ public class st2BossCtrl : MonoBehaviour {
 		playerScan(i);
 	}
 	// Roling 모드
-	IEnumerator ATTTwo(float time,Vector3 d){
+	IEnumerator ATTTwo(float time,Vector3 dest){
 		yield return new WaitForSeconds(time);
 			Hashtable table = new Hashtable();
 			table.Add("islocal",true);
 			table.Add("easetype" ,iTween.EaseType.linear);
-			table.Add("position",d);
+			table.Add("position",dest);
 			table.Add("time",1.67f);
 			iTween.MoveTo(gameObject,table);
 			boneAni.CrossFade("Attack02");
@@ -259,8 +259,8 @@ public class st2BossCtrl : MonoBehaviour {
 	public void ShadowDisable(){
 		jumpShadow (false);
 	}
-	public void jumpShadow(bool a){
-		shadow.SetActive(a);
+	public void jumpShadow(bool show){
+		shadow.SetActive(show);
 	}
 	void moveEnd(){
 		boneAni.CrossFade("Stand");

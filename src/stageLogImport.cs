@@ -25,12 +25,12 @@ public class stageLogImport : MonoBehaviour
     private List<string> spwanLine = new List<string>();
 
     char[] DelST = new char[] { 'r', ',' }; // 분리 문자열.
-    private int[] tempint = new int[14];
-    private int[] tempRandomint = new int[2];
+    private int[] fieldValues = new int[14];
+    private int[] randomRange = new int[2];
     public UILabel Label_State;
 
-    string[] temptext;
-    string[] tempRandomtext;
+    string[] fields;
+    string[] randomFields;
 
     void Start()
     {
@@ -104,29 +104,29 @@ public class stageLogImport : MonoBehaviour
         foreach (var t in patternArray)
         {
             // Fields are split on '/', and only fields 0 to 5 are used. A field that fails to
-            // parse becomes 0. tempint is shared across lines, so a line with fewer fields keeps
+            // parse becomes 0. fieldValues is shared across lines, so a line with fewer fields keeps
             // the previous line's values for the rest.
-            temptext = t.Split(patternDelST);
+            fields = t.Split(patternDelST);
 
-            for (int i = 0; i < temptext.Length; i++)
+            for (int i = 0; i < fields.Length; i++)
             {
 				// A random field reads "r<min>,<max>". Splitting on 'r' and ',' gives an empty
 				// field first, then min and max.
-				if ( temptext[i].StartsWith("r") == true)
+				if ( fields[i].StartsWith("r") == true)
 				{
-					tempRandomtext = temptext[i].Split(DelST);
-					int.TryParse( tempRandomtext[ 1 ] , out tempRandomint[ 0 ] );
-					int.TryParse( tempRandomtext[ 2 ] , out tempRandomint[ 1 ] );
+					randomFields = fields[i].Split(DelST);
+					int.TryParse( randomFields[ 1 ] , out randomRange[ 0 ] );
+					int.TryParse( randomFields[ 2 ] , out randomRange[ 1 ] );
 					// Range(int,int) excludes the maximum, so +1 makes it inclusive: "r3,7" gives
 					// 3 to 7.
-					tempint[ i ] = UnityEngine.Random.Range( tempRandomint[ 0 ] , tempRandomint[ 1 ] + 1 );
+					fieldValues[ i ] = UnityEngine.Random.Range( randomRange[ 0 ] , randomRange[ 1 ] + 1 );
 				}else
 				{
-                	int.TryParse(temptext[i], out tempint[i]);
+                	int.TryParse(fields[i], out fieldValues[i]);
 				}
             }
         
-			monsterSpawnExport.importPattornV( tempint[0] , tempint[1] , tempint[2] , tempint[3]  , tempint[4] , tempint[5]);
+			monsterSpawnExport.importPattornV( fieldValues[0] , fieldValues[1] , fieldValues[2] , fieldValues[3]  , fieldValues[4] , fieldValues[5]);
         }
         patternLine.Clear();
 
@@ -173,15 +173,15 @@ public class stageLogImport : MonoBehaviour
         {
             // Both '/' and 'm' split fields, so any 'm' in a name also splits it. A line needs at
             // least 15 fields.
-            temptext = t.Split(spwanDelST);
+            fields = t.Split(spwanDelST);
 
-            for (int i = 0; i < temptext.Length; i++)
+            for (int i = 0; i < fields.Length; i++)
             {
                 // Only the first five fields are numbers. Fields 5 to 14 are passed as text.
                 if (i < 5)
-                    int.TryParse(temptext[i], out tempint[i]);
+                    int.TryParse(fields[i], out fieldValues[i]);
             }
-            monsterSpawnExport.importMonsterS(tempint[0], tempint[1], tempint[2], tempint[3], tempint[4], temptext[5], temptext[6], temptext[7], temptext[8], temptext[9], temptext[10], temptext[11], temptext[12], temptext[13], temptext[14]);
+            monsterSpawnExport.importMonsterS(fieldValues[0], fieldValues[1], fieldValues[2], fieldValues[3], fieldValues[4], fields[5], fields[6], fields[7], fields[8], fields[9], fields[10], fields[11], fields[12], fields[13], fields[14]);
 
         }
 
