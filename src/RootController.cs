@@ -142,13 +142,12 @@ public class RootController
 	{
 		if(dtString.Length == 19)
 		{
-			DateTime dt = new DateTime(int.Parse(dtString.Substring(0, 4)),
+			return new DateTime(int.Parse(dtString.Substring(0, 4)),
 										int.Parse(dtString.Substring(5, 2)),
 										int.Parse(dtString.Substring(8, 2)),
 										int.Parse(dtString.Substring(11, 2)),
 										int.Parse(dtString.Substring(14, 2)),
 										int.Parse(dtString.Substring(17, 2)));
-			return dt;
 		}
 
 		return DateTime.Now;

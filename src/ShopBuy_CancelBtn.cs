@@ -277,8 +277,7 @@ public class ShopBuy_CancelBtn : MonoBehaviour
     /// </summary>
     public void SaveScore()
     {
-        int GameResltScore = ClearType;
-        switch (GameResltScore)
+        switch (ClearType)
         {
             case 0:
                 UIManager.TutorialMgr.Tutorial4.gameObject.SetActive(false);
@@ -537,8 +536,7 @@ public class ShopBuy_CancelBtn : MonoBehaviour
     public void GoReview()
     {
 
-        RootController._ResultCode Result = ClientController.callWebServiceReview(Constants.user.Idx);
-        switch (Result)
+        switch (ClientController.callWebServiceReview(Constants.user.Idx))
         {
             case RootController._ResultCode.RESULT_CODE_SUCCESS:
                 Constants.user.IsReview = 1;

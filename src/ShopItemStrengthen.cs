@@ -21,16 +21,13 @@ public class ShopItemStrengthen : MonoBehaviour
                     UIManager.TutorialMgr.Tutorial7.gameObject.SetActive(true);
                 } 
 
-				long idx = Constants.WeponIdx;
-				ShopItemMannager.ItemStrong(idx);
+				ShopItemMannager.ItemStrong(Constants.WeponIdx);
                 // Resets the group 3 popup clear state after a strengthen request.
                 ShopPopBtnCtrlGroup3.clearType = 0;
 				break;
 			
 			case "Remodel":
-				long idx1 = Constants.WeponIdx;
-
-				ShopItemMannager.ItemRemodel(idx1);	
+				ShopItemMannager.ItemRemodel(Constants.WeponIdx);	
 				break;
 		}
     }

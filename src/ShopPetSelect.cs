@@ -9,8 +9,6 @@ public class ShopPetSelect : MonoBehaviour
         SoundController.playSound(SoundController._SoundType.System_Click_1);
 
         // Uses the pet last picked in ShopPetInfo; 0 means none and EquipPet ignores it.
-        long idx = Constants.PetIdx;
-
-        ShopPetMannager.EquipPet(idx);
+        ShopPetMannager.EquipPet(Constants.PetIdx);
     }
 }

@@ -11,8 +11,7 @@ public class ShopSkillSelBtn : MonoBehaviour {
 	{
 		type = this.gameObject.transform.parent.name;
 		
-		long idx = UIManager.StringTolong(type);
-		ShopSkillMannager.SkillSell(idx);
+		ShopSkillMannager.SkillSell(UIManager.StringTolong(type));
 		
 	}
 

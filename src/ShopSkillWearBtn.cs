@@ -16,9 +16,7 @@ public class ShopSkillWearBtn : MonoBehaviour {
 	
 	public void BtnEvent_Equip(GameObject obj)
 	{	
-		long idx = Constants.SkillIdx;
-		
-		ShopSkillMannager.SkillWear(idx,type);
+		ShopSkillMannager.SkillWear(Constants.SkillIdx,type);
 		
 	}
 }

@@ -85,8 +85,6 @@ public class ShurikenCtrl : MonoBehaviour
         // Arguments are swapped from the usual Atan2(y, x), so 0 degrees is straight up and angles
         // grow clockwise; the caller negates for Unity's rotation.
         float rad = Mathf.Atan2(dx, dy);
-        float degree = rad * 180 / Mathf.PI;
-
-        return degree;
+        return rad * 180 / Mathf.PI;
     }
 }

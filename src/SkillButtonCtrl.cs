@@ -30,9 +30,7 @@ public class SkillButtonCtrl : MonoBehaviour {
         if (coolTime > 0) {
             coolTime -= Time.deltaTime;
             // Example: 15 s left of 30 gives 0.5; the slider fills toward 1 as the wait runs out.
-            float v = 1 - (coolTime / coolTimeMax);
-            
-            skillCoolTimer.sliderValue = v;
+            skillCoolTimer.sliderValue = 1 - (coolTime / coolTimeMax);
         }
 	}
 

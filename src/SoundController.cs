@@ -260,9 +260,7 @@ public class SoundController : MonoBehaviour
 
 		if(constCheck.Count() == 1)
 		{
-			ConstSound tempConstValue = constCheck.First();
-
-			return tempConstValue.audioData;
+			return constCheck.First().audioData;
 		}
 		else 
 			return null;

@@ -55,8 +55,7 @@ public class StageSelectController : MonoBehaviour {
 		
 		Constants.PrestageNumber = Constants.stageNumber;
 		Constants.PregameLevel = Constants.gameLevel;
-		ushort zh = (ushort)(14044 + Constants.stageNumber);
-			StageName.text = string.Format(WildShotConstController.getText(zh));
+			StageName.text = string.Format(WildShotConstController.getText((ushort)(14044 + Constants.stageNumber)));
 		
 	}
 	

@@ -35,8 +35,7 @@ public class TestMeteoCtrl : MonoBehaviour {
 			trail.endWidth = trail.endWidth * 1.0f/2.0f;
 			
 			
-			Transform c = meteoBody.transform;
-			meteoBody.transform.localScale = c.localScale * 1.0f/2.0f;
+			meteoBody.transform.localScale = meteoBody.transform.localScale * 1.0f/2.0f;
 				
 		}
 	}

@@ -239,9 +239,7 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public static long StringTolong(string str)
 	{
-		 long l = long.Parse(str);
-		 
-		 return l;
+		 return long.Parse(str);
 	}	
 	
 	
@@ -356,8 +354,7 @@ public class UIManager : MonoBehaviour
 		rank.FriendShipScoreLabel.text = Constants.user.FriendScore.ToString();
 		
 		// Slider fraction, e.g. score 30 against a maximum of 120 gives 0.25.
-		float v = Score / WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE];
-		rank.FriendShipSlider.sliderValue = v;
+		rank.FriendShipSlider.sliderValue = Score / WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE];
 		
 	}
 	
@@ -382,8 +379,7 @@ public class UIManager : MonoBehaviour
 		Constants.sb.Append("/");
 		Constants.sb.Append(WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE]);
 		rank.FriendShipScoreLabel.text = Constants.sb.ToString();
-		float v = Score / WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE];
-		rank.FriendShipSlider.sliderValue = v;
+		rank.FriendShipSlider.sliderValue = Score / WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE];
 	}
 	
 }

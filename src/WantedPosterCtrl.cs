@@ -374,9 +374,7 @@ public class WantedPosterCtrl : MonoBehaviour
 				break;
 		}
 		
-		ConstItem constItem = WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, itemIdx);
-
-		return constItem.ImageString;
+		return WildShotConstController.info<ConstItem>(WildShotConstController._ListType.Item, itemIdx).ImageString;
 	}
 	
 }

@@ -475,8 +475,7 @@ public class MobBulletCtrl : MonoBehaviour {
 			}
 		}else if(mode.Equals("BOOM")){
 			// BOOM drifts 0.08 toward the camera every frame while falling.
-			Vector3 DieWay=new Vector3(0,0,-0.08f);
-			transform.position+=DieWay;
+			transform.position+=new Vector3(0,0,-0.08f);
 			if(!destoryFlag){
 				if(myTr.position.y<=targetDir.y-0.9f){
 					GameObject tmpBoom=((GameObject)Instantiate(explosionEffect,myTr.position,Quaternion.Euler(0,0,0)));

@@ -24,7 +24,6 @@ public class scStage03SpwanLog : MonoBehaviour {
 	}
 	int r(int min,int max){
 		// max+1 is needed because the int overload of Random.Range excludes its upper bound.
-		int c = Random.Range(min,max+1);
-		return c;
+		return Random.Range(min,max+1);
 	}
 }

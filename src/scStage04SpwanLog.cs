@@ -24,7 +24,6 @@ public class scStage04SpwanLog : MonoBehaviour {
 	}
 	int r(int min,int max){
 		// Random.Range excludes max for ints, so max+1 makes r inclusive at both ends.
-		int c = Random.Range(min,max+1);
-		return c;
+		return Random.Range(min,max+1);
 	}
 }

@@ -326,8 +326,7 @@ public class st4BossCtrl : MonoBehaviour {
 		// Arguments are (dx, dy), not (dy, dx), so this measures from the y axis; atan2(0,1) gives
 		// 0°.
 		float rad = Mathf.Atan2(dx,dy);
-		float degree = rad * 180 / Mathf.PI;
-		return degree;
+		return rad * 180 / Mathf.PI;
 	}
 	
 	
