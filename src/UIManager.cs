@@ -239,21 +239,19 @@ public class UIManager : MonoBehaviour
 	/// </summary>
 	public static long StringTolong(string str)
 	{
-		 long l = long.Parse(str);
-		 
-		 return l;
+		 return long.Parse(str);
 	}	
 	
 	
 	
 	/// <summary>
-	/// When b is true, loads from index 0; otherwise continues after the Idx of the last loaded
+	/// When fromStart is true, loads from index 0; otherwise continues after the Idx of the last loaded
 	/// message, which requires messageList to be non-empty or indexing Count - 1 throws.
 	/// </summary>
-	public static void LoadMessage(bool b)
+	public static void LoadMessage(bool fromStart)
 	{
 		long idx = 0;
-		if (b) 
+		if (fromStart) 
 		{
 			idx = 0;
 		} else {
@@ -356,8 +354,7 @@ public class UIManager : MonoBehaviour
 		rank.FriendShipScoreLabel.text = Constants.user.FriendScore.ToString();
 		
 		// Slider fraction, e.g. score 30 against a maximum of 120 gives 0.25.
-		float v = Score / WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE];
-		rank.FriendShipSlider.sliderValue = v;
+		rank.FriendShipSlider.sliderValue = Score / WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE];
 		
 	}
 	
@@ -382,8 +379,7 @@ public class UIManager : MonoBehaviour
 		Constants.sb.Append("/");
 		Constants.sb.Append(WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE]);
 		rank.FriendShipScoreLabel.text = Constants.sb.ToString();
-		float v = Score / WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE];
-		rank.FriendShipSlider.sliderValue = v;
+		rank.FriendShipSlider.sliderValue = Score / WildShotConstController.constValueArray[(int)WildShotConstController._ListConstType.FRIENDSHIP_GAGE_LARGE];
 	}
 	
 }
