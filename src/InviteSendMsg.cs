@@ -100,10 +100,10 @@ public class InviteSendMsg : MonoBehaviour
         LabelEnabled(true);
     }
 
-    private void LabelEnabled(bool enabled)
+    private void LabelEnabled(bool show)
     {
-        CountLabel1.enabled = enabled;
-        CountLabel2.enabled = enabled;
-        CountLabel3.enabled = enabled;
+        CountLabel1.enabled = show;
+        CountLabel2.enabled = show;
+        CountLabel3.enabled = show;
     }
 }
