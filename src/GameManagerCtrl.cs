@@ -352,12 +352,12 @@ public class GameManagerCtrl : MonoBehaviour {
 	{
 		// The warning cleaner appears only from level 5 on.
 		if(Constants.NowLev < 5) return;
-		string tempStr = "BossComming";
+		string pointName = "BossComming";
 
 		// Not stored in BossMopPoket and skips spwanList, so it neither blocks nor counts against
 		// the regular cleaner.
 		GameObject BossMopPoket1 = (GameObject)Instantiate( pref_BossMop,SpawnPoint_BossComming.position, Quaternion.identity );	// 원 인스턴스화
-		BossMopPoket1.GetComponent<MonsterAiCtrl>().setGenPositionName(tempStr);
+		BossMopPoket1.GetComponent<MonsterAiCtrl>().setGenPositionName(pointName);
 	}
 	
 	void spwanIndian()	// 인디언 스폰
