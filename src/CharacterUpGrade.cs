@@ -162,8 +162,12 @@ public class CharacterUpGrade : MonoBehaviour
 		} else if (type == 1) {
 			
 			// Ten-level upgrade costs (CharLevel - 1) * 1000 at the current level; example: level
-			// 5 needs 4000 gold.
-			if(Constants.user.Gold < (Constants.selectedCharacter.CharLevel - 1) * 1000){
+			// 5 needs 4000 gold. Level 30 is the cap here too.
+			if (Constants.selectedCharacter.CharLevel >= 30) {
+				return;
+			}
+			nedGold = (Constants.selectedCharacter.CharLevel - 1) * 1000;
+			if(Constants.user.Gold < nedGold){
 				Constants.LessType = Constants._LESS_STATES._LESS_GOLD;
 				
 				UIManager.PopUpMgr.BlackOut.gameObject.SetActive(true);
@@ -176,8 +180,8 @@ public class CharacterUpGrade : MonoBehaviour
 			}
 			
 			
-			// No level cap is checked on this path.
-			Constants.selectedCharacter.CharLevel += 10;
+			// Ten levels, no higher than the cap.
+			Constants.selectedCharacter.CharLevel = (byte)Mathf.Min(Constants.selectedCharacter.CharLevel + 10, 30);
 			UIManager.rank.hp.text = Constants.getHP().ToString();
 			UIManager.rank.attack.text = Constants.getAttackPower().ToString();
 			UIManager.rank.attackSpeed.text = Constants.getDisplayAttackSpeed().ToString();
@@ -197,9 +201,8 @@ public class CharacterUpGrade : MonoBehaviour
 			Nhp4.text = Constants.getDisplayAttackSpeed().ToString();
 			Nhp5.text = Constants.getMagazine().ToString();
 			Constants.selectedCharacter.CharLevel --;
-			// Charged after the +10, so the price actually taken is (old level + 9) * 1000, not
-			// the amount checked above.
-			Constants.user.Gold -= (Constants.selectedCharacter.CharLevel - 1) * 1000;
+			// The price checked above.
+			Constants.user.Gold -= nedGold;
 
 			UIManager.rank.gold.text = Constants.user.Gold.ToString();
 			UserLocalStorage.SaveCharacterInfo(Constants.selectedCharacter);
