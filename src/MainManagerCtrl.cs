@@ -9,12 +9,12 @@ public class MainManagerCtrl : MonoBehaviour {
 
 
 	/// <summary>
-	/// Hides the panels and then shows the one chosen; anchor_Char is never hidden here, so it
-	/// stays visible once shown.
+	/// Hides the panels and then shows the one chosen.
 	/// </summary>
 	public void setAnchor(int num) {
 
 		anchor_Rank.SetActive(false);
+		anchor_Char.SetActive(false);
 		anchor_Shop.SetActive(false);
 		anchor_Stage.SetActive(false);
 
