@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Drives one mid-boss: BOSS1 leaps between four arena points or onto the player and then fires
+/// Drives one mid-boss: BOSS1 leaps between five arena points or onto the player and then fires
 /// shockwaves, while any other type leaps between four points and breathes fire.
 /// </summary>
 public class MidBossCtrl : MonoBehaviour {
@@ -15,7 +15,7 @@ public class MidBossCtrl : MonoBehaviour {
 	
 	/// <summary>
 	/// Indexed by lastMovePointNum, which reaches 5 after jumpToPlayer, so this array needs six
-	/// entries even though BOSS1 has only four points.
+	/// entries for BOSS1's five points.
 	/// </summary>
 	private float[] moveDelay 				= new float[] {8f, 8f, 8f, 8f, 8f, 8f};
 	/// <summary>
@@ -28,7 +28,7 @@ public class MidBossCtrl : MonoBehaviour {
 	
 	/// <summary>
 	/// Scale applied at each BOSS1 point; a smaller value makes the boss look farther away. Indices
-	/// 0 to 3 match movePoint, and the player leap uses 1.0 instead.
+	/// 0 to 4 match movePoint, and the player leap uses 1.0 instead.
 	/// </summary>
 	private float[] scaleOfPoint 			= new float[] {0.9f, 0.9f, 0.8f, 0.8f, 0.5f};
 	private float[] scaleOfPoint2 			= new float[] {0.5f, 0.6f, 0.7f, 0.8f};
@@ -58,14 +58,15 @@ public class MidBossCtrl : MonoBehaviour {
 		player		= GameObject.Find("Player").transform;
 		playerCamera= GameObject.Find("PlayerMainCamera").GetComponent<CameraCtrl>();
 		
-		// Both branches fill exactly four points, and jumpToOtherPoint relies on that length when
-		// it picks an index.
+		// BOSS1 gets five points and the other four, and jumpToOtherPoint relies on that length
+		// when it picks an index.
 		if(type == "BOSS1") {
-			movePoint		= new Transform[4];
+			movePoint		= new Transform[5];
 			movePoint[0] 	= GameObject.Find("Point_MidBoss_1").transform;
 			movePoint[1] 	= GameObject.Find("Point_MidBoss_2").transform;
 			movePoint[2] 	= GameObject.Find("Point_MidBoss_3").transform;
 			movePoint[3] 	= GameObject.Find("Point_MidBoss_4").transform;
+			movePoint[4] 	= GameObject.Find("Point_MidBoss_5").transform;
 		} else {
 			movePoint		= new Transform[4];
 			movePoint[0] 	= GameObject.Find("Point_MidBoss_6").transform;
@@ -87,8 +88,8 @@ public class MidBossCtrl : MonoBehaviour {
 			if(type == "BOSS1") {
 				if(Time.time > movedTime + moveDelay[lastMovePointNum]) {
 					movedTime	= Time.time;
-					// The only branch that calls jumpToPlayer checks for 4, but jumpToOtherPoint
-					// picks from 0 to 3 and jumpToPlayer sets 5.
+					// After a landing on the fifth point the boss leaps onto the player, which
+					// sets 5.
 					if(lastMovePointNum == 4) {
 						jumpToPlayer();
 					} else {

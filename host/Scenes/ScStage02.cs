@@ -19,10 +19,10 @@ static class ScStage02
 		places[28] = new Vector3(-2.5f, 1.5f, 0);
 		places[29] = new Vector3(2.5f, 1.5f, 0);
 		game.SpawnPoint_Enemy = ScStage01.SpawnPoints(places);
-		// BOSS1 leaps between Point_MidBoss_1..4 on the left, the other between 6..9 on the right (no one looks up 5).
+		// BOSS1 leaps between Point_MidBoss_1..5 on the left and middle, the other between 6..9 on the right.
 		GameObject arena = Obj("MidBossPoints");
 		for (int i = 1; i <= 9; i++)
-			if (i != 5) Obj("Point_MidBoss_" + i, arena).transform.position = new Vector3(0.35f * (i - 5), 0.3f, 0);
+			Obj("Point_MidBoss_" + i, arena).transform.position = new Vector3(0.35f * (i - 5), 0.3f, 0);
 
 		// The ninjas throw shurikens at the player's body; the blade man's blade arcs under gravity and BladeEnd would stick it
 		// where it meets a STANDING collider (the scene has none).

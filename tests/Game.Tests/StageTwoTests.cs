@@ -56,6 +56,11 @@ public class StageTwoTests : GameTest
 		Assert.True(WaitFor(() => Named("MidBossShock(Clone)").Length > 0, 5));
 		Assert.True(WaitFor(() => Named("MidBossBreath(Clone)").Length == 4, 5));
 		Assert.True(WaitFor(() => boss1 == null || points.Skip(1).Any(p => p == boss1.transform.position), 10));
+		// With the fire held back it lives on, and from its fifth point, the middle, it leaps onto the player.
+		Game.Press("FireBtn", false);
+		Vector3 landing = GameObject.Find("Player").transform.position + new Vector3(0, 0.5f, 2.6f);
+		Assert.True(WaitFor(() => boss1.transform.position == landing, 120));
+		Game.Press("FireBtn", true);
 
 		// The first death leaves the stage running; the second clears it with a perfect (32 hunted of 30 spawned, x2).
 		Assert.True(WaitFor(() => game.midbossDead, 120));
