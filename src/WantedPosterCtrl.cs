@@ -176,15 +176,14 @@ public class WantedPosterCtrl : MonoBehaviour
 				Debug.LogError("Constants.gameLevel=" + Constants.gameLevel + "/" + levelIdx);
 				if(Constants.gameLevel > 1)
 				{
-					// Only bSkipCheck1 is set in this branch, so the check depends on the other
-					// two flags being set elsewhere.
+					// The first poster sets all three flags, so the next one shows both bosses.
 					if(!Constants.bSkipCheck1 || !Constants.bSkipCheck2 || !Constants.bSkipCheck3)
 					{
 						
 						main_img2.spriteId = main_img2.GetSpriteIdByName("wanted_boss01");
 						Constants.bSkipCheck1 = true;
-						Constants.bSkipCheck1 = true;
-						Constants.bSkipCheck1 = true;
+						Constants.bSkipCheck2 = true;
+						Constants.bSkipCheck3 = true;
 						
 					}
 					else
