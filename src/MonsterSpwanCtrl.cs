@@ -77,8 +77,8 @@ public class MonsterSpwanCtrl : MonoBehaviour {
 		if(monsterExp.levelValue >= 4)monsterExp.levelValue =3;
 		
 		// The pattern lasts this many seconds before Update moves on, even if monsters are still
-		// alive.
-		phaseTime =  monsterExp.tlevel[monsterExp.levelValue].movecheck[monsterExp.moveValue].phase[monsterExp.phaseValue].TpatternV[monsterExp.patternValue];
+		// alive. The time is that of the pattern plevel picks, the one textExport spawns.
+		phaseTime =  monsterExp.tlevel[monsterExp.levelValue].movecheck[monsterExp.moveValue].phase[monsterExp.phaseValue].TpatternV[monsterExp.plevel[monsterExp.levelValue].movecheck[monsterExp.moveValue].phase[monsterExp.phaseValue].patternV[monsterExp.patternValue] - 1];
 		
 		phatternV.text ="// ";
 		
