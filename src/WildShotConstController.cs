@@ -554,9 +554,9 @@ public class WildShotConstController : RootController {
 					return constItemGradeupList.Where (t => t.Grade == idx).FirstOrDefault ();  
 
                 case _ListType.ConstAttendance:
-                    // Attendance is matched on the arithmetic sum Year + Month + Days, so
-                    // different dates with the same sum match the same idx and the first row wins.
-                    return constAttendanceList.Where(t => t.Year + t.Month + t.Days == idx).FirstOrDefault();  
+                    // Attendance is matched on the date as yyyymmdd; a row with no year or month
+                    // is matched by its day alone.
+                    return constAttendanceList.Where(t => t.Year * 10000 + t.Month * 100 + t.Days == idx).FirstOrDefault();  
 
                 default:
                     return null;
