@@ -249,7 +249,7 @@ public class Constants : MonoBehaviour {
 		bulletDmgMax = _ap * 1.1f + 1;
 		bulletDmgMin = bulletDmgMax * 0.9f - 1;
 		// Uses whatever bulletCriticalDamageRate holds at this point. changeCharacter sets the
-		// rate only after calling this method.
+		// rate before calling this method.
 		bulletCriticalDmgMax = bulletDmgMax * bulletCriticalDamageRate;
 		bulletCriticalDmgMin = bulletDmgMin * bulletCriticalDamageRate;
 		Utils.Log(bulletDmgMax + "//" + bulletCriticalDmgMax + "//" + bulletCriticalDamageRate);
@@ -484,10 +484,10 @@ public class Constants : MonoBehaviour {
 		pet = getItem(selectedCharacter.PetIdx);
 		constPet = (pet != null) ? getConstItem(pet.ItemIdx) : null;
 
-		getAttackPower();
-		getAttackSpeed();
 		bulletCriticalDamageRate = getCriticalDamageRate();
 		bulletCriticalRate = getCriticalRate();
+		getAttackPower();
+		getAttackSpeed();
 	}
 
 	//choose skill
