@@ -589,12 +589,12 @@ public class Constants : MonoBehaviour {
 		_ms += (selectedConstCharacter.MoveSpeed * 0.001f);
 		
 		if(constWeapon.Ability == (int)_BUFF_TYPE._BUFF_SKILL_COOL_TIME)
-			_ms += (float)constWeapon.AbilityValue1;
+			_ms += (float)(constWeapon.AbilityValue1 / 1000.0);
 		
 		if(constPet != null && constPet.Ability == (int)_BUFF_TYPE._BUFF_SKILL_COOL_TIME)
-			_ms += (float)constPet.AbilityValue1;
+			_ms += (float)(constPet.AbilityValue1 / 1000.0);
 		
-		// Base move speed is in thousandths, with a flat 0.2 subtracted at the end.
+		// Move speed and its abilities are in thousandths, with a flat 0.2 subtracted at the end.
 		return (_ms - 0.2f);
 	}
 	
