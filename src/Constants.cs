@@ -547,9 +547,10 @@ public class Constants : MonoBehaviour {
 			.ToArray();
 		float leftExp = selectedCharacter.Exp;
 		// CharLevel is 1-based and expArr is 0-based. Example: expArr[0] = 100, Exp 80, gain 50.
-		// 20 fills the level, the level rises, and 30 carries over.
+		// 20 fills the level, the level rises, and 30 carries over. Past the table's last row no
+		// more is gained.
 		byte CharacterLevel = (byte)(selectedCharacter.CharLevel - 1);
-		while(Exp > 0) {
+		while(Exp > 0 && CharacterLevel < expArr.Length) {
 			// Strict comparison: gaining exactly the remaining amount also levels up, leaving 0.
 			if(expArr[CharacterLevel] - leftExp > Exp) {
 				leftExp = leftExp + (short)Exp; 
