@@ -1,6 +1,7 @@
 // Stage 4 from the lobby (the stage map's boss level with the stage arrow turned to stage 4): scStage04 with its skulls from
 // the spawn files, the Race, the boss whose death clears the stage and wraps the run to stage 1 one level up; and relay
-// (challenge) mode, whose clear of stage 1 goes through scLoading into stage 2 with the player's HP, stamina and burning.
+// (challenge) mode, whose clear of stage 1 goes through scLoading into stage 2 with the player's HP, stamina and burning,
+// and whose stage 4 clear wraps to stage 1 with both bosses on the poster.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -171,6 +172,37 @@ public class StageFourTests : GameTest
 		Assert.Equal(Constants.score.ToString(), Get<UILabel>("ClearScore").text);
 		Game.Click("Btn_ClearMap");
 		Assert.False(Constants.isGameResult);
+		Assert.Equal(0, Engine.errorCount);
+	}
+
+	[Fact]
+	public void ARelayStartedWithASkipRunsTheFourStagesAndWrapsToStageOneWithBothBossesOnThePoster()
+	{
+		// A user with a challenge ticket and a level-30 Rosy; the first skip starts the relay at difficulty 2.
+		ToLobby(7, () => { Constants.user.inDekaronNumber = 1; Constants.user.Gold = 5000; });
+		Constants.selectedCharacter.CharLevel = 30;
+		Game.Click("Btn_ChallengeMode");
+		Game.Click("NextLev1");
+		Assert.Equal(2, Constants.gameLevel);
+		Game.Click("Btn_Start");
+
+		// Each stage is fired through to its clear, and scLoading brings the next.
+		for (int stage = 1; stage <= 4; stage++)
+		{
+			Assert.True(WaitFor(() => GameObject.Find("Player_Anim") != null, 15));
+			Game.Wait(0.5f);
+			Game.Press("FireBtn", true);
+			GameManager01 game = Get<GameManager01>("GameManager");
+			Assert.True(WaitFor(() => game.clearFlag, 60));
+			Assert.True(WaitFor(() => Application.loadedLevelName == "scLoading", 10));
+		}
+
+		// Stage 4's clear wraps the relay to stage 1 one level up, whose poster shows stage 4's boss beside stage 1's.
+		Game.Frames(1);
+		Assert.Equal(1, Constants.stageNumber);
+		Assert.Equal(3, Constants.gameLevel);
+		Assert.Equal("wanted_boss04", Poster(1));
+		Assert.Equal("wanted_boss01", Poster(2));
 		Assert.Equal(0, Engine.errorCount);
 	}
 }
