@@ -51,7 +51,7 @@ public class StageTwoTests : GameTest
 		Assert.Equal(30, game.huntingMonster);
 		GameObject boss1 = GameObject.Find("MidBoss1(Clone)");
 		Assert.NotNull(GameObject.Find("MidBoss2(Clone)"));
-		Vector3[] points = Enumerable.Range(1, 4).Select(i => GameObject.Find("Point_MidBoss_" + i).transform.position).ToArray();
+		Vector3[] points = Enumerable.Range(1, 5).Select(i => GameObject.Find("Point_MidBoss_" + i).transform.position).ToArray();
 		Assert.True(WaitFor(() => boss1.transform.position == points[0], 3));
 		Assert.True(WaitFor(() => Named("MidBossShock(Clone)").Length > 0, 5));
 		Assert.True(WaitFor(() => Named("MidBossBreath(Clone)").Length == 4, 5));
